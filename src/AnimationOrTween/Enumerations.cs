@@ -1,0 +1,9 @@
+/*
+ * Three enumerations with explicit values: negative means reverse, zero neutral, positive forward.
+ */
+namespace AnimationOrTween
+{
+	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1, }
+	public enum EnableCondition { DoNothing = 0, EnableThenPlay = 1, }
+	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1, }
+}

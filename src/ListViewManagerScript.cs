@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ListViewManagerScript : MonoBehaviour {
+
+	public GameObject ClubsItem;
+	public Transform  pointPalen;		
+	public GameObject BlackPoint;
+	public GameObject WhitePoint;					
+	// Use this for initialization
+	void Start () {
+		GlobeDataScript.objManagerObject 	= this.gameObject;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class LookAtCameraYonly : MonoBehaviour
+{
+	public Camera cameraToLookAt;
+	
+	void Update()
+	{
+		Vector3 v = transform.position - cameraToLookAt.transform.position;
+		transform.LookAt(v);
+		transform.Rotate(Vector3.left, -10f);
+	}
+}

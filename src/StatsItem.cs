@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StatsItem : MonoBehaviour {
+	
+	public int referSwingKey;
+	public int referSwingMode;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares an empty internal class with no members or behavior.
+/// </summary>
+internal class UnusedPlaceholder
+{
+}

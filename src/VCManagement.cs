@@ -1,0 +1,19 @@
+/*
+ * A behaviour whose Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class VCManagement : MonoBehaviour
+{
+	// Use this for initialization
+	void Start () {
+              
+  
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+}
