@@ -10,7 +10,7 @@ public class CycleModel : MonoBehaviour
 	public float radius = 10f;
 	private float speed = 0.5f;
 	private float delta;
-	private SwipeControl swipeCtrl;
+	private SwipeControlFor3D swipeCtrl;
 	public GameObject SwipeObject;
 	public Transform transform;
 	
@@ -58,7 +58,7 @@ public class CycleModel : MonoBehaviour
 			child.localPosition = pos;
 		}
 		
-		swipeCtrl = SwipeObject.GetComponent<SwipeControl>();
+		swipeCtrl = SwipeObject.GetComponent<SwipeControlFor3D>();
 		swipeCtrl.SetMouseRect(new Rect(0,0,Screen.width,Screen.height));
 		// The swipe area covers the whole screen and is set before Setup.
 		swipeCtrl.Setup();

@@ -835,6 +835,8 @@ public class MemoryScript : MonoBehaviour {
 		UNIT_WEIGHT = 2,
 		UNIT_SPEED = 3
 	}
+	// setUnitLabel's labelType: 0 is an NGUI UILabel.
+	public static class Align { public const int LEFT = 0; }
 	
 	/// <summary>
 	/// Stored through SetSceenState and read through GetSceenState.
@@ -2456,7 +2458,7 @@ public class MemoryScript : MonoBehaviour {
 	/// text gives US labels; for example UNIT_SPEED gives kmh for Metric and mph otherwise.
 	/// labelType 0 sets a UILabel, 1 a TextMesh, and any other value only prints.
 	/// </summary>
-	public void setUnitLabel(GameObject targetUnitObject,UnitsType type,int labelType)
+	public void setUnitLabel(GameObject targetUnitObject,UnitsType type,int labelType = 0)
 	{
 		string unit = string.Empty;
 		bool isMetric = "Metric".Equals(GlobUserUnit);

@@ -150,13 +150,13 @@ public class SettingUIScript : MonoBehaviour {
 	public void InitUISetting(int nfalge){
 		switch(nfalge)
 		{
-	case (int)MemoryScript.SceenState.LOGIN_TO_SETIING:
+	case (int)MemoryScript.SceenState.REGIST_TO_SET:
 				OneFlageInit();
 			break;
-		case (int)MemoryScript.SceenState.NEW_TO_UERSETTING:
+		case (int)MemoryScript.SceenState.ADD_TO_SET:
 			TwoFlageInit();
 			break;
-		case (int)MemoryScript.SceenState.SELUSER_TO_USERSETTING:
+		case (int)MemoryScript.SceenState.EDITOR_TO_SET:
 			ThreeFlageInit();
 			break;
 		}
@@ -260,7 +260,7 @@ public class SettingUIScript : MonoBehaviour {
 		}
 		switch(Soft_nfalge)
 		{
-	case (int)MemoryScript.SceenState.LOGIN_TO_SETIING:
+	case (int)MemoryScript.SceenState.REGIST_TO_SET:
 				MemoryScript.GetInstance().LoadPreviousLevel(false);
 			break;
 		default:

@@ -1155,6 +1155,12 @@ public class SwingAnalyseManageObjectScript : MonoBehaviour
         ON,
     }
 
+    private enum modeDashboard
+    {
+        DASHBOARD = 0,
+        _3DMODE,
+    }
+
     private enum swingAgainMode
     {
         MANUAL = 0,

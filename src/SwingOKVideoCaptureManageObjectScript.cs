@@ -665,7 +665,7 @@ public class SwingOKVideoCaptureManageObjectScript : MonoBehaviour
             this.swingAgainBtn.SetActiveRecursively(false);
             this.titleSprite.SetActive(true);
             MemoryScript.GetInstance().isManualSwingAgain = false;
-            Plugins.setLocUserBAutoSwingAgain(isAutoSwingAgain: true);
+            Plugins.setLocUserBAutoSwingAgain(bAutoSwingAgain: true);
 
             Plugins.addressAction();//make the arduino start read automatically
         }
@@ -683,9 +683,9 @@ public class SwingOKVideoCaptureManageObjectScript : MonoBehaviour
                 this.titleSprite.SetActive(false);
             }
             MemoryScript.GetInstance().isManualSwingAgain = true;
-            Plugins.setLocUserBAutoSwingAgain(isAutoSwingAgain: false);
+            Plugins.setLocUserBAutoSwingAgain(bAutoSwingAgain: false);
             //change the appstate to idle
-            MemoryScript.GetInstance().clearState(calibState: false);
+            MemoryScript.GetInstance().clearState(bRestart: false);
         }
     }
 
@@ -696,7 +696,7 @@ public class SwingOKVideoCaptureManageObjectScript : MonoBehaviour
         {
             NGUIDebug.Log("YOU CLICK OPEN VICE !!", Color.white);
             MemoryScript.GetInstance().IsPlayAudio = true;
-            Plugins.setLocUserBPlayAudio(isPlay: true);
+            Plugins.setLocUserBPlayAudio(bPlayAudio: true);
             MemoryScript.GetInstance().M_SaveUserIsPlayAudio("On");//save audio's user config
         }
     }
@@ -708,7 +708,7 @@ public class SwingOKVideoCaptureManageObjectScript : MonoBehaviour
         {
             NGUIDebug.Log("YOU CLICK MUTE VICE !!", Color.white);
             MemoryScript.GetInstance().IsPlayAudio = false;
-            Plugins.setLocUserBPlayAudio(isPlay: false);
+            Plugins.setLocUserBPlayAudio(bPlayAudio: false);
             MemoryScript.GetInstance().M_SaveUserIsPlayAudio("Mute");
         }
     }

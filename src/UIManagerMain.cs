@@ -21,7 +21,7 @@ public class UIManagerMain : MonoBehaviour {
 		public GameObject UserManagerTabManager;
 		public GameObject MemoryData;
 		private int nSettingStep = 0;
-		private LoaclImportDataScript m_CimportData;
+		private ImportManager m_CimportData;
 		private MemoryScript m_Memory;
 		private GameObject tmpGameObject;
 		private GameObject m_ExpertLabelObject;

@@ -757,7 +757,7 @@ public class XMLTool : MonoBehaviour {
 	/// <param name="vscene">Scene</param>  
 	/// <param name="vobject">Window in the scene</param>  
 	/// <param name="vtextname">textname窗口中的名称</param>  
-	public static void ReadXMLData(ref UILabel vlabel, string vscene, string vobject, string vtextname, bool isReadData) {
+	public static void ReadXMLData(ref UILabel vlabel, string vscene, string vobject, string vtextname, bool isReadData = true) {
 		if(isReadData)
 		{
 			ReadText(ref vlabel, vscene, vobject, vtextname);
