@@ -3,7 +3,8 @@
  * `duration` seconds of simulated time (Time.deltaTime), then turns itself off and sends
  * callWhenFinished to eventReceiver. TweenPosition, TweenScale and TweenRotation move the local
  * transform, TweenAlpha the alpha of the widgets of the object; Begin starts one on an object.
- * A tween added to a blank object starts and ends at the object's present value, so it moves nothing.
+ * A tween added blank (from and to unset, as a written scene would not leave it) waits to be played,
+ * from and to the object's present value.
  */
 using UnityEngine;
 
@@ -49,7 +50,7 @@ public abstract class UITweener : MonoBehaviour
 public class TweenPosition : UITweener
 {
 	public Vector3 from, to;
-	void Awake() { from = to = transform.localPosition; }
+	void Awake() { if (from == Vector3.zero && to == Vector3.zero) { from = to = transform.localPosition; enabled = false; } }
 	protected override void Sample(float f) { transform.localPosition = Vector3.Lerp(from, to, f); }
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
@@ -64,7 +65,7 @@ public class TweenPosition : UITweener
 public class TweenScale : UITweener
 {
 	public Vector3 from, to;
-	void Awake() { from = to = transform.localScale; }
+	void Awake() { if (from == Vector3.zero && to == Vector3.zero) { from = to = transform.localScale; enabled = false; } }
 	protected override void Sample(float f) { transform.localScale = Vector3.Lerp(from, to, f); }
 
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
@@ -79,7 +80,7 @@ public class TweenScale : UITweener
 public class TweenRotation : UITweener
 {
 	public Vector3 from, to;
-	void Awake() { from = to = transform.localEulerAngles; }
+	void Awake() { if (from == Vector3.zero && to == Vector3.zero) { from = to = transform.localEulerAngles; enabled = false; } }
 	protected override void Sample(float f) { transform.localRotation = Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), f); }
 
 	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)

@@ -32,7 +32,7 @@ public class UIImageButton : MonoBehaviour
 	/// <summary>The sprite the button swaps: the first UISprite in the button.</summary>
 	public UISprite target { get { if (mTarget == null) mTarget = GetComponentInChildren<UISprite>(); return mTarget; } }
 
-	void Start() { getBackupSprite(0); refresh(); }
+	void Start() { getBackupSprite(0); }
 	void OnHover(bool isOver) { target.spriteName = isOver ? hoverSprite : normalSprite; }
 	void OnPress(bool pressed) { target.spriteName = pressed ? pressedSprite : normalSprite; }
 
@@ -60,10 +60,7 @@ public class UICheckbox : MonoBehaviour
 			mChecked = value;
 			if (!value || transform.parent == null) return;
 			foreach (Transform t in transform.parent)
-			{
-				if (t != transform)
-					foreach (UICheckbox other in t.GetComponents<UICheckbox>()) other.mChecked = false;
-			}
+				if (t != transform) foreach (UICheckbox other in t.GetComponents<UICheckbox>()) other.mChecked = false;
 		}
 	}
 

@@ -11,6 +11,32 @@ public class UIWidget : MonoBehaviour
 	public Color color = Color.white;
 	public int depth;
 	public virtual void MakePixelPerfect() { }
+
+	/// <summary>The rectangle the widgets under root cover in root's space (a widget is its
+	/// local scale in size, centred on its position), as the layouts measure their content.</summary>
+	internal static Rect Bounds(Transform root)
+	{
+		Rect r = new Rect();
+		bool any = false;
+		void Walk(Transform t, Vector3 p, Vector3 s)
+		{
+			if (t.GetComponents<UIWidget>().Length > 0)
+			{
+				float w = Mathf.Abs(s.x), h = Mathf.Abs(s.y);
+				if (!any) r = new Rect(p.x - w / 2f, p.y - h / 2f, w, h);
+				else
+				{
+					r.xMin = Mathf.Min(r.xMin, p.x - w / 2f); r.xMax = Mathf.Max(r.xMax, p.x + w / 2f);
+					r.yMin = Mathf.Min(r.yMin, p.y - h / 2f); r.yMax = Mathf.Max(r.yMax, p.y + h / 2f);
+				}
+				any = true;
+			}
+			foreach (Transform c in t)
+				if (c.gameObject.activeSelf) Walk(c, p + Vector3.Scale(s, c.localPosition), Vector3.Scale(s, c.localScale));
+		}
+		Walk(root, Vector3.zero, Vector3.one);
+		return r;
+	}
 }
 
 public class UILabel : UIWidget
@@ -51,7 +77,7 @@ public class UIFilledSprite : UISprite
 public class UITexture : UIWidget
 {
 	public Material material;
-	/// <summary>The project's NGUI: the widget owns (and may swap) its material.</summary>
+	/// <summary>The project's NGUI: whether the widget's material is its own (kept as given).</summary>
 	public bool hasDynamicMaterial;
 
 	public Shader shader

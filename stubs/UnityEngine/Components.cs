@@ -49,6 +49,7 @@ namespace UnityEngine
 		public Texture2D() { }
 		public Texture2D(int w, int h) { width = w; height = h; }
 		public Texture2D(int w, int h, TextureFormat format, bool mipmap) : this(w, h) { }
+		public Texture2D(int w, int h, TextureFormat format, bool mipmap, bool linear) : this(w, h) { }
 		/// <summary>Keeps the bytes and reads the size from a PNG header; other images keep their size.</summary>
 		public bool LoadImage(byte[] bytes)
 		{
@@ -72,10 +73,16 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public WebCamTexture() { }
 		public WebCamTexture(int w, int h) { width = w; height = h; }
+		public WebCamTexture(int w, int h, int fps) : this(w, h) { }
+		public WebCamTexture(string device, int w, int h, int fps) : this(w, h) { }
+		/// <summary>The phone's cameras: there are none here.</summary>
+		public static WebCamDevice[] devices { get { return new WebCamDevice[0]; } }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 	}
+
+	public struct WebCamDevice { public string name; public bool isFrontFacing; }
 
 	public class Font : Object { public Material material { get; set; } }
 	public class AudioClip : Object { public float length { get; set; } }
@@ -147,6 +154,14 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 	}
 
+	public class Rigidbody : Component
+	{
+		public bool freezeRotation { get; set; }
+		public bool isKinematic { get; set; }
+		public bool useGravity { get; set; } = true;
+		public Vector3 velocity { get; set; }
+	}
+
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
@@ -156,6 +171,7 @@ namespace UnityEngine
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		public Vector3 extents { get { return size * 0.5f; } set { size = value * 2; } }
 	}
 
 	public class AnimationState { public float speed = 1, time, normalizedTime; public string name; }
@@ -237,6 +253,11 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
 	}
 
+	public class GUIContent
+	{
+		public static GUIContent none { get { return new GUIContent(); } }
+		public string text = "";
+	}
 	public class GUIStyle
 	{
 		public int fontSize;
@@ -254,6 +275,7 @@ namespace UnityEngine
 		public static void Label(Rect r, string text) { }
 		public static void Label(Rect r, string text, GUIStyle s) { }
 		public static void Box(Rect r, string text) { }
+		public static void Box(Rect r, GUIContent content) { }
 		public static void DrawTexture(Rect r, Texture t) { }
 	}
 
@@ -270,8 +292,12 @@ namespace UnityEngine
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type, bool autocorrection, bool multiline) { return Open(text); }
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type, bool autocorrection, bool multiline, bool secure) { return Open(text); }
 	}
+	public enum iPhoneKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
 	public class iPhoneKeyboard : TouchScreenKeyboard
 	{
+		public iPhoneKeyboard() { }
+		public iPhoneKeyboard(string text, iPhoneKeyboardType type, bool autocorrection, bool multiline, bool secure, bool alert) { this.text = text; }
+		public static iPhoneKeyboard Open(string text, iPhoneKeyboardType type) { return Open(text); }
 		public new static iPhoneKeyboard Open(string text) { return new iPhoneKeyboard { text = text }; }
 		public new static iPhoneKeyboard Open(string text, TouchScreenKeyboardType type) { return Open(text); }
 		public new static iPhoneKeyboard Open(string text, TouchScreenKeyboardType type, bool autocorrection, bool multiline, bool secure) { return Open(text); }

@@ -17,6 +17,8 @@ namespace UnityEngine
 	{
 		/// <summary>Creates the root scripts of the scene of the given name (registered by the start).</summary>
 		public static Action<string> SceneBuilder;
+		/// <summary>Sets the scene's data once its fields are filled, before Awake (registered by the start).</summary>
+		public static Action<string> SceneData;
 		/// <summary>Every line of the app's log (print, Debug.Log, exceptions).</summary>
 		public static Action<string> Log = s => Console.WriteLine(s);
 		public const float FrameStep = 1f / 30f;
@@ -69,6 +71,9 @@ namespace UnityEngine
 		/// <summary>Queues a message from native code; it is delivered on the next frame.</summary>
 		public static void QueueMessage(string obj, string method, string text) { messages.Enqueue(new[] { obj, method, text }); }
 
+		/// <summary>The object at the path, or null: unlike GameObject.Find, creates nothing.</summary>
+		public static GameObject FindObject(string path) { return Find(path, false); }
+
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
 		public static void RunSeconds(float seconds) { RunFrames(Math.Max(1, (int)Math.Ceiling(seconds / FrameStep))); }
 
@@ -117,6 +122,8 @@ namespace UnityEngine
 			List<Component> added = loadingScripts;
 			loadingScripts = null;
 			foreach (Component c in added) FillFields(c);
+			try { if (SceneData != null) SceneData(name); }
+			catch (Exception e) { Debug.LogException(e); }
 			foreach (Component c in added) if (c.gameObject.activeInHierarchy) Wake(c);
 			op.isDone = true;
 		}
@@ -202,7 +209,7 @@ namespace UnityEngine
 					if (t.Assembly == typeof(Engine).Assembly) break;
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (f.IsInitOnly || f.IsNotSerialized || f.IsLiteral) continue;
+						if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsLiteral) continue;
 						if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 						if (f.GetValue(c) != null) continue;
 						object v = Blank(f.FieldType, f.Name, c);
@@ -456,10 +463,11 @@ namespace UnityEngine
 			if (o is GameObject)
 			{
 				GameObject g = (GameObject)o;
-				foreach (Transform c in g.transform.children.ToList()) DestroyNow(c.gameObject);
-				foreach (Component c in g.components.ToList()) DestroyNow(c);
-				g.transform.parent = null;
 				g.destroyed = true;
+				foreach (Transform c in g.transform.children.ToList()) DestroyNow(c.gameObject);
+				foreach (Component c in g.components.Where(c => !(c is Transform)).ToList()) DestroyNow(c);
+				g.transform.parent = null;
+				g.transform.destroyed = true;
 				objects.Remove(g);
 				kept.Remove(g);
 				return;

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public float this[int i] { get { return i == 0 ? x : y; } set { if (i == 0) x = value; else y = value; } }
+		public void Set(float nx, float ny) { x = nx; y = ny; }
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
@@ -92,6 +93,11 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public float this[int i]
+		{
+			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
+			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
+		}
 		// Unity's order: rotate about z, then x, then y.
 		public static Quaternion Euler(float ex, float ey, float ez)
 		{
@@ -113,6 +119,13 @@ namespace UnityEngine
 			float yaw = (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
 			float pitch = -(float)Math.Asin(Mathf.Clamp(forward.y, -1, 1)) * Mathf.Rad2Deg;
 			return Euler(pitch, yaw, 0);
+		}
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			Vector3 axis = Vector3.Cross(from, to);
+			float angle = Vector3.Angle(from, to);
+			if (axis.sqrMagnitude < 1e-10f) axis = Math.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up);
+			return AngleAxis(angle, axis);
 		}
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
@@ -219,11 +232,39 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++) { r[i, 0] = cx[i]; r[i, 1] = cy[i]; r[i, 2] = cz[i]; r[i, 3] = pos[i]; }
 			return r;
 		}
+		public Vector3 MultiplyPoint3x4(Vector3 p) { return MultiplyPoint(p); }
 		public Vector3 MultiplyPoint(Vector3 p)
 		{
 			Vector3 r = new Vector3();
 			for (int i = 0; i < 3; i++) r[i] = this[i, 0] * p.x + this[i, 1] * p.y + this[i, 2] * p.z + this[i, 3];
 			return r;
+		}
+		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) { for (int i = 0; i < 16; i++) if (a.M[i] != b.M[i]) return false; return true; }
+		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !(a == b); }
+		public override bool Equals(object o) { return o is Matrix4x4 && this == (Matrix4x4)o; }
+		public override int GetHashCode() { return M[0].GetHashCode(); }
+		/// <summary>Gauss-Jordan inverse; a singular matrix gives the zero matrix, as Unity does.</summary>
+		public Matrix4x4 inverse
+		{
+			get
+			{
+				double[,] a = new double[4, 8];
+				for (int i = 0; i < 4; i++) { for (int j = 0; j < 4; j++) a[i, j] = this[i, j]; a[i, i + 4] = 1; }
+				for (int c = 0; c < 4; c++)
+				{
+					int p = c;
+					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
+					if (Math.Abs(a[p, c]) < 1e-12) return zero;
+					for (int j = 0; j < 8; j++) { double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; }
+					double d = a[c, c];
+					for (int j = 0; j < 8; j++) a[c, j] /= d;
+					for (int r = 0; r < 4; r++)
+						if (r != c) { double f = a[r, c]; for (int j = 0; j < 8; j++) a[r, j] -= f * a[c, j]; }
+				}
+				Matrix4x4 m = zero;
+				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) m[i, j] = (float)a[i, j + 4];
+				return m;
+			}
 		}
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
@@ -270,8 +311,14 @@ namespace UnityEngine
 		public static bool Approximately(float a, float b) { return Math.Abs(a - b) < 1e-6f * Math.Max(1, Math.Max(Math.Abs(a), Math.Abs(b))); }
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime)
 		{
+			return SmoothDamp(current, target, ref velocity, smoothTime, Infinity, Time.deltaTime);
+		}
+		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime)
+		{
 			smoothTime = Math.Max(0.0001f, smoothTime);
-			float dt = Time.deltaTime, omega = 2f / smoothTime, x = omega * dt;
+			float maxChange = maxSpeed * smoothTime;
+			target = current - Clamp(current - target, -maxChange, maxChange);
+			float dt = deltaTime, omega = 2f / smoothTime, x = omega * dt;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 			float change = current - target, temp = (velocity + omega * change) * dt;
 			velocity = (velocity - omega * temp) * exp;
@@ -286,5 +333,19 @@ namespace UnityEngine
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float value { get { return (float)rng.NextDouble(); } }
+	}
+
+	public struct Plane
+	{
+		public Vector3 normal;
+		public float distance;
+		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
+		public bool Raycast(Ray ray, out float enter)
+		{
+			float vdot = Vector3.Dot(ray.direction, normal), ndot = -Vector3.Dot(ray.origin, normal) - distance;
+			if (Math.Abs(vdot) < 1e-6f) { enter = 0; return false; }
+			enter = ndot / vdot;
+			return enter > 0;
+		}
 	}
 }

@@ -117,7 +117,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive)
 		{
-			return transform.AllChildrenDeep().Where(x => includeInactive || x.gameObject.activeInHierarchy)
+			return new[] { transform }.Concat(transform.AllChildrenDeep()).Where(x => includeInactive || x.gameObject.activeInHierarchy)
 				.SelectMany(x => x.gameObject.GetComponents(t)).ToArray();
 		}
 		public Component[] GetComponentsInChildren(Type t) { return GetComponentsInChildren(t, false); }
@@ -197,6 +197,7 @@ namespace UnityEngine
 		public Camera camera { get { return owner.camera; } }
 		public AudioSource audio { get { return owner.audio; } }
 		public Animation animation { get { return owner.animation; } }
+		public Rigidbody rigidbody { get { return owner.Existing(typeof(Rigidbody)) as Rigidbody; } }
 		public bool CompareTag(string t) { return owner.tag == t; }
 	}
 

@@ -166,6 +166,13 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
+	/// <summary>The download cache: always ready.</summary>
+	public static class Caching
+	{
+		public static bool ready { get { return true; } }
+		public static bool CleanCache() { return true; }
+	}
+
 	public sealed class WWWForm
 	{
 		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();

@@ -25,7 +25,7 @@ typedef std::map<std::string, std::string> Rec;
 typedef void (*SendFn)(const char* obj, const char* method, const char* msg);
 
 static const char* kMemoryObject = "MemoryObject"; // the GameObject that holds MemoryScript
-static const char* kMainObject = "MainRoot";       // the GameObject that holds MainRootManagerScript
+static const char* kMainObject = "MainRootManagerScript"; // the GameObject that holds MainRootManagerScript
 static const char* kStoreName = "itrainer_store.txt";
 
 // ---------------------------------------------------------------- text helpers
@@ -325,12 +325,10 @@ int chooseClubByKey(int key)
 	save();
 	return 1;
 }
-int getIsUserClubLeftSingle()
+int getIsUserClubLeftSingle() // the current user has one club (or none) left
 {
-	Rec* c = curClub();
-	if (!c) return 0;
 	int n = 0;
-	for (auto& o : gClubs) n += inSet(o, toi((*c)["clubsetKey"]));
+	for (auto& c : gClubs) n += ofUser(c, toi(gState["user"]));
 	return n <= 1;
 }
 
