@@ -135,7 +135,8 @@ public static class Player
 			case "type":
 			{
 				string[] p = rest.Split(' ', 2);
-				GameObject g = Target(p[0]);
+				// The written scene holds the field: a blank one is made where none is yet.
+				GameObject g = GameObject.Find(p[0]);
 				string text = p.Length > 1 ? p[1] : "";
 				UIInput input = g.GetComponent<UIInput>();
 				input.text = text;

@@ -25,8 +25,8 @@ public class CheckFormTool {
 		// First character is a letter or digit, followed by 5 to 19 word characters (letters,
 		// digits or underscore), so 6 to 20 characters in all.
 		regexStrDic.Add ("password", "^[a-zA-Z0-9]\\w{5,19}$");
-		regexStrDic.Add ("passwordOnlyNumeric", "^[0-9]{5,19}$");
-		regexStrDic.Add ("passwordOnlyString", "^[a-zA-Z]{5,19}$");
+		regexStrDic.Add ("passwordOnlyNumeric", "^[0-9]{6,20}$");
+		regexStrDic.Add ("passwordOnlyString", "^[a-zA-Z]{6,20}$");
 	}
 	public bool checkFormField (string fieldContent, int type) {
 		bool result = false;

@@ -49,7 +49,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-	public UIAtlas atlas;
+	public UIAtlas atlas = Resources.Load<UIAtlas>("atlas");
 	public string spriteName = "";
 	UIAtlas.Sprite mSprite;
 

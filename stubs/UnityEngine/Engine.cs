@@ -231,7 +231,8 @@ namespace UnityEngine
 				if (ft.IsAbstract) return null;
 				if (typeof(MonoBehaviour).IsAssignableFrom(ft))
 				{
-					Object found = Objects().SelectMany(g => g.components).FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.destroyed);
+					// The scene's scripts stand at its root; a widget or other part below gets its own blank child.
+					Object found = Objects().Where(g => g.transform.parent == null).SelectMany(g => g.components).FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.destroyed);
 					if (found != null) return found;
 				}
 				GameObject child = new GameObject(owner.transform, name);

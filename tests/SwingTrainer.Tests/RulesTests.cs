@@ -27,6 +27,7 @@ public class FormCheckTests
 	[InlineData("abc 123", false)]
 	[InlineData("abcdef", false)]               // letters only
 	[InlineData("123456", false)]               // digits only
+	[InlineData("12345678901234567890", false)] // digits only, 20 characters
 	public void Password(string text, bool ok)
 	{
 		Assert.Equal(ok, new CheckFormTool().checkFormField(text, PASSWORD));
