@@ -11,7 +11,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
-public static class Player
+public static partial class Player
 {
 	public delegate void SendMessageCallback(string obj, string method, string text);
 	[DllImport("itrainerplugins")] static extern void itp_setSendMessage(SendMessageCallback cb);
@@ -61,30 +61,16 @@ public static class Player
 		foreach (Type t in roots) new GameObject(t.Name).AddComponent(t);
 	}
 
-	/// <summary>What the written scenes hold beyond their root scripts, set before Awake.</summary>
+	/// <summary>What the written scenes hold beyond their root scripts, set before Awake: the method
+	/// Scene_&lt;name&gt; of the scene, in the SceneData files.</summary>
 	static void SetSceneData(string name)
 	{
-		if (name == "UserLogin")
-		{
-			// The language list: one label a language of Language.xml, in its order.
-			LoginManagerScript login = (LoginManagerScript)UnityEngine.Object.FindObjectOfType(typeof(LoginManagerScript));
-			foreach (string code in new[] { "en", "ja", "de" })
-			{
-				GameObject item = new GameObject(code);
-				item.transform.parent = login.LanguageObject.transform;
-				login.International_Label.Add(item.AddComponent<UILabel>());
-				item.AddComponent<LanguageItemChoose>().strLanName = code;
-			}
-			// The language-code view: hidden until a locked language is chosen.
-			GameObject view = new GameObject("AuthLanguageView");
-			view.SetActive(false);
-			AuthManageScript auth = view.AddComponent<AuthManageScript>();
-			auth.cameraRoot = view.AddComponent<UIRoot>();
-			login.authLanguageView = view;
-		}
-		if (name == "EmptyScene") ((EmptySceneManage)UnityEngine.Object.FindObjectOfType(typeof(EmptySceneManage))).backSceneName = sceneBefore;
+		System.Reflection.MethodInfo m = typeof(Player).GetMethod("Scene_" + name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		if (m != null) m.Invoke(null, null);
 		sceneBefore = name;
 	}
+
+	static T Root<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
 	/// <summary>Boots the app as the Unity player does, on the given data folder.</summary>
 	public static void Boot(string dataFolder)
@@ -95,6 +81,7 @@ public static class Player
 		Screen.width = 1280;
 		Screen.height = 720;
 		itp_setSendMessage(callback);
+		UnityPlayerActivity.Current.messageObject = MemoryObjectName;
 		Engine.SceneBuilder = BuildScene;
 		Engine.SceneData = SetSceneData;
 		Engine.LoadLevel("UserLogin");

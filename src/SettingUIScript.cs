@@ -382,10 +382,10 @@ public class SettingUIScript : MonoBehaviour {
 		//===============================================================================================
 		MemoryScript.GetInstance().SaveGlobalUserName(vstr_Username);
 		MemoryScript.GetInstance().M_SaveUserAge(vstr_Age);
-		MemoryScript.GetInstance().M_SaveUserHeight((MemoryScript.GetInstance().getValueFromLocUnit(float.Parse(vstr_Height),MemoryScript.UnitsType.UNIT_LENGTH, true)) + (string.Empty));
+		MemoryScript.GetInstance().M_SaveUserHeight((MemoryScript.GetInstance().getValueFromLocUnit(newHeight,MemoryScript.UnitsType.UNIT_LENGTH, true)) + (string.Empty));
 		MemoryScript.GetInstance().M_SaveUserHand(vstr_LeftHander);
 		MemoryScript.GetInstance().M_SaveUserGender(vstr_Gender);
-		MemoryScript.GetInstance().M_SaveUserWeight((MemoryScript.GetInstance().getValueFromLocUnit(float.Parse(vstr_Weight),MemoryScript.UnitsType.UNIT_WEIGHT, true)) + (string.Empty));
+		MemoryScript.GetInstance().M_SaveUserWeight((MemoryScript.GetInstance().getValueFromLocUnit(newWeight,MemoryScript.UnitsType.UNIT_WEIGHT, true)) + (string.Empty));
 		MemoryScript.GetInstance().M_SaveUserUnit(vstr_Unit);
 		MemoryScript.GetInstance().M_SaveUserHandicap(vstr_Handicap);
 		MemoryScript.GetInstance().M_SaveUserIsPlayAudio(vstr_PlayAudio);

@@ -1,0 +1,62 @@
+/*
+ * The start's scene data for the accounts screens: what the written scenes hold beyond their root
+ * scripts (lists, names and wiring the scripts rely on).
+ */
+using UnityEngine;
+
+public static partial class Player
+{
+	static void Scene_UserLogin()
+	{
+		// The language list: one label a language of Language.xml, in its order.
+		LoginManagerScript login = Root<LoginManagerScript>();
+		foreach (string code in new[] { "en", "ja", "de" })
+		{
+			GameObject item = new GameObject(code);
+			item.transform.parent = login.LanguageObject.transform;
+			login.International_Label.Add(item.AddComponent<UILabel>());
+			item.AddComponent<LanguageItemChoose>().strLanName = code;
+		}
+		// The login form: its fields are the ones the remembered user is filled into.
+		Transform form = login.vloginObject.transform;
+		login.AutoLoginButtonObject = login.vloginObject;
+		login.LabelUserName = form.Find("Login_Input_UserName/Label SN").gameObject;
+		login.LabelUserPassword = form.Find("Login_Input_PW/Label PW").gameObject;
+		// The language-code view: hidden until a locked language is chosen.
+		GameObject view = new GameObject("AuthLanguageView");
+		view.SetActive(false);
+		AuthManageScript auth = view.AddComponent<AuthManageScript>();
+		auth.cameraRoot = view.AddComponent<UIRoot>();
+		login.authLanguageView = view;
+	}
+
+	static void Scene_UserSetting()
+	{
+		// The bottom save button opens the help after a first save; the top one goes back.
+		SettingUIScript setting = Root<SettingUIScript>();
+		setting.save_buttonObject.name = "Save_Button";
+		setting.TopSaveButtobObject.name = "SaveButton";
+		// The inputs and the switches are the ones of the form's panels.
+		Transform form = setting.PanelObject.transform, radios = setting.RadioPanelObject.transform;
+		setting.InputNameObject = form.Find("Input_Name").gameObject;
+		setting.InputAgeObject = form.Find("Input_Age").gameObject;
+		setting.InputHeightObject = form.Find("Input_Height").gameObject;
+		setting.InputWeightObject = form.Find("Input_Weight").gameObject;
+		setting.InputHandicapObject = form.Find("Input_Handicap").gameObject;
+		// A switch shows the choice it turns to: pressed (the first) is Male, Right, Metric and On.
+		setting.RBGenderObject = Switch(radios, "Gender_Button", "Setting_Gender_Female", "Setting_Gender_Male");
+		setting.RBHandObject = Switch(radios, "Hend_Button", "Setting_Hand_Left", "Setting_Hand_Right");
+		setting.RBUnitObject = Switch(radios, "Unit_Button", "Setting_Unit_US", "Setting_Unit_Metric");
+		setting.RBBPlayAudioObject = Switch(radios, "Audio_Button", "Setting_Audio_press", "Setting_Audio_normal");
+	}
+
+	static GameObject Switch(Transform parent, string name, string pressed, string normal)
+	{
+		GameObject g = parent.Find(name).gameObject;
+		ImageSwtich sw = g.AddComponent<ImageSwtich>();
+		sw.pressedSprite = pressed;
+		sw.normalSprite = normal;
+		g.GetComponent<UISprite>().spriteName = pressed;
+		return g;
+	}
+}
