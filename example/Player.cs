@@ -108,9 +108,15 @@ public static partial class Player
 				Engine.RunSeconds(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
 				return "";
 			case "tap":
-				Target(rest).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			{
+				// A touch: pressed, released, then the click, as NGUI's camera sends them.
+				GameObject g = Target(rest);
+				g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				Engine.RunFrames(1);
 				return "";
+			}
 			case "send":
 			{
 				string[] p = rest.Split(' ', 3);

@@ -22,6 +22,8 @@ public static partial class Player
 		login.AutoLoginButtonObject = login.vloginObject;
 		login.LabelUserName = form.Find("Login_Input_UserName/Label SN").gameObject;
 		login.LabelUserPassword = form.Find("Login_Input_PW/Label PW").gameObject;
+		login.LabelUserName.AddComponent<UILabel>();
+		login.LabelUserPassword.AddComponent<UILabel>();
 		// The language-code view: hidden until a locked language is chosen.
 		GameObject view = new GameObject("AuthLanguageView");
 		view.SetActive(false);
@@ -36,18 +38,25 @@ public static partial class Player
 		SettingUIScript setting = Root<SettingUIScript>();
 		setting.save_buttonObject.name = "Save_Button";
 		setting.TopSaveButtobObject.name = "SaveButton";
-		// The inputs and the switches are the ones of the form's panels.
+		// The inputs (each shows its text in its child "Label") and the switches are the ones of the form's panels.
 		Transform form = setting.PanelObject.transform, radios = setting.RadioPanelObject.transform;
 		setting.InputNameObject = form.Find("Input_Name").gameObject;
 		setting.InputAgeObject = form.Find("Input_Age").gameObject;
 		setting.InputHeightObject = form.Find("Input_Height").gameObject;
 		setting.InputWeightObject = form.Find("Input_Weight").gameObject;
 		setting.InputHandicapObject = form.Find("Input_Handicap").gameObject;
+		foreach (string input in new[] { "Input_Name", "Input_Age", "Input_Height", "Input_Weight", "Input_Handicap" })
+			form.Find(input + "/Label").gameObject.AddComponent<UILabel>();
 		// A switch shows the choice it turns to: pressed (the first) is Male, Right, Metric and On.
 		setting.RBGenderObject = Switch(radios, "Gender_Button", "Setting_Gender_Female", "Setting_Gender_Male");
 		setting.RBHandObject = Switch(radios, "Hend_Button", "Setting_Hand_Left", "Setting_Hand_Right");
 		setting.RBUnitObject = Switch(radios, "Unit_Button", "Setting_Unit_US", "Setting_Unit_Metric");
 		setting.RBBPlayAudioObject = Switch(radios, "Audio_Button", "Setting_Audio_press", "Setting_Audio_normal");
+		// The delete dialog, hidden until shown: its Yes button deletes the user.
+		DeleteDialogManagement dialog = setting.DeleteDialogObject.AddComponent<DeleteDialogManagement>();
+		dialog.OP_evenReceiveObejct = setting.gameObject;
+		dialog.OP_evenReceiveFuncName = "OnDeleteUser";
+		setting.DeleteDialogObject.SetActive(false);
 	}
 
 	static GameObject Switch(Transform parent, string name, string pressed, string normal)

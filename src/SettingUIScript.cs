@@ -381,7 +381,7 @@ public class SettingUIScript : MonoBehaviour {
 		vstr_PlayAudio  = BoolChangeToString("Audio",vstr_PlayAudio);
 		//===============================================================================================
 		MemoryScript.GetInstance().SaveGlobalUserName(vstr_Username);
-		MemoryScript.GetInstance().M_SaveUserAge(vstr_Age);
+		MemoryScript.GetInstance().M_SaveUserAge(newAge + (string.Empty));
 		MemoryScript.GetInstance().M_SaveUserHeight((MemoryScript.GetInstance().getValueFromLocUnit(newHeight,MemoryScript.UnitsType.UNIT_LENGTH, true)) + (string.Empty));
 		MemoryScript.GetInstance().M_SaveUserHand(vstr_LeftHander);
 		MemoryScript.GetInstance().M_SaveUserGender(vstr_Gender);

@@ -431,7 +431,8 @@ void deleteUser(int key)
 	gSets.erase(std::remove_if(gSets.begin(), gSets.end(), [&](Rec& s) { return s["user"] == k; }), gSets.end());
 	gSwings.erase(std::remove_if(gSwings.begin(), gSwings.end(), [&](Rec& s) { return s["user"] == k; }), gSwings.end());
 	gUsers.erase(gUsers.begin() + (u - &gUsers[0]));
-	if (gState["user"] == k) gState["user"] = "";
+	// The current user gone, the first user left is current (the user list marks the current one).
+	if (gState["user"] == k) gState["user"] = gUsers.empty() ? "" : gUsers[0]["key"];
 	save();
 }
 char* getAllLocUsers()
