@@ -47,7 +47,7 @@ public static partial class Player
 		{ "ImpactZoneStatistics", new[] { typeof(ImpactZoneStatisticsManageScript) } },
 		{ "HelpScene_Android", new[] { typeof(HelpManagerObject_Android) } },
 		{ "FBAndTW", new[] { typeof(FbAndTwManagerScript) } },
-		{ "WebView", new[] { typeof(WebViewManage), typeof(WebViewMaker) } },
+		{ "WebView", new[] { typeof(WebViewManage) } },
 		{ "EmptyScene", new[] { typeof(EmptySceneManage) } },
 	};
 

@@ -59,6 +59,19 @@ public static partial class Player
 		setting.DeleteDialogObject.SetActive(false);
 	}
 
+	static void Scene_Main()
+	{
+		// The mode buttons and the marks that cover them while no sensor is connected (art names).
+		MainRootManagerScript main = Root<MainRootManagerScript>();
+		main.challengeButtonObject.AddComponent<UISprite>().spriteName = "button_challenge";
+		main.expertButtonObject.AddComponent<UISprite>().spriteName = "button_expert";
+		main.DisableObjectCM.AddComponent<UISprite>().spriteName = "mode_disabled";
+		main.DisableObjectEM.AddComponent<UISprite>().spriteName = "mode_disabled";
+		// The first-time guide: a picture that a tap on it closes.
+		main.guideObject.AddComponent<UISprite>().spriteName = "guide_main";
+		main.guideObject.AddComponent<GuideManager>();
+	}
+
 	static GameObject Switch(Transform parent, string name, string pressed, string normal)
 	{
 		GameObject g = parent.Find(name).gameObject;

@@ -97,6 +97,7 @@ public class DeleteDialogManagement : MonoBehaviour
 		Dictionary<string, string> gameObjectPathss = new Dictionary<string, string>();
 		gameObjectPathss.Add("en", "Atlas/deleteDialog/DeleteDialogAtlas");
 		gameObjectPathss.Add("ja", "Japan_Atlas/DeleteDialog/DeleteDialogAtlas_Japan");
+		gameObjectPathss.Add("de", "German_Atlas/DeleteDialog/DeleteDialogAtlas_German");
         MemoryScript.GetInstance().LoadResource4Language(gameObjectPathss);
         MemoryScript.GetInstance().updateToInternational(rootPanel, gameObjectPathss, "DeleteDialogAtlas");
 
