@@ -449,7 +449,7 @@ using UnityEngine;
         if(CanSave())
         {
         	 XMLTool.ReadXMLData(ref TipDialog.label_TipContext, "DeleteDialog", "TipContext", "label_TipContext_Savedsuccess");
-        	 TipDialog.OP_SaveEvenRecObject = base.gameObject;
+        	 TipDialog.OP_TipsEvenReceiveObject = base.gameObject;
        		 TipDialog.OP_TipsEvenReceiveFuncName = "OnSaveClick";
         }
         else

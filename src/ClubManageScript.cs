@@ -364,7 +364,7 @@ public class ClubManageScript : MonoBehaviour
 
     public string DataRoundToString(double vdata, int ndi = 2)
     {
-        return System.Math.Round(vdata).ToString();
+        return System.Math.Round(vdata, ndi, System.MidpointRounding.AwayFromZero).ToString();
     }
 
     public void UpdateWhite(int nStarCount, string vsplit = "LabelItem")

@@ -243,14 +243,41 @@ namespace UnityEngine
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
-	/// <summary>Nothing is hit: there is no physics scene.</summary>
+	/// <summary>Rays hit the box colliders of the active objects (oriented and scaled with their
+	/// objects); the nearest hit in front of the ray's start wins, as in Unity. No other physics.</summary>
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask) { return Raycast(ray, out hit, distance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
+		{
+			hit = new RaycastHit();
+			if (ray.direction.sqrMagnitude == 0) return false;
+			foreach (BoxCollider b in Object.FindObjectsOfType<BoxCollider>())
+			{
+				if (!b.enabled) continue;
+				// In the box's own space the ray is still a straight line with the same parameter.
+				Vector3 o = b.transform.InverseTransformPoint(ray.origin) - b.center;
+				Vector3 d = b.transform.InverseTransformPoint(ray.origin + ray.direction) - b.center - o, e = b.extents;
+				float near = 0, far = distance;
+				bool inside = true;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z, ei = Mathf.Abs(i == 0 ? e.x : i == 1 ? e.y : e.z);
+					inside &= Mathf.Abs(oi) <= ei;
+					if (di == 0) { if (Mathf.Abs(oi) > ei) far = -1; continue; }
+					float t1 = (-ei - oi) / di, t2 = (ei - oi) / di;
+					near = Mathf.Max(near, Mathf.Min(t1, t2));
+					far = Mathf.Min(far, Mathf.Max(t1, t2));
+				}
+				if (inside || near > far) continue;
+				hit = new RaycastHit { collider = b, distance = near, point = ray.GetPoint(near) };
+				distance = near;
+			}
+			return hit.collider != null;
+		}
 	}
 
 	public class GUIContent
