@@ -37,7 +37,9 @@ public static partial class Player
 		dialog.OP_evenReceiveFuncName = "OnDelClubClick";
 		foreach (string input in new[] { "Input_name", "Input_Loft", "Input_Lie", "Input_Length", "Input_Torque", "Input_Head" })
 			Label(form.InputObject.transform.Find(input));
+		// The lists' choices (the language file renames the flex ones in place).
 		form.TypePopList.items.AddRange(new[] { "Wood", "Hybrid", "Iron", "Putter" });
+		form.FlexPopList.items.AddRange(new[] { "Regular", "Ladies", "Senior", "Stiff", "Extra Stiff" });
 		form.DeleteButtonObject.AddComponent<UISprite>().spriteName = "deleteclub";
 	}
 

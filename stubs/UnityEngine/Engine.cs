@@ -516,9 +516,11 @@ namespace UnityEngine
 			{
 				Component c = p.Value as Component;
 				if (c == null || c is Transform) continue;
-				for (Type t = c.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+				// The values of the engine's own components too (a collider's size...), not the lifecycle's.
+				for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
+						if (f.IsInitOnly && t.Assembly == typeof(Engine).Assembly) continue;
 						object v = f.GetValue(p.Key);
 						if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
 						f.SetValue(c, v);
