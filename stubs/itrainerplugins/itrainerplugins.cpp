@@ -247,7 +247,13 @@ char* getAllClubsetsWithLocUser()
 		if (s["user"] == gState["user"]) { x += "<clubset>" + el("key", s["key"]) + el("name", s["name"]) + "</clubset>"; n++; }
 	return ret(curUser() ? "<iTrainer><clubsets length=\"" + itos(n) + "\">" + x + "</clubsets></iTrainer>" : "");
 }
-char* getAllClubsWithClubsetKey(int setKey) { return ret(clubsXml(inSet, setKey)); }
+// A set of the user's without clubs is a list of none (its table still offers +AddClub); "" is no such set.
+char* getAllClubsWithClubsetKey(int setKey)
+{
+	Rec* s = find(gSets, setKey);
+	std::string x = clubsXml(inSet, setKey);
+	return ret(x.empty() && s && (*s)["user"] == gState["user"] ? "<iTrainer><clubs length=\"0\"></clubs></iTrainer>" : x);
+}
 char* getAllClubsWithLocUser() { return ret(clubsXml(ofUser, toi(gState["user"]))); }
 char* getClubInfoWithKey(int key)
 {
