@@ -12,7 +12,7 @@ public static partial class Player
 		ClubManageScript clubs = Root<ClubManageScript>();
 		clubs.listLabel.AddRange(new[] { clubs.label_titleName, clubs.label_titleLoft, clubs.label_titleLie, clubs.label_titleLength,
 			clubs.label_titleTorqueHeadmass, clubs.LengthUnit.GetComponent<UILabel>() });
-		DeleteDialog(clubs.DeleteDialogObject);
+		ClubsDialog(clubs.DeleteDialogObject);
 		clubs.NotAddClubFunction = "NotAddData";
 	}
 
@@ -20,7 +20,7 @@ public static partial class Player
 	{
 		ClubManageEditor editor = Root<ClubManageEditor>();
 		// The dialog's title is that of its add/rename part.
-		editor.LabelTitle.transform.parent = DeleteDialog(editor.DeleteDialogObject).AddSetObject.transform;
+		editor.LabelTitle.transform.parent = ClubsDialog(editor.DeleteDialogObject).AddSetObject.transform;
 		editor.AddReceiveFunction = "AddData";
 		editor.DeleteReceiveFunction = "DeleteData";
 		editor.ChangeNameFunction = "ChangeData";
@@ -32,11 +32,11 @@ public static partial class Player
 	{
 		AddClubOrEditManager form = Root<AddClubOrEditManager>();
 		// The dialog's Yes deletes the club being edited.
-		DeleteDialogManagement dialog = DeleteDialog(form.DeleteDialogObject);
+		DeleteDialogManagement dialog = ClubsDialog(form.DeleteDialogObject);
 		dialog.OP_evenReceiveObejct = form.gameObject;
 		dialog.OP_evenReceiveFuncName = "OnDelClubClick";
 		foreach (string input in new[] { "Input_name", "Input_Loft", "Input_Lie", "Input_Length", "Input_Torque", "Input_Head" })
-			Label(form.InputObject.transform.Find(input));
+			ClubsInputLabel(form.InputObject.transform.Find(input));
 		// The lists' choices (the language file renames the flex ones in place).
 		form.TypePopList.items.AddRange(new[] { "Wood", "Hybrid", "Iron", "Putter" });
 		form.FlexPopList.items.AddRange(new[] { "Regular", "Ladies", "Senior", "Stiff", "Extra Stiff" });
@@ -64,12 +64,12 @@ public static partial class Player
 	}
 
 	/// <summary>The delete/add/tip dialog, hidden: each mode's label and button sit in that mode's part.</summary>
-	static DeleteDialogManagement DeleteDialog(GameObject g)
+	static DeleteDialogManagement ClubsDialog(GameObject g)
 	{
 		g.SetActive(false);
 		DeleteDialogManagement d = g.AddComponent<DeleteDialogManagement>();
 		d.AddSetObject.name = "AddSet";
-		Label(d.AddSetObject.transform.Find("InputSetName"));
+		ClubsInputLabel(d.AddSetObject.transform.Find("InputSetName"));
 		d.SaveButton.transform.parent = d.AddSetObject.transform;
 		d.label_content.transform.parent = d.DeleteObject.transform;
 		d.YesButton.transform.parent = d.DeleteObject.transform;
@@ -79,5 +79,5 @@ public static partial class Player
 	}
 
 	/// <summary>An input's text label (its child).</summary>
-	static void Label(Transform input) { input.Find("Label").gameObject.AddComponent<UILabel>(); }
+	static void ClubsInputLabel(Transform input) { input.Find("Label").gameObject.AddComponent<UILabel>(); }
 }
