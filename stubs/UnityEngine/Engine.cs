@@ -156,13 +156,25 @@ namespace UnityEngine
 		{
 			if (t == null) return null;
 			if (t == typeof(Transform)) return g.transform;
-			Component c = (Component)Activator.CreateInstance(t, true);
+			Component c = NewComponent(t);
 			c.Attach(g);
 			g.components.Add(c);
 			if (loadingScripts != null) { loadingScripts.Add(c); return c; }
 			FillFields(c);
 			if (g.activeInHierarchy) Wake(c);
 			return c;
+		}
+
+		// A script whose constructors all take arguments is still made, as Unity makes it: without them, its base parts set up.
+		static Component NewComponent(Type t)
+		{
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (t.GetConstructor(any, null, Type.EmptyTypes, null) != null) return (Component)Activator.CreateInstance(t, true);
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			Type b = t.BaseType;
+			while (b.GetConstructor(any, null, Type.EmptyTypes, null) == null) b = b.BaseType;
+			b.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(o, null);
+			return (Component)o;
 		}
 
 		static void Wake(Component c)
@@ -504,9 +516,11 @@ namespace UnityEngine
 			{
 				Component c = p.Value as Component;
 				if (c == null || c is Transform) continue;
-				for (Type t = c.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+				// The values of the engine's own components too (a collider's size...), not the lifecycle's.
+				for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
+						if (f.IsInitOnly && t.Assembly == typeof(Engine).Assembly) continue;
 						object v = f.GetValue(p.Key);
 						if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
 						f.SetValue(c, v);
@@ -527,7 +541,7 @@ namespace UnityEngine
 			map[src] = g; map[src.transform] = g.transform;
 			foreach (Component c in src.components.Where(x => !(x is Transform)))
 			{
-				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component n = NewComponent(c.GetType());
 				n.Attach(g);
 				g.components.Add(n);
 				map[c] = n;
