@@ -156,13 +156,23 @@ namespace UnityEngine
 		{
 			if (t == null) return null;
 			if (t == typeof(Transform)) return g.transform;
-			Component c = (Component)Activator.CreateInstance(t, true);
+			Component c = NewComponent(t);
 			c.Attach(g);
 			g.components.Add(c);
 			if (loadingScripts != null) { loadingScripts.Add(c); return c; }
 			FillFields(c);
 			if (g.activeInHierarchy) Wake(c);
 			return c;
+		}
+
+		// A script whose constructors all take arguments is made all the same, as Unity does: its base's constructor runs.
+		static Component NewComponent(Type t)
+		{
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (t.GetConstructor(all, Type.EmptyTypes) != null) return (Component)Activator.CreateInstance(t, true);
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			t.BaseType.GetConstructor(all, Type.EmptyTypes).Invoke(o, null);
+			return (Component)o;
 		}
 
 		static void Wake(Component c)
@@ -527,7 +537,7 @@ namespace UnityEngine
 			map[src] = g; map[src.transform] = g.transform;
 			foreach (Component c in src.components.Where(x => !(x is Transform)))
 			{
-				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component n = NewComponent(c.GetType());
 				n.Attach(g);
 				g.components.Add(n);
 				map[c] = n;
