@@ -1,0 +1,119 @@
+/*
+ * The start's scene data for the swing's result screens (3D lines, ball flight, the comparison with
+ * the master): what the written scenes hold beyond their root scripts (lines, anchors, the menu's
+ * switches and the wiring the scripts rely on).
+ */
+using UnityEngine;
+
+public static partial class Player
+{
+	static void Scene_Swing_OK_Line()
+	{
+		SwingOKManageObjectScript ok = Root<SwingOKManageObjectScript>();
+		ResultMenu(ok.MemuObject, ok.gameObject);
+		// The legend of the replay picture is its third child.
+		Transform legend = Children(ok.replayProcessPicture, "ReplayBar", "ReplayTimes", "Legend")[2];
+		Children(legend.gameObject, "MasterHintLegend", "UserHintLegend");
+		// The lines: the club head and the hands, the user's and the master's.
+		Curve user = Line(ok.userSwingLine, false, false), userHand = Line(ok.userHandSwingLine, false, true);
+		Curve master = Line(ok.masterSwingLine, true, false), masterHand = Line(ok.masterHandSwingLine, true, true);
+		ok.UserSwingLineAnchorMaker = Anchors(ok.UserSwingLineAnchorMaker, ok.userSwingLine, false, user, userHand, master, masterHand,
+			ok.Label_UserLineAnchor_Back90, ok.Label_UserLineAnchor_TopofBack, ok.Label_UserLineAnchor_Down90, ok.Label_UserLineAnchor_Impact);
+		ok.MasterSwingLineAnchorMaker = Anchors(ok.MasterSwingLineAnchorMaker, ok.masterSwingLine, true, master, masterHand, user, userHand,
+			ok.Label_MasterLineAnchor_Back90, ok.Label_MasterLineAnchor_TopofBack, ok.Label_MasterLineAnchor_Down90, ok.Label_MasterLineAnchor_Impact);
+		// The challenge's accuracy panels hold their labels.
+		Under(ok.backAccuracy, ok.Label_BackLabel.gameObject, ok.Label_BackAccuracyLabel.gameObject, ok.backValueObj);
+		Under(ok.downAccuracy, ok.Label_DownLabel.gameObject, ok.Label_DownAccuracyLabel.gameObject, ok.downValueObj);
+		// The play button's sign, and the replay bar under the lines.
+		ok.playSignObj.AddComponent<UISprite>().spriteName = "button_pause_normal";
+		ReplayControl replay = ok.PlayController.AddComponent<ReplayControl>();
+		replay.swingLine = ok.userSwingLine;
+		replay.handSwingLine = ok.userHandSwingLine;
+		replay.masterSwingLine = ok.masterSwingLine;
+		replay.masterHandSwingLine = ok.masterHandSwingLine;
+		Children(replay.UserProgressPoints, "Back90", "Down90", "Impact", "TopOfBack");
+		Children(replay.MasterProgressPoints, "Back90", "Down90", "TopOfBack", "Impact");
+		new GameObject("SwingSeconds").transform.parent = replay.swingPlayProgressObj.transform;
+	}
+
+	/// <summary>A line of the 3D view: a Curve of the club head or of the hands, of the user or of the master.</summary>
+	static Curve Line(GameObject g, bool master, bool hands)
+	{
+		Curve c = g.AddComponent<Curve>();
+		c.isMaster = master && !hands;
+		c.isInEndClub = !master && hands;
+		c.isInMasterEndClub = master && hands;
+		return c;
+	}
+
+	/// <summary>The anchor maker of a line (its isMaster set before it wakes), with the four anchors
+	/// on the line, each with its mark, its label and its tick; the maker shows one child of each
+	/// while the labels are hidden (back 90: the first, down 90: the second, top of back and impact:
+	/// the third).</summary>
+	static SwingAnchorMaker Anchors(SwingAnchorMaker blank, GameObject line, bool master, Curve target, Curve targetHand, Curve second, Curve secondHand,
+		UILabel back90, UILabel top, UILabel down90, UILabel impact)
+	{
+		Object.DestroyImmediate(blank.gameObject);
+		Transform anchors = line.transform.Find("AnchorsInLine");
+		GameObject g = new GameObject(master ? "MasterSwingLineAnchorMaker" : "UserSwingLineAnchorMaker");
+		g.transform.parent = anchors;
+		g.SetActive(false);
+		SwingAnchorMaker maker = g.AddComponent<SwingAnchorMaker>();
+		maker.isMaster = master;
+		maker.wholeController = Root<SwingOKManageObjectScript>();
+		maker.TargetLine = target; maker.TargetHandLine = targetHand;
+		maker.SecondTargetLine = second; maker.SecondTargetHandLine = secondHand;
+		Anchor(maker.Back90Anchor, anchors, 0, back90);
+		Anchor(maker.Down90Anchor, anchors, 1, down90);
+		Anchor(maker.TopBackAnchor, anchors, 2, top);
+		Anchor(maker.ImpactAnchor, anchors, 2, impact);
+		g.SetActive(true);
+		return maker;
+	}
+
+	static void Under(GameObject parent, params GameObject[] children)
+	{
+		foreach (GameObject c in children) c.transform.parent = parent.transform;
+	}
+
+	static void Anchor(GameObject anchor, Transform parent, int mark, UILabel label)
+	{
+		anchor.transform.parent = parent;
+		for (int i = 0, other = 0; i < 3; i++)
+		{
+			GameObject c = i == mark ? new GameObject("Mark") : other++ == 0 ? label.gameObject : new GameObject("Tick");
+			c.transform.parent = anchor.transform;
+			if (i == mark) c.AddComponent<UISprite>().spriteName = "anchor";
+			c.SetActive(false);
+		}
+	}
+
+	/// <summary>The result screens' menu: the switches voice On/Mute, swing again Manual/Auto and the
+	/// default view Dashboard/3D; each option is a checkbox of its group that sends its handler.</summary>
+	static void ResultMenu(GameObject menu, GameObject handlers)
+	{
+		Switch(menu, handlers, "On_Mute", "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");
+		Switch(menu, handlers, "Auto_Manual", "Manual", "OnManualSwingClick", "Auto", "OnAutoSwingClick");
+		Switch(menu, handlers, "3DMode_Dashboard", "Dashboard", "OnRadioDashboardClick", "3D", "OnRadio3DModeClick");
+	}
+
+	static void Switch(GameObject menu, GameObject handlers, string name, params string[] options)
+	{
+		Transform group = menu.transform.Find(name);
+		for (int i = 0; i < options.Length; i += 2)
+		{
+			GameObject option = group.Find(options[i]).gameObject;
+			option.AddComponent<UICheckbox>();
+			UIButtonMessage message = option.AddComponent<UIButtonMessage>();
+			message.target = handlers;
+			message.functionName = options[i + 1];
+		}
+	}
+
+	static Transform[] Children(GameObject parent, params string[] names)
+	{
+		Transform[] t = new Transform[names.Length];
+		for (int i = 0; i < names.Length; i++) t[i] = parent.transform.Find(names[i]);
+		return t;
+	}
+}
