@@ -36,6 +36,43 @@ public static partial class Player
 		new GameObject("SwingSeconds").transform.parent = replay.swingPlayProgressObj.transform;
 	}
 
+	static void Scene_Swing_OK_Ball()
+	{
+		SwingAnalyseManageObjectScript ball = Root<SwingAnalyseManageObjectScript>();
+		ResultMenu(ball.MenuObject, ball.gameObject);
+		// The ball's flight and its shadow on the ground, the user's and the master's.
+		Flight(ball.lineObjects, ball.userBallPathLine, "UserFlightLine", false, false);
+		Flight(ball.lineObjects, ball.userBallPathLineShadow, "UserFlightLineOverHeadShadow", false, true);
+		Flight(ball.lineObjects, ball.masterBallPathLine, "MasterFlightLine", true, false);
+		Flight(ball.lineObjects, ball.masterBallPathLineShadow, "MasterFlightLineOverHeadShadow", true, true);
+		ball.frontViewButtonSprite.spriteName = "button_front_press";
+		ball.sideViewButtonSprite.spriteName = "button_side_normal";
+		// The carry statistics: hidden until its button is pressed; a mark for each of the ten
+		// recent swings, the circle round them, the average carry and the radius.
+		ball.statisticsButtonSprite.spriteName = "button_statistics_normal";
+		ball.statisticsButtonSprite.gameObject.AddComponent<BoxCollider>();
+		ball.markCarryDistancePoints = ball.carryDistancePoints;
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject mark = new GameObject("Point" + i);
+			mark.transform.parent = ball.carryDistancePoints.transform;
+			mark.AddComponent<UISprite>().spriteName = "carry_point";
+			mark.SetActive(false);
+		}
+		Under(ball.carryStatisticsPanel, ball.carryDistancePoints, ball.carryCircleObject, ball.distanceAvgValueLabel, ball.radiusValueLabel,
+			ball.Label_DistanceAvgTitleLabel.gameObject, ball.Label_RadiusTitleLabel.gameObject);
+		ball.carryStatisticsPanel.SetActive(false);
+	}
+
+	static void Flight(GameObject lines, GameObject line, string name, bool master, bool shadow)
+	{
+		line.name = name;
+		line.transform.parent = lines.transform;
+		iLine2D flight = line.AddComponent<iLine2D>();
+		flight.isMaster = master;
+		if (shadow) { flight.resetAxis = 1; flight.resetAxisV = 0; }
+	}
+
 	/// <summary>A line of the 3D view: a Curve of the club head or of the hands, of the user or of the master.</summary>
 	static Curve Line(GameObject g, bool master, bool hands)
 	{
