@@ -64,6 +64,18 @@ public static partial class Player
 		ball.carryStatisticsPanel.SetActive(false);
 	}
 
+	static void Scene_Swing_Analysis()
+	{
+		SwingAnalysisManageObject analysis = Root<SwingAnalysisManageObject>();
+		ResultMenu(analysis.MenuObject, analysis.gameObject);
+		// A row of the comparison: the master's value, the title, a caption, the user's value and
+		// the score (labels in that order), then the master's bar and the user's bar.
+		foreach (string label in new[] { "MasterValue", "Title", "Caption", "UserValue", "Score" })
+			analysis.AnalysisItemObject.transform.Find(label).gameObject.AddComponent<UILabel>();
+		foreach (string bar in new[] { "MasterBar", "UserBar" })
+			analysis.AnalysisItemObject.transform.Find(bar).gameObject.AddComponent<UISprite>();
+	}
+
 	static void Flight(GameObject lines, GameObject line, string name, bool master, bool shadow)
 	{
 		line.name = name;
