@@ -14,13 +14,9 @@ public static partial class Player
 		// The legend of the replay picture is its third child.
 		Transform legend = Children(ok.replayProcessPicture, "ReplayBar", "ReplayTimes", "Legend")[2];
 		Children(legend.gameObject, "MasterHintLegend", "UserHintLegend");
-		// The lines: the club head and the hands, the user's and the master's.
-		Curve user = Line(ok.userSwingLine, false, false), userHand = Line(ok.userHandSwingLine, false, true);
-		Curve master = Line(ok.masterSwingLine, true, false), masterHand = Line(ok.masterHandSwingLine, true, true);
-		ok.UserSwingLineAnchorMaker = Anchors(ok.UserSwingLineAnchorMaker, ok.userSwingLine, false, user, userHand, master, masterHand,
-			ok.Label_UserLineAnchor_Back90, ok.Label_UserLineAnchor_TopofBack, ok.Label_UserLineAnchor_Down90, ok.Label_UserLineAnchor_Impact);
-		ok.MasterSwingLineAnchorMaker = Anchors(ok.MasterSwingLineAnchorMaker, ok.masterSwingLine, true, master, masterHand, user, userHand,
-			ok.Label_MasterLineAnchor_Back90, ok.Label_MasterLineAnchor_TopofBack, ok.Label_MasterLineAnchor_Down90, ok.Label_MasterLineAnchor_Impact);
+		Lines(ok.userSwingLine, ok.userHandSwingLine, ok.masterSwingLine, ok.masterHandSwingLine, ref ok.UserSwingLineAnchorMaker, ref ok.MasterSwingLineAnchorMaker,
+			new[] { ok.Label_UserLineAnchor_Back90, ok.Label_UserLineAnchor_TopofBack, ok.Label_UserLineAnchor_Down90, ok.Label_UserLineAnchor_Impact },
+			new[] { ok.Label_MasterLineAnchor_Back90, ok.Label_MasterLineAnchor_TopofBack, ok.Label_MasterLineAnchor_Down90, ok.Label_MasterLineAnchor_Impact });
 		// The challenge's accuracy panels hold their labels.
 		Under(ok.backAccuracy, ok.Label_BackLabel.gameObject, ok.Label_BackAccuracyLabel.gameObject, ok.backValueObj);
 		Under(ok.downAccuracy, ok.Label_DownLabel.gameObject, ok.Label_DownAccuracyLabel.gameObject, ok.downValueObj);
@@ -34,6 +30,45 @@ public static partial class Player
 		Children(replay.UserProgressPoints, "Back90", "Down90", "Impact", "TopOfBack");
 		Children(replay.MasterProgressPoints, "Back90", "Down90", "TopOfBack", "Impact");
 		new GameObject("SwingSeconds").transform.parent = replay.swingPlayProgressObj.transform;
+	}
+
+	static void Scene_Swing_OK_Line_VideoCapture()
+	{
+		SwingOKVideoCaptureManageObjectScript vc = Root<SwingOKVideoCaptureManageObjectScript>();
+		ResultMenu(vc.MemuObject, vc.gameObject);
+		// The curve fields are the curves of the line objects.
+		foreach (Curve blank in new[] { vc.userSwingLineCurve, vc.userHandSwingLineCurve, vc.masterSwingLineCurve, vc.masterHandSwingLineCurve })
+			Object.DestroyImmediate(blank.gameObject);
+		Curve[] c = Lines(vc.userSwingLine, vc.userHandSwingLine, vc.masterSwingLine, vc.masterHandSwingLine, ref vc.UserSwingLineAnchorMaker, ref vc.MasterSwingLineAnchorMaker,
+			new[] { vc.Label_UserLineAnchor_Back90, vc.Label_UserLineAnchor_TopofBack, vc.Label_UserLineAnchor_Down90, vc.Label_UserLineAnchor_Impact },
+			new[] { vc.Label_MasterLineAnchor_Back90, vc.Label_MasterLineAnchor_TopofBack, vc.Label_MasterLineAnchor_Down90, vc.Label_MasterLineAnchor_Impact });
+		vc.userSwingLineCurve = c[0]; vc.userHandSwingLineCurve = c[1]; vc.masterSwingLineCurve = c[2]; vc.masterHandSwingLineCurve = c[3];
+		// The left panel (speed and times) gives way to the video.
+		Under(vc.leftObjects, vc.speedInfoLabel.gameObject, vc.backSwingLabel.gameObject, vc.downSwingLabel.gameObject);
+		// The play button starts paused, as the video does; the video button hides the shown video.
+		Button(vc.playSignObj, "play_normal");
+		Button(vc.hideOrShowVideoBtn, "video_hide_normal").gameObject.AddComponent<BoxCollider>();
+		// The replay bars: the user's and the master's slider with its thumb, time and pictures.
+		SimpleReplayControl replay = vc.PlayController.AddComponent<SimpleReplayControl>();
+		replay.swingLine = vc.userSwingLine;
+		replay.handSwingLine = vc.userHandSwingLine;
+		replay.masterSwingLine = vc.masterSwingLine;
+		replay.masterHandSwingLine = vc.masterHandSwingLine;
+		Transform bars = vc.wholeReplayObjects.transform;
+		replay.swingPlaySlider = bars.Find("UserSliderObjs/Slider").gameObject;
+		replay.swingPlaySlider.AddComponent<UISlider>().thumb = bars.Find("UserSliderObjs/Slider/Thumb");
+		replay.MasterSwingPlaySlider = bars.Find("MasterSliderObjs/Slider").gameObject;
+		replay.sliderTimer.transform.parent = bars.Find("UserSliderObjs");
+		replay.swingPlayPics.transform.parent = bars.Find("UserSliderObjs");
+		replay.masterSwingPlayPics.transform.parent = bars.Find("MasterSliderObjs");
+	}
+
+	static UIImageButton Button(GameObject g, string sprite)
+	{
+		g.AddComponent<UISprite>().spriteName = sprite;
+		UIImageButton b = g.AddComponent<UIImageButton>();
+		b.normalSprite = b.hoverSprite = b.pressedSprite = sprite;
+		return b;
 	}
 
 	static void Scene_Swing_OK_Ball()
@@ -85,7 +120,17 @@ public static partial class Player
 		if (shadow) { flight.resetAxis = 1; flight.resetAxisV = 0; }
 	}
 
-	/// <summary>A line of the 3D view: a Curve of the club head or of the hands, of the user or of the master.</summary>
+	/// <summary>The lines of the 3D view (club head and hands, the user's and the master's: a Curve
+	/// each), and an anchor maker on each line; returns the four curves.</summary>
+	static Curve[] Lines(GameObject user, GameObject userHand, GameObject master, GameObject masterHand,
+		ref SwingAnchorMaker userMaker, ref SwingAnchorMaker masterMaker, UILabel[] userLabels, UILabel[] masterLabels)
+	{
+		Curve[] c = { Line(user, false, false), Line(userHand, false, true), Line(master, true, false), Line(masterHand, true, true) };
+		userMaker = Anchors(userMaker, user, false, c[0], c[1], c[2], c[3], userLabels);
+		masterMaker = Anchors(masterMaker, master, true, c[2], c[3], c[0], c[1], masterLabels);
+		return c;
+	}
+
 	static Curve Line(GameObject g, bool master, bool hands)
 	{
 		Curve c = g.AddComponent<Curve>();
@@ -96,26 +141,28 @@ public static partial class Player
 	}
 
 	/// <summary>The anchor maker of a line (its isMaster set before it wakes), with the four anchors
-	/// on the line, each with its mark, its label and its tick; the maker shows one child of each
-	/// while the labels are hidden (back 90: the first, down 90: the second, top of back and impact:
-	/// the third).</summary>
-	static SwingAnchorMaker Anchors(SwingAnchorMaker blank, GameObject line, bool master, Curve target, Curve targetHand, Curve second, Curve secondHand,
-		UILabel back90, UILabel top, UILabel down90, UILabel impact)
+	/// on the line, each with its mark, its label (back 90, top of back, down 90, impact) and its
+	/// tick; the maker shows one child of each while the labels are hidden (back 90: the first,
+	/// down 90: the second, top of back and impact: the third). Its controller is the scene's
+	/// SwingOKManageObjectScript, none in the video scene.</summary>
+	static SwingAnchorMaker Anchors(SwingAnchorMaker blank, GameObject line, bool master, Curve target, Curve targetHand, Curve second, Curve secondHand, UILabel[] labels)
 	{
 		Object.DestroyImmediate(blank.gameObject);
+		SwingOKManageObjectScript whole = Root<SwingOKManageObjectScript>();
 		Transform anchors = line.transform.Find("AnchorsInLine");
 		GameObject g = new GameObject(master ? "MasterSwingLineAnchorMaker" : "UserSwingLineAnchorMaker");
 		g.transform.parent = anchors;
 		g.SetActive(false);
 		SwingAnchorMaker maker = g.AddComponent<SwingAnchorMaker>();
+		if (maker.wholeController != whole) Object.DestroyImmediate(maker.wholeController.gameObject);
+		maker.wholeController = whole;
 		maker.isMaster = master;
-		maker.wholeController = Root<SwingOKManageObjectScript>();
 		maker.TargetLine = target; maker.TargetHandLine = targetHand;
 		maker.SecondTargetLine = second; maker.SecondTargetHandLine = secondHand;
-		Anchor(maker.Back90Anchor, anchors, 0, back90);
-		Anchor(maker.Down90Anchor, anchors, 1, down90);
-		Anchor(maker.TopBackAnchor, anchors, 2, top);
-		Anchor(maker.ImpactAnchor, anchors, 2, impact);
+		Anchor(maker.Back90Anchor, anchors, 0, labels[0]);
+		Anchor(maker.Down90Anchor, anchors, 1, labels[2]);
+		Anchor(maker.TopBackAnchor, anchors, 2, labels[1]);
+		Anchor(maker.ImpactAnchor, anchors, 2, labels[3]);
 		g.SetActive(true);
 		return maker;
 	}

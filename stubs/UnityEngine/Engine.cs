@@ -34,6 +34,7 @@ namespace UnityEngine
 		static AsyncOperation pendingOp;
 		static List<Component> loadingScripts;
 		static int fillDepth;
+		static readonly List<Component> filling = new List<Component>();
 
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float at, repeat; }
 
@@ -212,6 +213,7 @@ namespace UnityEngine
 		{
 			if (fillDepth > 6) return;
 			fillDepth++;
+			filling.Add(c);
 			try
 			{
 				for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -227,7 +229,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			finally { fillDepth--; }
+			finally { fillDepth--; filling.RemoveAt(filling.Count - 1); }
 		}
 
 		static object Blank(Type ft, string name, Component owner)
@@ -243,6 +245,9 @@ namespace UnityEngine
 				{
 					// The scene's scripts stand at its root; a widget or other part below gets its own blank child.
 					Object found = Objects().Where(g => g.transform.parent == null).SelectMany(g => g.components).FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.destroyed);
+					if (found != null) return found;
+					// A script being filled that is of the type (the one a blank part was made for) is wired back, not made again.
+					found = filling.LastOrDefault(x => ft.IsInstanceOfType(x));
 					if (found != null) return found;
 				}
 				GameObject child = new GameObject(owner.transform, name);
