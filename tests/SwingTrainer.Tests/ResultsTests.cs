@@ -71,13 +71,12 @@ public class ResultsTests
 		return app;
 	}
 
-	/// <summary>The log from the first load of the scene on: the screens before it are other jobs'.</summary>
-	static string LogFrom(AppDriver app, string scene)
+	/// <summary>No exception is logged while a result screen is loaded (the screens between them are other jobs').</summary>
+	static void NoException(AppDriver app, string firstScene)
 	{
-		string log = app.Log;
-		int i = log.IndexOf("Load scene:" + scene, StringComparison.Ordinal);
-		Assert.True(i >= 0, scene + " was not loaded");
-		return log.Substring(i);
+		Assert.Contains("Load scene:" + firstScene, app.Log);
+		foreach (string part in app.Log.Split("Load scene:"))
+			if (part.StartsWith("Swing_OK") || part.StartsWith("Swing_Analysis")) Assert.DoesNotContain("Exception: System.", part);
 	}
 
 	static bool Checked(string option) { return GameObject.Find(option).GetComponent<UICheckbox>().isChecked; }
@@ -118,7 +117,7 @@ public class ResultsTests
 			Assert.Contains("Down90Anchor/Label_UserLineAnchor_Down90: You: Down 90°", shown);
 			Assert.Contains("TopBackAnchor/Label_UserLineAnchor_TopofBack: You: Top", shown);
 			Assert.DoesNotContain("ImpactAnchor", shown);
-			Assert.DoesNotContain("Exception: System.", LogFrom(app, "Swing_OK_Line"));
+			NoException(app, "Swing_OK_Line");
 		}
 		// With the video switch on, the swing has a video: its screen starts paused on the first frame.
 		using (AppDriver app = Swung(false, true, Swing(100, 900, 300, 200, 10)))
@@ -142,7 +141,124 @@ public class ResultsTests
 			Assert.Contains("hideOrShowVideoBtn [video_show_normal]", shown);
 			Assert.Contains("speedInfoLabel: 160.9kmh", shown);
 			Assert.Contains("backSwingLabel: Backswing: 0.90s", shown);
-			Assert.DoesNotContain("Exception: System.", LogFrom(app, "Swing_OK_Line_VideoCapture"));
+			NoException(app, "Swing_OK_Line_VideoCapture");
+		}
+	}
+	[Fact]
+	public void BallFlightShowsCarryAndDeviationAndTheCarryStatisticsOfRecentSwings()
+	{
+		// Carry 200 yd, 10 yd right, then 180 yd, 6 yd left: 182.9 m R9.1, then 164.6 m L5.5.
+		using (AppDriver app = Swung(false, false, Swing(100, 900, 300, 200, 10), Swing(95, 880, 290, 180, -6)))
+		{
+			string shown = app.Run("send DashboardManageScript ChangeToSwingOKScene", "wait 2", "send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1", "show");
+			Assert.Contains("== Swing_OK_Ball", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/distanceValueObj: 182.9", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/distanceUnitObj: m", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/deviationValueObj: R9.1", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/expertInfoLabelObj: 160.9kmh", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/Label_TextBackSwing: Backswing:0.90s", shown);
+			Assert.Contains("SwingAnalyseManageObjectScript/Label_TextDownSwing: Downswing:0.30s", shown);
+			// One swing with this club: the statistics button is grey.
+			Assert.Contains("statisticsButtonSprite [button_statistics_grey]", shown);
+			// The side view, then the front view again.
+			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarrySideViewButton @SwingAnalyseManageObjectScript/sideViewButtonSprite", "show");
+			Assert.Contains("sideViewButtonSprite [button_side_press]", shown);
+			Assert.Contains("frontViewButtonSprite [button_front_normal]", shown);
+			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarryFrontViewButton @SwingAnalyseManageObjectScript/frontViewButtonSprite", "show");
+			Assert.Contains("frontViewButtonSprite [button_front_press]", shown);
+			// Swing again from this screen; the second swing's flight.
+			app.Run("send SwingAnalyseManageObjectScript OnSwingAgainClick @SwingAnalyseManageObjectScript/swingAgainBtn", "wait 6",
+				"send DashboardManageScript ChangeToSwingOKScene", "wait 2", "send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1");
+			shown = app.Run("show");
+			Assert.Contains("distanceValueObj: 164.6", shown);
+			Assert.Contains("deviationValueObj: L5.5", shown);
+			Assert.Contains("statisticsButtonSprite [button_statistics_normal]", shown);
+			Assert.DoesNotContain("carryStatisticsPanel", shown);
+			// The statistics: a mark for each swing; the average carry 190 yd is 173.7 m; the circle
+			// round the two marks (half their distance, 11.7 m) and 9 more is 20.7 m.
+			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarryStatisticsButton @SwingAnalyseManageObjectScript/statisticsButtonSprite", "show");
+			Assert.Contains("statisticsButtonSprite [button_statistics_press]", shown);
+			Assert.Contains("carryStatisticsPanel/carryDistancePoints/Point0 [carry_point]", shown);
+			Assert.Contains("carryStatisticsPanel/carryDistancePoints/Point1 [carry_point]", shown);
+			Assert.DoesNotContain("Point2", shown);
+			Assert.Contains("carryStatisticsPanel/distanceAvgValueLabel: 173.7m", shown);
+			Assert.Contains("carryStatisticsPanel/radiusValueLabel: 20.7m", shown);
+			NoException(app, "Swing_OK_Line");
+			Assert.Contains("== Main", app.Run("send SwingAnalyseManageObjectScript Scene_ChooseToMain", "wait 3", "show"));
+		}
+	}
+
+	[Fact]
+	public void ComparisonWithTheMasterShowsTotalAccuracyAndTheSixRows()
+	{
+		// Against the first pro master (masters.txt: 0.78 s back, 0.26 s down, face 0.0087 and path
+		// 0.0175 rad, 112 mph, ball 167 mph): back 780/900 and down 260/300 score 86; face 3.0 deg
+		// against 0.5 scores (5 - 2.5) x 20 = 49; path -2.0 against 1.0 scores (10 - 3.0) x 10 = 69;
+		// club 100/112 and ball 150/167 score 89; in all 468 / 6 = 78 %.
+		using (AppDriver app = Swung(true, false, Swing(100, 900, 300, 200, 10, 0.0524, -0.0349, 150)))
+		{
+			string shown = app.Run("send SwingOKManageObjectScript OnClickToAnalysis", "wait 2", "show");
+			Assert.Contains("== Swing_Analysis", shown);
+			Assert.Contains("SwingAnalysisManageObject/swingAccuracyValue: 78%", shown);
+			Assert.Contains("SwingAnalysisManageObject/masterLegendLabel: Tour ..", shown);
+			string[][] rows = {
+				new[] { "Backswing Time", "0.78", "0.9", "86%" }, new[] { "Downswing Time", "0.26", "0.3", "86%" },
+				new[] { "Face Angle", "0", "3", "49%" }, new[] { "Path Angle", "1", "1", "69%" },
+				new[] { "Club Head Speed", "112", "100", "89%" }, new[] { "Ball Speed", "167", "150", "89%" } };
+			for (int i = 0; i < rows.Length; i++)
+			{
+				string row = "HangAnalysisObject/" + i.ToString("0000") + ", GameObject/";
+				Assert.Contains(row + "Title: " + rows[i][0] + "\n", shown);
+				Assert.Contains(row + "MasterValue: " + rows[i][1] + "\n", shown);
+				Assert.Contains(row + "UserValue: " + rows[i][2] + "\n", shown);
+				Assert.Contains(row + "Score: " + rows[i][3] + "\n", shown);
+			}
+			NoException(app, "Swing_OK_Line");
+			Assert.Contains("== Swing_OK_Line", app.Run("send SwingAnalysisManageObject ChangeToSwingOKScene", "wait 2", "show"));
+		}
+	}
+
+	[Fact]
+	public void ResultMenuSetsVoiceSwingAgainAndDefaultViewKeepsThemAndLeadsOn()
+	{
+		string data, folder;
+		using (AppDriver app = Swung(false, false, Swing(100, 900, 300, 200, 10), Swing(100, 900, 300, 200, 10), Swing(100, 900, 300, 200, 10)))
+		{
+			data = app.DataFolder;
+			folder = Environment.GetEnvironmentVariable("ITRAINER_SWING_DIR");
+			string shown = app.Run("send DashboardManageScript ChangeToSwingOKScene", "wait 2", "show");
+			Assert.Contains("SwingOKManageObjectScript/swingAgainBtn [button_swingagain]", shown);
+			Assert.True(Checked("On_Mute/On") && Checked("Auto_Manual/Manual") && Checked("3DMode_Dashboard/Dashboard"));
+			// Mute, the 3D view as the default, then swing again: the next swing opens the 3D view.
+			shown = app.Run("tap SwingOKManageObjectScript/MemuObject/On_Mute/Mute", "tap SwingOKManageObjectScript/MemuObject/3DMode_Dashboard/3D",
+				"send SwingOKManageObjectScript OnSwingAgainClick @SwingOKManageObjectScript/swingAgainBtn", "wait 6", "show");
+			Assert.Contains("== Swing_OK_Line", shown);
+			Assert.Equal(2, Directory.GetFiles(folder, "*.done").Length);
+			Assert.True(Checked("On_Mute/Mute") && Checked("3DMode_Dashboard/3D"));
+			// Auto: the sensor addresses at once and the next swing comes without a tap.
+			shown = app.Run("tap SwingOKManageObjectScript/MemuObject/Auto_Manual/Auto", "wait 6", "show");
+			Assert.Contains("SwingOKManageObjectScript/titleSprite [title_swingnow]", shown);
+			Assert.DoesNotContain("swingAgainBtn", shown);
+			Assert.True(Checked("Auto_Manual/Auto"));
+			Assert.Empty(Directory.GetFiles(folder, "*.txt"));
+			// The tabs: the ball flight and back to the lines.
+			Assert.Contains("== Swing_OK_Ball", app.Run("send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1", "show"));
+			Assert.True(Checked("On_Mute/Mute") && Checked("Auto_Manual/Auto") && Checked("3DMode_Dashboard/3D"));
+			Assert.Contains("== Swing_OK_Line", app.Run("send SwingAnalyseManageObjectScript ChangeToSwingOKScene", "wait 2", "show"));
+			NoException(app, "Swing_OK_Line");
+		}
+		// The next start keeps all three: the next swing opens the 3D view, muted, in auto mode.
+		Sensor(folder, Swing(100, 900, 300, 200, 10));
+		using (AppDriver app = new AppDriver(data))
+		{
+			string shown = app.Run("wait 2", "send MainRootManagerScript OnExperClick", "wait 3",
+				"send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/0000_ClubItem", "wait 6", "show");
+			Assert.Contains("== Swing_OK_Line", shown);
+			Assert.Contains("SwingOKManageObjectScript/titleSprite [title_swingnow]", shown);
+			Assert.True(Checked("On_Mute/Mute") && Checked("Auto_Manual/Auto") && Checked("3DMode_Dashboard/3D"));
+			// Back to the club choice.
+			Assert.Contains("== NewChooseClub", app.Run("send SwingOKManageObjectScript OnBackToChangeClub", "wait 3", "show"));
+			NoException(app, "Swing_OK_Line");
 		}
 	}
 }
