@@ -245,6 +245,9 @@ public class ResultsTests
 			Assert.Contains("== Swing_OK_Ball", app.Run("send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1", "show"));
 			Assert.True(Checked("On_Mute/Mute") && Checked("Auto_Manual/Auto") && Checked("3DMode_Dashboard/3D"));
 			Assert.Contains("== Swing_OK_Line", app.Run("send SwingAnalyseManageObjectScript ChangeToSwingOKScene", "wait 2", "show"));
+			// Calibrate: the sensor is calibrated and addressed again, and waits for the swing.
+			Assert.Contains("== Swing_Now", app.Run("send SwingOKManageObjectScript OnBackToCalibrate", "wait 2", "show"));
+			Assert.Contains("calibrate success!", app.Log.Substring(app.Log.LastIndexOf("Load scene:Calibration")));
 			NoException(app, "Swing_OK_Line");
 		}
 		// The next start keeps all three: the next swing opens the 3D view, muted, in auto mode.
