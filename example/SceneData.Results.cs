@@ -10,7 +10,7 @@ public static partial class Player
 	static void Scene_Swing_OK_Line()
 	{
 		SwingOKManageObjectScript ok = Root<SwingOKManageObjectScript>();
-		ResultMenu(ok.MemuObject, ok.gameObject, ok.swingAgainBtn, ok.titleSprite);
+		ResultMenu(ok.MemuObject, ok.defaultScreenObject, ok.gameObject, ok.swingAgainBtn, ok.titleSprite);
 		// The legend of the replay picture is its third child.
 		Transform legend = Children(ok.replayProcessPicture, "ReplayBar", "ReplayTimes", "Legend")[2];
 		Children(legend.gameObject, "MasterHintLegend", "UserHintLegend");
@@ -35,7 +35,7 @@ public static partial class Player
 	static void Scene_Swing_OK_Line_VideoCapture()
 	{
 		SwingOKVideoCaptureManageObjectScript vc = Root<SwingOKVideoCaptureManageObjectScript>();
-		ResultMenu(vc.MemuObject, vc.gameObject, vc.swingAgainBtn, vc.titleSprite);
+		ResultMenu(vc.MemuObject, vc.defaultScreenObject, vc.gameObject, vc.swingAgainBtn, vc.titleSprite);
 		// The curve fields are the curves of the line objects.
 		foreach (Curve blank in new[] { vc.userSwingLineCurve, vc.userHandSwingLineCurve, vc.masterSwingLineCurve, vc.masterHandSwingLineCurve })
 			Object.DestroyImmediate(blank.gameObject);
@@ -74,7 +74,7 @@ public static partial class Player
 	static void Scene_Swing_OK_Ball()
 	{
 		SwingAnalyseManageObjectScript ball = Root<SwingAnalyseManageObjectScript>();
-		ResultMenu(ball.MenuObject, ball.gameObject, ball.swingAgainBtn, null);
+		ResultMenu(ball.MenuObject, ball.defaultScreenObject, ball.gameObject, ball.swingAgainBtn, null);
 		// The ball's flight and its shadow on the ground, the user's and the master's.
 		Flight(ball.lineObjects, ball.userBallPathLine, "UserFlightLine", false, false);
 		Flight(ball.lineObjects, ball.userBallPathLineShadow, "UserFlightLineOverHeadShadow", false, true);
@@ -102,7 +102,7 @@ public static partial class Player
 	static void Scene_Swing_Analysis()
 	{
 		SwingAnalysisManageObject analysis = Root<SwingAnalysisManageObject>();
-		ResultMenu(analysis.MenuObject, analysis.gameObject, analysis.swingAgainButton, analysis.swingNowLabel);
+		ResultMenu(analysis.MenuObject, analysis.defaultScreenObject, analysis.gameObject, analysis.swingAgainButton, analysis.swingNowLabel);
 		// A row of the comparison: the master's value, the title, a caption, the user's value and
 		// the score (labels in that order), then the master's bar and the user's bar.
 		foreach (string label in new[] { "MasterValue", "Title", "Caption", "UserValue", "Score" })
@@ -184,21 +184,23 @@ public static partial class Player
 		}
 	}
 
-	/// <summary>The result screens' menu: the switches voice On/Mute, swing again Manual/Auto and the
-	/// default view Dashboard/3D; each option is a checkbox of its group that sends its handler. Beside
-	/// it the swing-again button, or in auto mode the title that asks for the next swing.</summary>
-	static void ResultMenu(GameObject menu, GameObject handlers, GameObject swingAgain, GameObject title)
+	/// <summary>The result screens' menu: the switches voice On/Mute, swing again Manual/Auto and, in
+	/// its default screen part, the default view Dashboard/3D; each option is a checkbox of its group
+	/// that sends its handler. Beside it the swing-again button, or in auto mode the title that asks
+	/// for the next swing (none on some screens).</summary>
+	static void ResultMenu(GameObject menu, GameObject defaultScreen, GameObject handlers, GameObject swingAgain, GameObject title)
 	{
 		swingAgain.AddComponent<UISprite>().spriteName = "button_swingagain";
 		if (title != null) title.AddComponent<UISprite>().spriteName = "title_swingnow";
+		defaultScreen.transform.parent = menu.transform;
 		Switch(menu, handlers, "On_Mute", "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");
 		Switch(menu, handlers, "Auto_Manual", "Manual", "OnManualSwingClick", "Auto", "OnAutoSwingClick");
-		Switch(menu, handlers, "3DMode_Dashboard", "Dashboard", "OnRadioDashboardClick", "3D", "OnRadio3DModeClick");
+		Switch(defaultScreen, handlers, "3DMode_Dashboard", "Dashboard", "OnRadioDashboardClick", "3D", "OnRadio3DModeClick");
 	}
 
-	static void Switch(GameObject menu, GameObject handlers, string name, params string[] options)
+	static void Switch(GameObject parent, GameObject handlers, string name, params string[] options)
 	{
-		Transform group = menu.transform.Find(name);
+		Transform group = parent.transform.Find(name);
 		for (int i = 0; i < options.Length; i += 2)
 		{
 			GameObject option = group.Find(options[i]).gameObject;

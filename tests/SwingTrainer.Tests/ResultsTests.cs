@@ -230,7 +230,7 @@ public class ResultsTests
 			Assert.Contains("SwingOKManageObjectScript/swingAgainBtn [button_swingagain]", shown);
 			Assert.True(Checked("On_Mute/On") && Checked("Auto_Manual/Manual") && Checked("3DMode_Dashboard/Dashboard"));
 			// Mute, the 3D view as the default, then swing again: the next swing opens the 3D view.
-			shown = app.Run("tap SwingOKManageObjectScript/MemuObject/On_Mute/Mute", "tap SwingOKManageObjectScript/MemuObject/3DMode_Dashboard/3D",
+			shown = app.Run("tap SwingOKManageObjectScript/MemuObject/On_Mute/Mute", "tap SwingOKManageObjectScript/MemuObject/defaultScreenObject/3DMode_Dashboard/3D",
 				"send SwingOKManageObjectScript OnSwingAgainClick @SwingOKManageObjectScript/swingAgainBtn", "wait 6", "show");
 			Assert.Contains("== Swing_OK_Line", shown);
 			Assert.Equal(2, Directory.GetFiles(folder, "*.done").Length);
