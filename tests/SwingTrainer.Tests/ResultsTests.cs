@@ -164,8 +164,10 @@ public class ResultsTests
 			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarrySideViewButton @SwingAnalyseManageObjectScript/sideViewButtonSprite", "show");
 			Assert.Contains("sideViewButtonSprite [button_side_press]", shown);
 			Assert.Contains("frontViewButtonSprite [button_front_normal]", shown);
+			Assert.Equal(new Vector3(3.76f, 12.25f, 3.76f), GameObject.Find("lineObjects").transform.localScale);
 			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarryFrontViewButton @SwingAnalyseManageObjectScript/frontViewButtonSprite", "show");
 			Assert.Contains("frontViewButtonSprite [button_front_press]", shown);
+			Assert.Equal(new Vector3(15, 15, 15), GameObject.Find("lineObjects").transform.localScale);
 			// Swing again from this screen; the second swing's flight.
 			app.Run("send SwingAnalyseManageObjectScript OnSwingAgainClick @SwingAnalyseManageObjectScript/swingAgainBtn", "wait 6",
 				"send DashboardManageScript ChangeToSwingOKScene", "wait 2", "send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1");
