@@ -103,6 +103,7 @@ public static partial class Player
 	{
 		SwingAnalysisManageObject analysis = Root<SwingAnalysisManageObject>();
 		ResultMenu(analysis.MenuObject, analysis.defaultScreenObject, analysis.gameObject, analysis.swingAgainButton, analysis.swingNowLabel);
+		analysis.swingNowLabel.SetActive(false); // shown by the script where the swing-again button is not
 		// A row of the comparison: the master's value, the title, a caption, the user's value and
 		// the score (labels in that order), then the master's bar and the user's bar.
 		foreach (string label in new[] { "MasterValue", "Title", "Caption", "UserValue", "Score" })
