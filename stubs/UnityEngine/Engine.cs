@@ -156,13 +156,25 @@ namespace UnityEngine
 		{
 			if (t == null) return null;
 			if (t == typeof(Transform)) return g.transform;
-			Component c = (Component)Activator.CreateInstance(t, true);
+			Component c = NewComponent(t);
 			c.Attach(g);
 			g.components.Add(c);
 			if (loadingScripts != null) { loadingScripts.Add(c); return c; }
 			FillFields(c);
 			if (g.activeInHierarchy) Wake(c);
 			return c;
+		}
+
+		// A script whose constructors all take arguments is still made, as Unity makes it: without them, its base parts set up.
+		static Component NewComponent(Type t)
+		{
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (t.GetConstructor(any, null, Type.EmptyTypes, null) != null) return (Component)Activator.CreateInstance(t, true);
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			Type b = t.BaseType;
+			while (b.GetConstructor(any, null, Type.EmptyTypes, null) == null) b = b.BaseType;
+			b.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(o, null);
+			return (Component)o;
 		}
 
 		static void Wake(Component c)
@@ -527,7 +539,7 @@ namespace UnityEngine
 			map[src] = g; map[src.transform] = g.transform;
 			foreach (Component c in src.components.Where(x => !(x is Transform)))
 			{
-				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component n = NewComponent(c.GetType());
 				n.Attach(g);
 				g.components.Add(n);
 				map[c] = n;
