@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The swing history and the three statistics screens, on driver swings made by the sensor stand-in.
+public class HistoryTests
+{
+	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
+
+	const string HISTORY = "ItemHistoryScript/ModeTable/", EXPERT = HISTORY + "0001_TableGridEM/";
+
+	// A swing: impact and max speed (mph), back and down time (ms), face and path at impact (degrees).
+	static readonly (double imp, double max, int back, int down, double face, double path)[] Three =
+		{ (80, 100, 900, 300, 2, 3), (90, 100, 800, 250, -1, -2), (100, 100, 1000, 400, 0, 1) };
+
+	/// <summary>Registers a user, connects the sensor and swings the driver in expert mode once a swing
+	/// file, swinging again from the dashboard; ends on the dashboard of the last swing.</summary>
+	static AppDriver Swung(params (double imp, double max, int back, int down, double face, double path)[] swings)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		string root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "stubs/itrainerplugins/sample_swing.txt"))) root = Path.GetDirectoryName(root);
+		string sample = File.ReadAllText(Path.Combine(root, "stubs/itrainerplugins/sample_swing.txt"));
+		for (int i = 0; i < swings.Length; i++)
+		{
+			var s = swings[i];
+			string text = sample;
+			foreach (var (name, v) in new[] { ("impMph", s.imp), ("maxMph", s.max), ("backMs", s.back), ("downMs", s.down),
+				("impFaceAngle", s.face * Math.PI / 180), ("impPathAngle", s.path * Math.PI / 180) })
+				text = Regex.Replace(text, "(?m)^" + name + " .*$", name + " " + v.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+			File.WriteAllText(Path.Combine(dir, "s" + i + ".txt"), text);
+		}
+		setenv("ITRAINER_SWING_DIR", dir, 1);
+		AppDriver app = new AppDriver();
+		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
+			"send LoginManagerScript ChooseLanguage", "wait 1",
+			"type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail anna.berg@example.com",
+			"type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword golf2024",
+			"type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain golf2024",
+			"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
+			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2",
+			"send HelpManagerObject_Android OnBackClick", "wait 2",
+			"send MainRootManagerScript OnClickToBTSetting", "wait 1",
+			"send MainRootManagerScript OnExperClick", "wait 2",
+			"send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/0000_ClubItem", "wait 5");
+		for (int i = 1; i < swings.Length; i++)
+			app.Run("send DashboardManageScript OnSwingAgainClick @DashboardManageScript/swingAgainButton", "wait 5");
+		Assert.Equal(swings.Length, Directory.GetFiles(dir, "*.done").Length);
+		return app;
+	}
+
+	static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
+
+	[Fact]
+	public void HistoryListsTheDaysSwingsInTheUsersUnitsAndADateClosesAgain()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2", "show");
+			Assert.Contains("== History", shown);
+			Assert.Contains("ItemHistoryScript/SpeedHeaderUnit: (kmh)", shown);
+			Assert.Contains(HISTORY + "0001_ButtonEM/Label: " + Today, shown);
+			// Newest first: club / length in cm, speed in km/h, no score in expert mode.
+			Assert.Contains(EXPERT + "0001-0001_Item/label_Club: Driver/115.6", shown);
+			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 160.9", shown);
+			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 144.8", shown);
+			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 128.7", shown);
+			Assert.Contains(EXPERT + "0001-0003_Item/label_Score: -", shown);
+			Assert.Matches(EXPERT + @"0001-0003_Item/label_Time: \d\d:\d\d[ap]m", shown);
+			// The challenge tab has no swings.
+			shown = app.Run("send ItemHistoryScript OnClickChallengeMode", "wait 1", "show");
+			Assert.DoesNotContain("_Item/", shown);
+			Assert.DoesNotContain("_ButtonEM", shown);
+			shown = app.Run("send ItemHistoryScript OnClickExpertMode", "wait 1", "show");
+			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 144.8", shown);
+			shown = app.Run("tap " + HISTORY + "0001_ButtonEM", "wait 1", "show");
+			Assert.Contains(HISTORY + "0001_ButtonEM/Label: " + Today, shown);
+			Assert.DoesNotContain("_Item/", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	[Fact]
+	public void ASwingOfTheHistoryOpensOnTheDashboardAndBackReturns()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
+				"tap " + EXPERT + "0001-0002_Item", "wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			Assert.Contains("SpeedBoard/TextSpeed: 90 mph", shown);
+			Assert.Contains("TextTempo: 3.20", shown);
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "show");
+			Assert.Contains("== History", shown);
+			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 128.7", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	[Fact]
+	public void EditModeDeletesASwingFromTheListAndTheStore()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
+				"send ItemHistoryScript OnEditorClick @ItemHistoryScript/EditorButton", "show");
+			Assert.Contains(EXPERT + "0001-0002_Item/DeleteSprite [delete]", shown);
+			shown = app.Run("tap " + EXPERT + "0001-0002_Item/DeleteSprite", "wait 1", "show");
+			Assert.Contains("DeleteDialogObject/Contextlabel: Delete this record?", shown);
+			shown = app.Run("tap ItemHistoryScript/DeleteDialogObject/YesButton", "wait 1",
+				"send ItemHistoryScript OnDoneClick @ItemHistoryScript/DoneButton", "wait 1", "show");
+			Assert.DoesNotContain("Contextlabel", shown);
+			Assert.DoesNotContain("DeleteSprite", shown);
+			Assert.DoesNotContain("144.8", shown);
+			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 128.7", shown);
+			// Opened again, the history reads the store: two swings are left.
+			shown = app.Run("send ItemHistoryScript OnClickBack", "wait 2",
+				"send DashboardManageScript ChangeToHistoryScene", "wait 2", "show");
+			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 160.9", shown);
+			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 128.7", shown);
+			Assert.DoesNotContain("0001-0003_Item", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	// Consistency: 100 - 500 x the population standard deviation / the mean (angles: 100 - 10 x the
+	// standard deviation in degrees), rounded; overall the mean of the parts, cut to a whole number.
+	[Fact]
+	public void ClubHeadSpeedStatisticsListTheRecentSwingsAndARowOpensItsSwing()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			const string T = "ClubHeadSpeedStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_1_Club Head Speed",
+				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			// Swing 2 of 3 (newest first is row 0): 90 mph at impact, 100 at most: 90 % efficiency.
+			foreach (string line in new[] { "SwingIDLabel: 2", "ImpactMphLabel: 90.0", "ImpactKmhLabel: 144.8", "ImpactMsLabel: 40.2",
+				"MaxMphLabel: 100.0", "MaxKmhLabel: 160.9", "MaxMsLabel: 44.7", "EfficiencyLabel: 90" })
+				Assert.Contains(ROW + line, shown);
+			Assert.Contains(T + "StatictisTable/0002, GameObject/EfficiencyLabel: 80", shown);
+			// Impact 80, 90, 100: sd 8.165, mean 90 -> 54.6; max all 100 -> 100; overall 77; efficiency (80+90+100)/3.
+			Assert.Contains(T + "isConsistencyValLabel: 55%", shown);
+			Assert.Contains(T + "msConsistencyValLabel: 100%", shown);
+			Assert.Contains(T + "overallConsistencyValLabel: 77%", shown);
+			Assert.Contains(T + "averageEfficiencyValLabel: 90%", shown);
+			Assert.Contains(T + "GaugeForeground [circle_100_big]", shown);
+			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			Assert.Contains("SpeedBoard/TextSpeed: 90 mph", shown);
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			Assert.Contains("SpeedBoard/TextSpeed: 100 mph", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	[Fact]
+	public void SwingTimingStatisticsListTheRecentSwingsAndARowOpensItsSwing()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			const string T = "SwingTimingStatisticsManageScript/", ROW = T + "StatictisTable/0002, GameObject/";
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_2_Swing Tempo",
+				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			Assert.Contains(ROW + "SwingIDLabel: 1", shown);
+			Assert.Contains(ROW + "RearTimeLabel: 0.90", shown);
+			Assert.Contains(ROW + "TargetTimeLabel: 0.30", shown);
+			Assert.Contains(ROW + "RatioLabel: 3.00", shown);
+			Assert.Contains(T + "StatictisTable/0001, GameObject/RatioLabel: 3.20", shown);
+			// Back 1.0, 0.8, 0.9 -> 54.6; down 0.4, 0.25, 0.3 (sd 0.0624, mean 0.3167) -> 1.5;
+			// ratio 2.5, 3.2, 3.0 (sd 0.2944, mean 2.9) -> 49.2; overall (55+2+49)/3 = 35.
+			Assert.Contains(T + "rearConsistencyValLabel: 55%", shown);
+			Assert.Contains(T + "targetConsistencyValLabel: 2%", shown);
+			Assert.Contains(T + "ratioConsistencyValLabel: 49%", shown);
+			Assert.Contains(T + "overallConsistencyValLabel: 35%", shown);
+			Assert.Contains(T + "GaugeForeground [circle_45_big]", shown);
+			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			Assert.Contains("TextTempo: 3.00", shown);
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			Assert.Contains("TextTempo: 2.50", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	[Fact]
+	public void ImpactZoneStatisticsListTheRecentSwingsAndARowOpensItsSwing()
+	{
+		using (AppDriver app = Swung(Three))
+		{
+			const string T = "ImpactZoneStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_3_Face_Deg",
+				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			// Swing 2: face -1 (closed), face to path -1 - -2 = 1 (open), path -2 (out to in), 90 mph in km/h.
+			Assert.Contains(ROW + "FaceToTargetLabel: 1.0 Closed", shown);
+			Assert.Contains(ROW + "FaceToPathLabel: 1.0 Open", shown);
+			Assert.Contains(ROW + "PathLabel: 2.0 Out to In", shown);
+			Assert.Contains(ROW + "SpeedLabel: 145 kmh", shown);
+			Assert.Contains(T + "StatictisTable/0002, GameObject/PathLabel: 3.0 In to Out", shown);
+			// Face 0, -1, 2 (sd 1.247) -> 87.5; face to path -1, 1, -1 (sd 0.943) -> 90.6; path 1, -2, 3 (sd 2.055) -> 79.5.
+			Assert.Contains(T + "faceToTargetConsistencyValLabel: 88%", shown);
+			Assert.Contains(T + "faceToPathConsistencyValLabel: 91%", shown);
+			Assert.Contains(T + "pathConsistencyValLabel: 79%", shown);
+			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			Assert.Contains("PathSprite [deg_path_out_in]", shown);
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			Assert.Contains("PathSprite [deg_path_in_out]", shown);
+			Assert.Contains("FaceOpenValue: 0 deg", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+}
