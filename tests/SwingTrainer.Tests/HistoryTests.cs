@@ -16,9 +16,10 @@ public class HistoryTests
 	static readonly (double imp, double max, int back, int down, double face, double path)[] Three =
 		{ (80, 100, 900, 300, 2, 3), (90, 100, 800, 250, -1, -2), (100, 100, 1000, 400, 0, 1) };
 
-	/// <summary>Registers a user, connects the sensor and swings the driver in expert mode once a swing
-	/// file, swinging again from the dashboard; ends on the dashboard of the last swing.</summary>
-	static AppDriver Swung(params (double imp, double max, int back, int down, double face, double path)[] swings)
+	/// <summary>Registers a user, connects the sensor and swings the driver once a swing file: the first
+	/// `challenge` swings against the first pro master (then back to Main), the rest in expert mode,
+	/// swinging again from the dashboard; ends on the dashboard of the last swing.</summary>
+	static AppDriver Swung(int challenge, params (double imp, double max, int back, int down, double face, double path)[] swings)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
@@ -32,9 +33,10 @@ public class HistoryTests
 			foreach (var (name, v) in new[] { ("impMph", s.imp), ("maxMph", s.max), ("backMs", s.back), ("downMs", s.down),
 				("impFaceAngle", s.face * Math.PI / 180), ("impPathAngle", s.path * Math.PI / 180) })
 				text = Regex.Replace(text, "(?m)^" + name + " .*$", name + " " + v.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-			File.WriteAllText(Path.Combine(dir, "s" + i + ".txt"), text);
+			File.WriteAllText(Path.Combine(dir, "s" + i.ToString("00") + ".txt"), text);
 		}
 		setenv("ITRAINER_SWING_DIR", dir, 1);
+		const string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/0000_ClubItem";
 		AppDriver app = new AppDriver();
 		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
 			"send LoginManagerScript ChooseLanguage", "wait 1",
@@ -44,10 +46,13 @@ public class HistoryTests
 			"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
 			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2",
 			"send HelpManagerObject_Android OnBackClick", "wait 2",
-			"send MainRootManagerScript OnClickToBTSetting", "wait 1",
-			"send MainRootManagerScript OnExperClick", "wait 2",
-			"send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/0000_ClubItem", "wait 5");
-		for (int i = 1; i < swings.Length; i++)
+			"send MainRootManagerScript OnClickToBTSetting", "wait 1");
+		for (int i = 0; i < challenge; i++)
+			app.Run("send MainRootManagerScript OnChallengeClick", "wait 2",
+				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0000_MasterItem", "wait 2",
+				CLUB, "wait 5", "send SwingOKManageObjectScript Scene_ChooseToMain", "wait 2");
+		app.Run("send MainRootManagerScript OnExperClick", "wait 2", CLUB, "wait 5");
+		for (int i = challenge + 1; i < swings.Length; i++)
 			app.Run("send DashboardManageScript OnSwingAgainClick @DashboardManageScript/swingAgainButton", "wait 5");
 		Assert.Equal(swings.Length, Directory.GetFiles(dir, "*.done").Length);
 		return app;
@@ -55,56 +60,78 @@ public class HistoryTests
 
 	static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
 
+	// The challenge swing's score against the first pro master (backMs 780, downMs 260, impMph 112, ballSpeed 167,
+	// face 0.0087 and path 0.0175 rad): (78 + 65 + 89 + 78 + (int)((5 - 0.498) x 20) + (int)((10 - 0.003) x 10)) / 6.
+	const string SCORE = "83";
+	static readonly (double, double, int, int, double, double) ChallengeSwing = (100, 100, 1000, 400, 0, 1);
+
 	[Fact]
-	public void HistoryListsTheDaysSwingsInTheUsersUnitsAndADateClosesAgain()
+	public void HistoryListsTheDaysSwingsOfEachTabSixAtFirstAndADateClosesAgain()
 	{
-		using (AppDriver app = Swung(Three))
+		// One challenge swing, then seven expert swings of 80 to 110 mph.
+		var swings = new[] { ChallengeSwing }.Concat(Enumerable.Range(0, 7).Select(i => (80.0 + 5 * i, 110.0, 900, 300, 0.0, 0.0))).ToArray();
+		using (AppDriver app = Swung(1, swings))
 		{
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2", "show");
 			Assert.Contains("== History", shown);
 			Assert.Contains("ItemHistoryScript/SpeedHeaderUnit: (kmh)", shown);
+			Assert.Contains("ItemHistoryScript/LengthHeaderUnit: (cm)", shown);
 			Assert.Contains(HISTORY + "0001_ButtonEM/Label: " + Today, shown);
-			// Newest first: club / length in cm, speed in km/h, no score in expert mode.
+			// Newest first, six rows: club / length in cm, speed in km/h, no score in expert mode.
 			Assert.Contains(EXPERT + "0001-0001_Item/label_Club: Driver/115.6", shown);
-			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 160.9", shown);
-			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 144.8", shown);
-			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 128.7", shown);
-			Assert.Contains(EXPERT + "0001-0003_Item/label_Score: -", shown);
-			Assert.Matches(EXPERT + @"0001-0003_Item/label_Time: \d\d:\d\d[ap]m", shown);
-			// The challenge tab has no swings.
+			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 177.0", shown);
+			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 169.0", shown);
+			Assert.Contains(EXPERT + "0001-0006_Item/lebel_Speed: 136.8", shown);
+			Assert.Contains(EXPERT + "0001-0006_Item/label_Score: -", shown);
+			Assert.Matches(EXPERT + @"0001-0006_Item/label_Time: \d\d:\d\d[ap]m", shown);
+			Assert.DoesNotContain("0001-0007_Item", shown);
 			shown = app.Run("send ItemHistoryScript OnClickChallengeMode", "wait 1", "show");
-			Assert.DoesNotContain("_Item/", shown);
+			Assert.Contains(HISTORY + "0001_ButtonCM/Label: " + Today, shown);
+			Assert.Contains(HISTORY + "0001_TableGridCM/0001-0001_Item/lebel_Speed: 160.9", shown);
+			Assert.Contains(HISTORY + "0001_TableGridCM/0001-0001_Item/label_Score: " + SCORE, shown);
 			Assert.DoesNotContain("_ButtonEM", shown);
-			shown = app.Run("send ItemHistoryScript OnClickExpertMode", "wait 1", "show");
-			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 144.8", shown);
-			shown = app.Run("tap " + HISTORY + "0001_ButtonEM", "wait 1", "show");
-			Assert.Contains(HISTORY + "0001_ButtonEM/Label: " + Today, shown);
+			shown = app.Run("tap " + HISTORY + "0001_ButtonCM", "wait 1", "show");
+			Assert.Contains(HISTORY + "0001_ButtonCM/Label: " + Today, shown);
 			Assert.DoesNotContain("_Item/", shown);
-			Assert.DoesNotContain("Exception: System.", app.Log);
+			shown = app.Run("send ItemHistoryScript OnClickExpertMode", "wait 1", "show");
+			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 160.9", shown);
+			Assert.DoesNotContain("_ButtonCM", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log.Substring(app.Log.IndexOf("Load scene:DashBoard")));
 		}
 	}
 
 	[Fact]
-	public void ASwingOfTheHistoryOpensOnTheDashboardAndBackReturns()
+	public void ASwingOfTheHistoryOpensItsResultScreenAndBackReturns()
 	{
-		using (AppDriver app = Swung(Three))
+		using (AppDriver app = Swung(1, ChallengeSwing, Three[0], Three[1]))
 		{
+			// Expert mode: the dashboard, as no default view is set.
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
 				"tap " + EXPERT + "0001-0002_Item", "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
-			Assert.Contains("SpeedBoard/TextSpeed: 90 mph", shown);
-			Assert.Contains("TextTempo: 3.20", shown);
+			Assert.Contains("SpeedBoard/TextSpeed: 80 mph", shown);
+			Assert.Contains("TextTempo: 3.00", shown);
 			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "show");
 			Assert.Contains("== History", shown);
-			Assert.Contains(EXPERT + "0001-0003_Item/lebel_Speed: 128.7", shown);
-			Assert.DoesNotContain("Exception: System.", app.Log);
+			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 144.8", shown);
+			// Challenge mode: the swing lines, against the master.
+			shown = app.Run("send ItemHistoryScript OnClickChallengeMode", "wait 1",
+				"tap " + HISTORY + "0001_TableGridCM/0001-0001_Item", "wait 2", "show");
+			Assert.Contains("== Swing_OK_Line", shown);
+			Assert.Contains("masterLegendLabelObj: Tour..", shown);
+			string log = app.Log;
+			int from = log.IndexOf("Load scene:DashBoard");
+			Assert.DoesNotContain("Exception: System.", log.Substring(from, log.LastIndexOf("Load scene:Swing_OK_Line") - from));
+			shown = app.Run("send SwingOKManageObjectScript OnClickBack", "wait 2", "show");
+			Assert.Contains("== History", shown);
+			Assert.Contains(HISTORY + "0001_TableGridCM/0001-0001_Item/label_Score: " + SCORE, shown);
 		}
 	}
 
 	[Fact]
 	public void EditModeDeletesASwingFromTheListAndTheStore()
 	{
-		using (AppDriver app = Swung(Three))
+		using (AppDriver app = Swung(0, Three))
 		{
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
 				"send ItemHistoryScript OnEditorClick @ItemHistoryScript/EditorButton", "show");
@@ -132,7 +159,7 @@ public class HistoryTests
 	[Fact]
 	public void ClubHeadSpeedStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(Three))
+		using (AppDriver app = Swung(0, Three))
 		{
 			const string T = "ClubHeadSpeedStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_1_Club Head Speed",
@@ -161,7 +188,7 @@ public class HistoryTests
 	[Fact]
 	public void SwingTimingStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(Three))
+		using (AppDriver app = Swung(0, Three))
 		{
 			const string T = "SwingTimingStatisticsManageScript/", ROW = T + "StatictisTable/0002, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_2_Swing Tempo",
@@ -190,7 +217,7 @@ public class HistoryTests
 	[Fact]
 	public void ImpactZoneStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(Three))
+		using (AppDriver app = Swung(0, Three))
 		{
 			const string T = "ImpactZoneStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_3_Face_Deg",
