@@ -63,4 +63,6 @@ public static partial class Player
 		for (int i = 0; i < 9; i++) new GameObject("Measure" + i).transform.parent = d.measureObjs.transform;
 		foreach (string side in new[] { "Left", "Right" }) new GameObject(side).transform.parent = d.planeLines.transform;
 	}
+
+	static void Scene_DashBoard_Putting() { Scene_DashBoard(); }
 }

@@ -10,16 +10,18 @@ public class HistoryTests
 {
 	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
 
+	const string DRIVER = "0000_ClubItem", PUTTER = "0012_ClubItem";
 	const string HISTORY = "ItemHistoryScript/ModeTable/", EXPERT = HISTORY + "0001_TableGridEM/";
 
 	// A swing: impact and max speed (mph), back and down time (ms), face and path at impact (degrees).
 	static readonly (double imp, double max, int back, int down, double face, double path)[] Three =
 		{ (80, 100, 900, 300, 2, 3), (90, 100, 800, 250, -1, -2), (100, 100, 1000, 400, 0, 1) };
 
-	/// <summary>Registers a user, connects the sensor and swings the driver once a swing file: the first
+	/// <summary>Registers a user, connects the sensor and swings the club (the driver is the first, the putter
+	/// the last) once a swing file: the first
 	/// `challenge` swings against the first pro master (then back to Main), the rest in expert mode,
 	/// swinging again from the dashboard; ends on the dashboard of the last swing.</summary>
-	static AppDriver Swung(int challenge, params (double imp, double max, int back, int down, double face, double path)[] swings)
+	static AppDriver Swung(string club, int challenge, params (double imp, double max, int back, int down, double face, double path)[] swings)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
@@ -36,7 +38,7 @@ public class HistoryTests
 			File.WriteAllText(Path.Combine(dir, "s" + i.ToString("00") + ".txt"), text);
 		}
 		setenv("ITRAINER_SWING_DIR", dir, 1);
-		const string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/0000_ClubItem";
+		string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/" + club;
 		AppDriver app = new AppDriver();
 		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
 			"send LoginManagerScript ChooseLanguage", "wait 1",
@@ -52,8 +54,9 @@ public class HistoryTests
 				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0000_MasterItem", "wait 2",
 				CLUB, "wait 5", "send SwingOKManageObjectScript Scene_ChooseToMain", "wait 2");
 		app.Run("send MainRootManagerScript OnExperClick", "wait 2", CLUB, "wait 5");
+		string dashboard = club == PUTTER ? "DashboardPuttingManageScript" : "DashboardManageScript";
 		for (int i = challenge + 1; i < swings.Length; i++)
-			app.Run("send DashboardManageScript OnSwingAgainClick @DashboardManageScript/swingAgainButton", "wait 5");
+			app.Run("send " + dashboard + " OnSwingAgainClick @" + dashboard + "/swingAgainButton", "wait 5");
 		Assert.Equal(swings.Length, Directory.GetFiles(dir, "*.done").Length);
 		return app;
 	}
@@ -70,7 +73,7 @@ public class HistoryTests
 	{
 		// One challenge swing, then seven expert swings of 80 to 110 mph.
 		var swings = new[] { ChallengeSwing }.Concat(Enumerable.Range(0, 7).Select(i => (80.0 + 5 * i, 110.0, 900, 300, 0.0, 0.0))).ToArray();
-		using (AppDriver app = Swung(1, swings))
+		using (AppDriver app = Swung(DRIVER, 1, swings))
 		{
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2", "show");
 			Assert.Contains("== History", shown);
@@ -103,7 +106,7 @@ public class HistoryTests
 	[Fact]
 	public void ASwingOfTheHistoryOpensItsResultScreenAndBackReturns()
 	{
-		using (AppDriver app = Swung(1, ChallengeSwing, Three[0], Three[1]))
+		using (AppDriver app = Swung(DRIVER, 1, ChallengeSwing, Three[0], Three[1]))
 		{
 			// Expert mode: the dashboard, as no default view is set.
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
@@ -131,7 +134,7 @@ public class HistoryTests
 	[Fact]
 	public void EditModeDeletesASwingFromTheListAndTheStore()
 	{
-		using (AppDriver app = Swung(0, Three))
+		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
 				"send ItemHistoryScript OnEditorClick @ItemHistoryScript/EditorButton", "show");
@@ -159,7 +162,7 @@ public class HistoryTests
 	[Fact]
 	public void ClubHeadSpeedStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(0, Three))
+		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ClubHeadSpeedStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_1_Club Head Speed",
@@ -188,7 +191,7 @@ public class HistoryTests
 	[Fact]
 	public void SwingTimingStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(0, Three))
+		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "SwingTimingStatisticsManageScript/", ROW = T + "StatictisTable/0002, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_2_Swing Tempo",
@@ -215,9 +218,28 @@ public class HistoryTests
 	}
 
 	[Fact]
+	public void SwingTimingStatisticsOfThePutterShowThePuttersRatioRange()
+	{
+		using (AppDriver app = Swung(PUTTER, 0, (20, 20, 600, 400, 0, 0), (22, 22, 700, 400, 0, 0)))
+		{
+			const string T = "SwingTimingStatisticsManageScript/";
+			string shown = app.Run("send DashboardPuttingManageScript OnClickSubDashboard @DashboardPuttingManageScript/Page_2_Swing Tempo",
+				"send DashboardPuttingManageScript ClickToStatisticsScreen", "wait 2", "show");
+			Assert.Contains(T + "ratioLevel1: 1.5", shown);
+			Assert.Contains(T + "ratioLevel4: 2.5", shown);
+			Assert.Contains(T + "StatictisTable/0000, GameObject/RatioLabel: 1.75", shown);
+			Assert.Contains(T + "StatictisTable/0000, GameObject/RatioBar [statistics-bar-putter]", shown);
+			// Back 0.6, 0.7 (sd 0.05, mean 0.65) -> 61.5; down equal -> 100; ratio 1.5, 1.75 (sd 0.125, mean 1.625) -> 61.5.
+			Assert.Contains(T + "rearConsistencyValLabel: 62%", shown);
+			Assert.Contains(T + "overallConsistencyValLabel: 74%", shown);
+			Assert.DoesNotContain("Exception: System.", app.Log);
+		}
+	}
+
+	[Fact]
 	public void ImpactZoneStatisticsListTheRecentSwingsAndARowOpensItsSwing()
 	{
-		using (AppDriver app = Swung(0, Three))
+		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ImpactZoneStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_3_Face_Deg",
