@@ -164,24 +164,24 @@ public class HistoryTests
 	{
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
-			const string T = "ClubHeadSpeedStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
+			const string T = "ClubHeadSpeedStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_1_Club Head Speed",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			// Swing 2 of 3 (newest first is row 0): 90 mph at impact, 100 at most: 90 % efficiency.
 			foreach (string line in new[] { "SwingIDLabel: 2", "ImpactMphLabel: 90.0", "ImpactKmhLabel: 144.8", "ImpactMsLabel: 40.2",
 				"MaxMphLabel: 100.0", "MaxKmhLabel: 160.9", "MaxMsLabel: 44.7", "EfficiencyLabel: 90" })
 				Assert.Contains(ROW + line, shown);
-			Assert.Contains(T + "StatictisTable/0002, GameObject/EfficiencyLabel: 80", shown);
+			Assert.Contains(T + "/StatictisTable/0002, GameObject/EfficiencyLabel: 80", shown);
 			// Impact 80, 90, 100: sd 8.165, mean 90 -> 54.6; max all 100 -> 100; overall 77; efficiency (80+90+100)/3.
-			Assert.Contains(T + "isConsistencyValLabel: 55%", shown);
-			Assert.Contains(T + "msConsistencyValLabel: 100%", shown);
-			Assert.Contains(T + "overallConsistencyValLabel: 77%", shown);
-			Assert.Contains(T + "averageEfficiencyValLabel: 90%", shown);
-			Assert.Contains(T + "GaugeForeground [circle_100_big]", shown);
-			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains(T + "/isConsistencyValLabel: 55%", shown);
+			Assert.Contains(T + "/msConsistencyValLabel: 100%", shown);
+			Assert.Contains(T + "/overallConsistencyValLabel: 77%", shown);
+			Assert.Contains(T + "/averageEfficiencyValLabel: 90%", shown);
+			Assert.Contains(T + "/GaugeForeground [circle_100_big]", shown);
+			shown = app.Run("send " + T + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
 			Assert.Contains("SpeedBoard/TextSpeed: 90 mph", shown);
-			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T + " onClickBackBtn", "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
 			Assert.Contains("SpeedBoard/TextSpeed: 100 mph", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
@@ -193,25 +193,25 @@ public class HistoryTests
 	{
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
-			const string T = "SwingTimingStatisticsManageScript/", ROW = T + "StatictisTable/0002, GameObject/";
+			const string T = "SwingTimingStatisticsManageScript", ROW = T + "/StatictisTable/0002, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_2_Swing Tempo",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			Assert.Contains(ROW + "SwingIDLabel: 1", shown);
 			Assert.Contains(ROW + "RearTimeLabel: 0.90", shown);
 			Assert.Contains(ROW + "TargetTimeLabel: 0.30", shown);
 			Assert.Contains(ROW + "RatioLabel: 3.00", shown);
-			Assert.Contains(T + "StatictisTable/0001, GameObject/RatioLabel: 3.20", shown);
+			Assert.Contains(T + "/StatictisTable/0001, GameObject/RatioLabel: 3.20", shown);
 			// Back 1.0, 0.8, 0.9 -> 54.6; down 0.4, 0.25, 0.3 (sd 0.0624, mean 0.3167) -> 1.5;
 			// ratio 2.5, 3.2, 3.0 (sd 0.2944, mean 2.9) -> 49.2; overall (55+2+49)/3 = 35.
-			Assert.Contains(T + "rearConsistencyValLabel: 55%", shown);
-			Assert.Contains(T + "targetConsistencyValLabel: 2%", shown);
-			Assert.Contains(T + "ratioConsistencyValLabel: 49%", shown);
-			Assert.Contains(T + "overallConsistencyValLabel: 35%", shown);
-			Assert.Contains(T + "GaugeForeground [circle_45_big]", shown);
-			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains(T + "/rearConsistencyValLabel: 55%", shown);
+			Assert.Contains(T + "/targetConsistencyValLabel: 2%", shown);
+			Assert.Contains(T + "/ratioConsistencyValLabel: 49%", shown);
+			Assert.Contains(T + "/overallConsistencyValLabel: 35%", shown);
+			Assert.Contains(T + "/GaugeForeground [circle_45_big]", shown);
+			shown = app.Run("send " + T + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
 			Assert.Contains("TextTempo: 3.00", shown);
-			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T + " onClickBackBtn", "wait 2", "show");
 			Assert.Contains("TextTempo: 2.50", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
 		}
@@ -222,16 +222,16 @@ public class HistoryTests
 	{
 		using (AppDriver app = Swung(PUTTER, 0, (20, 20, 600, 400, 0, 0), (22, 22, 700, 400, 0, 0)))
 		{
-			const string T = "SwingTimingStatisticsManageScript/";
+			const string T = "SwingTimingStatisticsManageScript";
 			string shown = app.Run("send DashboardPuttingManageScript OnClickSubDashboard @DashboardPuttingManageScript/Page_2_Swing Tempo",
 				"send DashboardPuttingManageScript ClickToStatisticsScreen", "wait 2", "show");
-			Assert.Contains(T + "ratioLevel1: 1.5", shown);
-			Assert.Contains(T + "ratioLevel4: 2.5", shown);
-			Assert.Contains(T + "StatictisTable/0000, GameObject/RatioLabel: 1.75", shown);
-			Assert.Contains(T + "StatictisTable/0000, GameObject/RatioBar [statistics-bar-putter]", shown);
+			Assert.Contains(T + "/ratioLevel1: 1.5", shown);
+			Assert.Contains(T + "/ratioLevel4: 2.5", shown);
+			Assert.Contains(T + "/StatictisTable/0000, GameObject/RatioLabel: 1.75", shown);
+			Assert.Contains(T + "/StatictisTable/0000, GameObject/RatioBar [statistics-bar-putter]", shown);
 			// Back 0.6, 0.7 (sd 0.05, mean 0.65) -> 61.5; down equal -> 100; ratio 1.5, 1.75 (sd 0.125, mean 1.625) -> 61.5.
-			Assert.Contains(T + "rearConsistencyValLabel: 62%", shown);
-			Assert.Contains(T + "overallConsistencyValLabel: 74%", shown);
+			Assert.Contains(T + "/rearConsistencyValLabel: 62%", shown);
+			Assert.Contains(T + "/overallConsistencyValLabel: 74%", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
 		}
 	}
@@ -241,7 +241,7 @@ public class HistoryTests
 	{
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
-			const string T = "ImpactZoneStatisticsManageScript/", ROW = T + "StatictisTable/0001, GameObject/";
+			const string T = "ImpactZoneStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
 			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_3_Face_Deg",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			// Swing 2: face -1 (closed), face to path -1 - -2 = 1 (open), path -2 (out to in), 90 mph in km/h.
@@ -249,15 +249,15 @@ public class HistoryTests
 			Assert.Contains(ROW + "FaceToPathLabel: 1.0 Open", shown);
 			Assert.Contains(ROW + "PathLabel: 2.0 Out to In", shown);
 			Assert.Contains(ROW + "SpeedLabel: 145 kmh", shown);
-			Assert.Contains(T + "StatictisTable/0002, GameObject/PathLabel: 3.0 In to Out", shown);
+			Assert.Contains(T + "/StatictisTable/0002, GameObject/PathLabel: 3.0 In to Out", shown);
 			// Face 0, -1, 2 (sd 1.247) -> 87.5; face to path -1, 1, -1 (sd 0.943) -> 90.6; path 1, -2, 3 (sd 2.055) -> 79.5.
-			Assert.Contains(T + "faceToTargetConsistencyValLabel: 88%", shown);
-			Assert.Contains(T + "faceToPathConsistencyValLabel: 91%", shown);
-			Assert.Contains(T + "pathConsistencyValLabel: 79%", shown);
-			shown = app.Run("send " + T.TrimEnd('/') + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
+			Assert.Contains(T + "/faceToTargetConsistencyValLabel: 88%", shown);
+			Assert.Contains(T + "/faceToPathConsistencyValLabel: 91%", shown);
+			Assert.Contains(T + "/pathConsistencyValLabel: 79%", shown);
+			shown = app.Run("send " + T + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
 			Assert.Contains("PathSprite [deg_path_out_in]", shown);
-			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T.TrimEnd('/') + " onClickBackBtn", "wait 2", "show");
+			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T + " onClickBackBtn", "wait 2", "show");
 			Assert.Contains("PathSprite [deg_path_in_out]", shown);
 			Assert.Contains("FaceOpenValue: 0 deg", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
