@@ -12,10 +12,9 @@ public static partial class Player
 		// The tabs are the labels the script finds by name.
 		h.label_ChallengeMode.name = "ChallengeMode";
 		h.label_ExpertMode.name = "ExpertMode";
-		// A date row: its date label first, then the open/closed icon.
+		// A date row: its date label.
 		GameObject date = h.DateItemObject;
-		Child(date, "Label").AddComponent<UILabel>();
-		Child(date, "Icon").AddComponent<UISprite>().spriteName = "arrow";
+		HistoryPart(date, "Label").AddComponent<UILabel>();
 		date.AddComponent<HistoryItem>();
 		date.SetActive(false);
 		// A date's swings: a list of 66-high rows.
@@ -24,10 +23,10 @@ public static partial class Player
 		grid.cellHeight = 66f;
 		// A swing row: its delete mark first (edit mode shows it; it asks to delete), then its labels.
 		GameObject item = h.ChildItemObject;
-		GameObject del = Child(item, "DeleteSprite");
+		GameObject del = HistoryPart(item, "DeleteSprite");
 		del.AddComponent<UISprite>().spriteName = "delete";
 		del.AddComponent<UIButtonMessage>().functionName = "ShowDeleteDialog";
-		foreach (string n in new[] { "label_Club", "lebel_Speed", "label_Time", "label_Score" }) Child(item, n).AddComponent<UILabel>();
+		foreach (string n in new[] { "label_Club", "lebel_Speed", "label_Time", "label_Score" }) HistoryPart(item, n).AddComponent<UILabel>();
 		item.AddComponent<HistoryItem>();
 		item.SetActive(false);
 		// The delete dialog: Yes sends OnItemDelClick with the delete mark; its text is the content label.
@@ -38,7 +37,7 @@ public static partial class Player
 		h.DeleteDialogObject.SetActive(false);
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	static GameObject HistoryPart(GameObject parent, string name)
 	{
 		GameObject g = new GameObject(name);
 		g.transform.parent = parent.transform;
