@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The swing history and the three statistics screens, on driver swings made by the sensor stand-in.
+// The swing history and the three statistics screens, on swings the sensor stand-in reports from files made here.
 public class HistoryTests
 {
 	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
@@ -17,10 +17,10 @@ public class HistoryTests
 	static readonly (double imp, double max, int back, int down, double face, double path)[] Three =
 		{ (80, 100, 900, 300, 2, 3), (90, 100, 800, 250, -1, -2), (100, 100, 1000, 400, 0, 1) };
 
-	/// <summary>Registers a user, connects the sensor and swings the club (the driver is the first, the putter
-	/// the last) once a swing file: the first
-	/// `challenge` swings against the first pro master (then back to Main), the rest in expert mode,
-	/// swinging again from the dashboard; ends on the dashboard of the last swing.</summary>
+	/// <summary>Registers a user, connects the sensor and swings the club (the first of the bag is the driver,
+	/// the last the putter) once a swing file: the first `challenge` swings against the first pro master (then
+	/// back to Main), the rest in expert mode, swinging again from the dashboard; ends on the last dashboard.
+	/// The sensor stand-in reads ITRAINER_SWING_DIR natively, so it is set with setenv.</summary>
 	static AppDriver Swung(string club, int challenge, params (double imp, double max, int back, int down, double face, double path)[] swings)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
