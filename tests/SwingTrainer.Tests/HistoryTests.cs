@@ -38,7 +38,7 @@ public class HistoryTests
 			File.WriteAllText(Path.Combine(dir, "s" + i.ToString("00") + ".txt"), text);
 		}
 		setenv("ITRAINER_SWING_DIR", dir, 1);
-		string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/CycleGridObject/" + club;
+		string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/HangClubObject/UIGrid/" + club;
 		AppDriver app = new AppDriver();
 		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
 			"send LoginManagerScript ChooseLanguage", "wait 1",
@@ -112,7 +112,7 @@ public class HistoryTests
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
 				"tap " + EXPERT + "0001-0002_Item", "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
-			Assert.Contains("SpeedBoard/TextSpeed: 80 mph", shown);
+			Assert.Contains("TextSpeed: 80 mph", shown);
 			Assert.Contains("TextTempo: 3.00", shown);
 			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "show");
 			Assert.Contains("== History", shown);
@@ -165,7 +165,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ClubHeadSpeedStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_1_Club Head Speed",
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_1_Club Head Speed",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			// Swing 2 of 3 (newest first is row 0): 90 mph at impact, 100 at most: 90 % efficiency.
 			foreach (string line in new[] { "SwingIDLabel: 2", "ImpactMphLabel: 90.0", "ImpactKmhLabel: 144.8", "ImpactMsLabel: 40.2",
@@ -180,10 +180,10 @@ public class HistoryTests
 			Assert.Contains(T + "/GaugeForeground [circle_100_big]", shown);
 			shown = app.Run("send " + T + " onClickItem @" + ROW.TrimEnd('/'), "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
-			Assert.Contains("SpeedBoard/TextSpeed: 90 mph", shown);
+			Assert.Contains("TextSpeed: 90 mph", shown);
 			shown = app.Run("send DashboardManageScript OnClickBack", "wait 2", "send " + T + " onClickBackBtn", "wait 2", "show");
 			Assert.Contains("== DashBoard", shown);
-			Assert.Contains("SpeedBoard/TextSpeed: 100 mph", shown);
+			Assert.Contains("TextSpeed: 100 mph", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
 		}
 	}
@@ -194,7 +194,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "SwingTimingStatisticsManageScript", ROW = T + "/StatictisTable/0002, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_2_Swing Tempo",
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_2_Swing Tempo",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			Assert.Contains(ROW + "SwingIDLabel: 1", shown);
 			Assert.Contains(ROW + "RearTimeLabel: 0.90", shown);
@@ -223,7 +223,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(PUTTER, 0, (20, 20, 600, 400, 0, 0), (22, 22, 700, 400, 0, 0)))
 		{
 			const string T = "SwingTimingStatisticsManageScript";
-			string shown = app.Run("send DashboardPuttingManageScript OnClickSubDashboard @DashboardPuttingManageScript/Page_2_Swing Tempo",
+			string shown = app.Run("send DashboardPuttingManageScript OnClickSubDashboard @DashboardPuttingManageScript/wholeCenterPanels/Page_2_Swing Tempo",
 				"send DashboardPuttingManageScript ClickToStatisticsScreen", "wait 2", "show");
 			Assert.Contains(T + "/ratioLevel1: 1.5", shown);
 			Assert.Contains(T + "/ratioLevel4: 2.5", shown);
@@ -242,7 +242,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ImpactZoneStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/Page_3_Face_Deg",
+			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_3_Face_Deg",
 				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
 			// Swing 2: face -1 (closed), face to path -1 - -2 = 1 (open), path -2 (out to in), 90 mph in km/h.
 			Assert.Contains(ROW + "FaceToTargetLabel: 1.0 Closed", shown);
