@@ -44,15 +44,6 @@ public static partial class Player
 		return g;
 	}
 
-	// Minimal, for the way to a swing only (the clubs helper's own scene data replaces this): the UI
-	// camera; the clubs hang on the grid that turns.
-	static void Scene_NewChooseClub()
-	{
-		NewChooseClubManageObjectScript choose = Root<NewChooseClubManageObjectScript>();
-		new GameObject("UICamera").AddComponent<UICamera>();
-		choose.CycleGridObject = choose.HangClubObject.transform.Find("UIGrid").gameObject;
-	}
-
 	// Minimal, for the way to the statistics only (the dashboard helper's own scene data replaces this):
 	// the pages' names the code tests, closed (small) on the center panel as the dashboard opens; the
 	// carry panel's nine measures; the swing plane's two line sets.
