@@ -1156,7 +1156,7 @@ public class MemoryScript : MonoBehaviour {
 						// A committed swing report carries swingData with the result values,
 						// uploadProgress with the current and total counts as first and second
 						// child, or neither, which only logs. For example, uploadProgress children
-						// 3 and 10 call callLoadingContent(10, 3).
+						// 3 and 10 call callLoadingContent(3, 10).
 						XmlNode swingDataNode = ProductInfo.SelectSingleNode("swingData");
 						XmlNode uploadProgressNode = ProductInfo.SelectSingleNode("uploadProgress");
 						if(swingDataNode == null && uploadProgressNode == null)
@@ -1171,7 +1171,7 @@ public class MemoryScript : MonoBehaviour {
 							SwingNowManageObjectScript swingNowScript = GameObject.FindObjectOfType(typeof(SwingNowManageObjectScript)) as SwingNowManageObjectScript;
 							if(swingNowScript != null)
 							{
-								swingNowScript.callLoadingContent(uploadTotal, uploadCurrent);
+								swingNowScript.callLoadingContent(uploadCurrent, uploadTotal);
 							}
 						}else
 						{
@@ -1499,7 +1499,7 @@ public class MemoryScript : MonoBehaviour {
 		try
 		{
 			masterSwingRecord.fileType = Int32.Parse(XMLTool.ReadXmlNode3(infoXML,"iTrainer/fileType").InnerText == null ? "7" : XMLTool.ReadXmlNode3(infoXML,"iTrainer/fileType").InnerText);
-			if(locSwingRecord.fileType != 7)
+			if(masterSwingRecord.fileType != 7)
 			{
 				masterSwingRecord.backHandPointsStr = XMLTool.ReadXmlNode3(infoXML,"iTrainer/swingVectors/swingBackHand").InnerText;
 				masterSwingRecord.downHandPointsStr = XMLTool.ReadXmlNode3(infoXML,"iTrainer/swingVectors/swingDownHand").InnerText;
