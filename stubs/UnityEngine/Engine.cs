@@ -156,13 +156,26 @@ namespace UnityEngine
 		{
 			if (t == null) return null;
 			if (t == typeof(Transform)) return g.transform;
-			Component c = (Component)Activator.CreateInstance(t, true);
+			Component c = (Component)New(t);
 			c.Attach(g);
 			g.components.Add(c);
 			if (loadingScripts != null) { loadingScripts.Add(c); return c; }
 			FillFields(c);
 			if (g.activeInHierarchy) Wake(c);
 			return c;
+		}
+
+		// A script whose class has only constructors with parameters is made as Unity makes it:
+		// without running one of them (the engine's base constructors still run).
+		static object New(Type t)
+		{
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (t.GetConstructor(any, Type.EmptyTypes) != null) return Activator.CreateInstance(t, true);
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			Type b = t.BaseType;
+			while (b.GetConstructor(any, Type.EmptyTypes) == null) b = b.BaseType;
+			b.GetConstructor(any, Type.EmptyTypes).Invoke(o, null);
+			return o;
 		}
 
 		static void Wake(Component c)

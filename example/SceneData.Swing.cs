@@ -1,0 +1,97 @@
+/*
+ * The start's scene data for calibrating, swinging and the dashboard result, and for the master
+ * choice: where the written scenes put the panels, labels and switches the scripts show and read.
+ */
+using UnityEngine;
+
+public static partial class Player
+{
+	static void Scene_Calibration()
+	{
+		CalibrateManageScript cal = Root<CalibrateManageScript>();
+		// The sensor's dialogs sit in the dialog root, with the hint label; the title starts at calibrate.
+		DialogManager dialog = Root<DialogManager>();
+		dialog.transform.parent = cal.DialogRootObject.transform;
+		cal.DialogManagerObject = dialog.gameObject;
+		cal.titleObject.GetComponent<UISprite>().spriteName = "calibrate";
+		cal.chooseMasterLabel.transform.parent = cal.chooseMasterObject.transform;
+		Switches(cal.MenuObject.transform, "On_Mute", "Mute", "On");
+	}
+
+	static void Scene_Swing_Now()
+	{
+		SwingNowManageObjectScript now = Root<SwingNowManageObjectScript>();
+		// Each panel holds its labels: the hint, the upload progress, the disconnect and the failed swing.
+		Under(now.wholeHintLabel, now.label_hintLabel);
+		Under(now.disconnectContent, now.label_BTHintLabel1, now.label_BTHintLabel2, now.backMainMenuButtonInDisconnect);
+		Under(now.swingErrorContent, now.label_swingErrorHintLabel);
+		new GameObject("BlockLoadingProcess").AddComponent<UISlider>().transform.parent = now.loadingContent.transform;
+		new GameObject("ProcessHintLabel").AddComponent<UILabel>().transform.parent = now.loadingContent.transform;
+		now.titleObj.name = "TitleSprite";
+		now.titleObj.GetComponent<UISprite>().spriteName = "swingnow";
+		Switches(now.MenuObject.transform, "On_Mute", "Mute", "On");
+	}
+
+	static void Scene_DashBoard()
+	{
+		DashboardManageScript d = Root<DashboardManageScript>();
+		// The eight pages, small (0.49) on the center panel; each holds the parts it shows.
+		string[] pages = { "Page_1_Club Head Speed", "Page_2_Swing Tempo", "Page_3_Face_Deg", "Page_4_Swing Plane",
+			"Page_5_Carry&Distance", "Page_6_Launch", "Page_7_BallSpin", "Page_8_ShaftDeg" };
+		GameObject[] page = { d.speedPage, d.tempoPage, d.degPage, d.planePage, d.carryPage, d.launchPage, d.spinPage, d.shaftPage };
+		for (int i = 0; i < page.Length; i++)
+		{
+			page[i].name = pages[i];
+			page[i].transform.parent = d.wholeCenterPanels.transform;
+			page[i].transform.localScale = new Vector3(0.49f, 0.49f, 1);
+		}
+		Under(d.speedPage, d.clubSpeedPageBg, d.clubSpeedValueBoard);
+		Under(d.tempoPage, d.tempoPageBg);
+		Under(d.planePage, d.planePageBg, d.planeLines, d.linePositions, d.directionButtons);
+		Under(d.carryPage, d.carryLabelObjects, d.deviationLabelObjects, d.measureObjs, d.carryUnitObj, d.deviationUnitObj, d.carryLine, d.deviationLine);
+		Under(d.launchPage, d.horizontalAngleSign.gameObject);
+		Under(d.shaftPage, d.shaftLeanObjects, d.shaftLieObjects, d.shaftLeanAddrPics, d.shaftLeanImpPics, d.shaftLieAddrPics, d.shaftLieImpPics);
+		// The carry scale's nine marks, the swing plane's two line sets and its four view positions.
+		for (int i = 0; i < 9; i++) new GameObject("Measure" + i).AddComponent<TextMesh>().transform.parent = d.measureObjs.transform;
+		foreach (string n in new[] { "Plane", "Lines" }) new GameObject(n).transform.parent = d.planeLines.transform;
+		foreach (string n in new[] { "Plane", "Left", "Front", "Right" }) new GameObject(n).transform.parent = d.linePositions.transform;
+		d.directionButtons.name = "DirectionButtons";
+		Switches(d.directionButtons.transform, "", "Front", "Left", "Plane", "Right");
+		// The menu's switches: voice, swing-again and the default result view.
+		Switches(d.menuObject.transform, "On_Mute", "Mute", "On");
+		Switches(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");
+		Switches(d.menuObject.transform, "3DMode_Dashboard", "Dashboard", "3DMode");
+		// Save as best, and the dialog that asks before a best swing of the club is replaced.
+		d.setAsBestBtn.normalSprite = d.setAsBestBtn.hoverSprite = d.setAsBestBtn.pressedSprite = "botton_saveasbest_normal";
+		d.setAsBestBtn.gameObject.AddComponent<UISprite>().spriteName = "botton_saveasbest_normal";
+		DeleteDialogManagement ask = d.DeleteDialogObject.AddComponent<DeleteDialogManagement>();
+		ask.OP_evenReceiveObejct = d.gameObject;
+		ask.OP_evenReceiveFuncName = "OnReplaceBestSwing";
+		ask.YesButton.AddComponent<KenUIButtonMessage>();
+		Under(ask.DeleteObject, ask.label_content.gameObject, ask.YesButton);
+		d.DeleteDialogObject.SetActive(false);
+	}
+
+	static void Scene_DashBoard_Putting() { Scene_DashBoard(); }
+
+	static void Scene_NewChooseMaster()
+	{
+		// The scene's UI camera.
+		new GameObject("Camera").AddComponent<UICamera>().gameObject.AddComponent<Camera>();
+	}
+
+	static void Under(GameObject parent, params object[] parts)
+	{
+		foreach (object p in parts) (p is Component c ? c.transform : ((GameObject)p).transform).parent = parent.transform;
+	}
+
+	/// <summary>A radio switch: a RadioControlScript (under parent, named name; or parent itself for
+	/// "") whose options are checkboxes in the given order.</summary>
+	static void Switches(Transform parent, string name, params string[] options)
+	{
+		Transform group = name == "" ? parent : new GameObject(name).transform;
+		if (name != "") group.parent = parent;
+		group.gameObject.AddComponent<RadioControlScript>();
+		foreach (string o in options) new GameObject(o).AddComponent<UICheckbox>().transform.parent = group;
+	}
+}
