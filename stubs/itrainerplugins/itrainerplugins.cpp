@@ -1056,7 +1056,7 @@ void startGetFile()
 {
 	if (gPhase != P_FILE) return;
 	const int chunks = 5;
-	for (int i = 1; i <= chunks; i++)
+	for (int i = 0; i < chunks; i++) // chunk index: the caller shows index / (total - 1)
 		send("setInfoData", "<iTrainer><action>swing</action><state>committedswing</state><uploadProgress>" +
 			el("current", itos(i)) + el("total", itos(chunks)) + "</uploadProgress></iTrainer>");
 	send("setVectorsData", gPending["vec"]);
