@@ -94,7 +94,8 @@ namespace UnityEngine
 			time += FrameStep;
 			realTime += FrameStep;
 			if (pendingLevel != null) DoLoad();
-			while (messages.TryDequeue(out string[] m))
+			// Only the messages queued before this frame: those sent while they are handled wait a frame.
+			for (int n = messages.Count; n > 0 && messages.TryDequeue(out string[] m); n--)
 			{
 				GameObject g = Find(m[0], false);
 				if (g == null) Debug.Log("SendMessage: no object " + m[0]);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using Xunit;
 
 // Calibrate and address, the swing, the dashboard result, the best swing and challenge mode, from the
@@ -10,10 +11,13 @@ public class SwingTests
 	readonly string swings = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
 	int fileNo;
 
+	// The sensor stand-in reads the folder with getenv, which .NET's SetEnvironmentVariable doesn't reach.
+	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
+
 	public SwingTests()
 	{
 		Directory.CreateDirectory(swings);
-		Environment.SetEnvironmentVariable("ITRAINER_SWING_DIR", swings);
+		setenv("ITRAINER_SWING_DIR", swings, 1);
 	}
 
 	// The swing's values, named as in SWING_FILE.md (angles in radians, mph, yards, ms); the
@@ -111,6 +115,56 @@ public class SwingTests
 			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
 			app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.2");
 			Assert.Contains("== Main", app.Run("send CalibrateManageScript Scene_ChooseToMain", "wait 2", "show"));
+			NoException(app);
+		}
+	}
+
+	/// <summary>Runs frame by frame until the screen shows text (at most 3 s).</summary>
+	static string Until(AppDriver app, string text)
+	{
+		string shown = "";
+		for (int i = 0; i < 90 && !shown.Contains(text); i++) shown = app.Run("wait 0.03", "show");
+		return shown;
+	}
+
+	[Fact]
+	public void SwingNowWaitsShowsFailuresTimeOutDisconnectAndUploadThenTheWaysBack()
+	{
+		using (AppDriver app = Start())
+		{
+			Club(app, 0);
+			string shown = app.Run("wait 1", "show");
+			Assert.Contains("wholeHintLabel/label_hintLabel: Address the ball and swing.", shown);
+			Assert.DoesNotContain("swingErrorContent", shown);
+			// A swing the sensor can't read (no club speed): the failed panel; manual mode stays.
+			Swing(drop: "impMph");
+			shown = app.Run("wait 0.5", "show");
+			Assert.Contains("swingErrorContent/label_swingErrorHintLabel: Swing not recognized. Please swing again.", shown);
+			Assert.DoesNotContain("label_hintLabel", shown);
+			shown = app.Run("send MemoryObject ShowBTStatus <iTrainer><key>1</key></iTrainer>", "show");
+			Assert.Contains("swingErrorContent/label_swingErrorHintLabel: Time out. Please address again.", shown);
+			shown = app.Run("send MemoryObject ShowBTStatus <iTrainer><key>0</key></iTrainer>", "show");
+			Assert.Contains("disconnectContent/label_BTHintLabel1: Sensor not connected.", shown);
+			Assert.DoesNotContain("swingErrorContent", shown);
+			// Swing again: address, then a swing that uploads in five parts, then the dashboard.
+			app.Run("send SwingNowManageObjectScript swingAgainAction", "wait 1");
+			Swing();
+			shown = Until(app, "ProcessHintLabel");
+			Assert.Contains("== Swing_Now", shown);
+			Assert.Contains("loadingContent/ProcessHintLabel: 4/4", shown);
+			Assert.Contains("== DashBoard", app.Run("wait 2", "show"));
+			// Auto swing-again (the result menu): a failed swing addresses again by itself.
+			app.Run("tap DashboardManageScript/menuObject/Auto_Manual/Auto", "send DashboardManageScript OnAutoSwingClick", "wait 1");
+			Swing(drop: "distance");
+			Assert.Contains("== Calibration", Until(app, "== Calibration"));
+			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
+			// The menu's ways back: the club choice, a new calibration, Main.
+			Assert.Contains("== NewChooseClub", app.Run("send SwingNowManageObjectScript backToChooseClub", "wait 2", "show"));
+			Club(app, 0);
+			app.Run("wait 1");
+			Assert.Contains("== Calibration", app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.1", "show"));
+			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
+			Assert.Contains("== Main", app.Run("send SwingNowManageObjectScript Scene_ChooseToMain", "wait 2", "show"));
 			NoException(app);
 		}
 	}
