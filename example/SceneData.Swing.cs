@@ -57,6 +57,7 @@ public static partial class Player
 		foreach (string n in new[] { "Plane", "Left", "Front", "Right" }) new GameObject(n).transform.parent = d.linePositions.transform;
 		d.directionButtons.name = "DirectionButtons";
 		Switches(d.directionButtons.transform, "", "Front", "Left", "Plane", "Right");
+		d.statisticsButton.SetActive(false); // shown with an enlarged page
 		// The menu's switches: voice, swing-again and the default result view.
 		Switches(d.menuObject.transform, "On_Mute", "Mute", "On");
 		Switches(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using UnityEngine;
 using Xunit;
 
 // Calibrate and address, the swing, the dashboard result, the best swing and challenge mode, from the
@@ -165,6 +166,82 @@ public class SwingTests
 			Assert.Contains("== Calibration", app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.1", "show"));
 			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
 			Assert.Contains("== Main", app.Run("send SwingNowManageObjectScript Scene_ChooseToMain", "wait 2", "show"));
+			NoException(app);
+		}
+	}
+
+	[Fact]
+	public void DashboardShowsTheSwingInTheUsersUnitsWithPagesThatEnlarge()
+	{
+		using (AppDriver app = Start())
+		{
+			Club(app, 0);
+			app.Run("wait 1");
+			Swing();
+			string shown = app.Run("wait 2", "show");
+			Assert.Contains("== DashBoard", shown);
+			string page = "DashboardManageScript/wholeCenterPanels/Page_";
+			// 100 mph = 160.9 km/h = 44.7 m/s; the scale's marks around 100.
+			Assert.Contains(page + "1_Club Head Speed/SpeedBoard/TextSpeed: 100 mph", shown);
+			Assert.Contains(page + "1_Club Head Speed/SpeedBoard/TextSpeed_kmh_ms: 161 kmh,45 m/s", shown);
+			Assert.Contains(page + "1_Club Head Speed/Degrees/Degree3: 100", shown);
+			Assert.Contains(page + "1_Club Head Speed/Degrees/Degree7: 140", shown);
+			// 900 ms back, 300 ms down: tempo 3.
+			Assert.Contains(page + "2_Swing Tempo/TextBack: 0.90s", shown);
+			Assert.Contains(page + "2_Swing Tempo/TextDown: 0.30s", shown);
+			Assert.Contains(page + "2_Swing Tempo/TextTempo: 3.00", shown);
+			// Face -0.0349 rad = 2.0 deg closed, path -0.0524 rad = 3.0 deg out to in.
+			Assert.Contains(page + "3_Face_Deg/FaceOpenValue: 2 deg", shown);
+			Assert.Contains(page + "3_Face_Deg/Sprite (deg_face open) [deg_face_closed]", shown);
+			Assert.Contains(page + "3_Face_Deg/PathInOutValue: 3 deg", shown);
+			Assert.Contains(page + "3_Face_Deg/PathSprite [deg_path_out_in]", shown);
+			// A metric user: 200 yd carry = 182.9 m, 10 yd left = 9.1 m.
+			Assert.Contains(page + "5_Carry&Distance/carryLabelObjects/CarryYardsLabel: 182.9", shown);
+			Assert.Contains(page + "5_Carry&Distance/deviationLabelObjects/DeviationLabel: 9.1", shown);
+			Assert.Contains(page + "5_Carry&Distance/deviationLabelObjects/DirectionLabel: Left", shown);
+			Assert.Contains(page + "5_Carry&Distance/carryUnitObj: m", shown);
+			// Launch -0.0349 rad = 2.0 deg left, 0.2094 rad = 12.0 deg up; spin 3000 back, 400 side.
+			Assert.Contains(page + "6_Launch/HorizontalLaunchValue: 2.0", shown);
+			Assert.Contains(page + "6_Launch/horizontalAngleSign: L", shown);
+			Assert.Contains(page + "6_Launch/VerticalLaunchValue: 12.0", shown);
+			Assert.Contains(page + "7_BallSpin/BackSpinValue: 3,000", shown);
+			Assert.Contains(page + "7_BallSpin/DownSpinValue: 400", shown);
+			// Shaft lean 0.0698 and 0.1396 rad = 4 and 8 deg; lie 0.7854 and 0.8727 rad = 45 and 50 deg.
+			Assert.Contains(page + "8_ShaftDeg/shaftLeanObjects/ShaftLeanAddrValue: 4deg", shown);
+			Assert.Contains(page + "8_ShaftDeg/shaftLeanObjects/ShaftLeanImpValue: 8deg", shown);
+			Assert.Contains(page + "8_ShaftDeg/shaftLieObjects/ShaftLieAddrValue: 45deg", shown);
+			Assert.Contains(page + "8_ShaftDeg/shaftLieObjects/ShaftLieImpValue: 50deg", shown);
+
+			// The swing plane's views.
+			app.Run("tap " + page + "4_Swing Plane/DirectionButtons/Left", "send DashboardManageScript OnSwingPlaneClick");
+			Assert.Contains("Left Go!", app.Log);
+			// Page 1 enlarges alone, with its Statistics button; back makes it small again.
+			GameObject stats = Engine.FindObject("DashboardManageScript/statisticsButton");
+			shown = app.Run("send DashboardManageScript OnClickSubDashboard @" + page + "1_Club Head Speed", "show");
+			Assert.Contains("TextSpeed: 100 mph", shown);
+			Assert.DoesNotContain("TextTempo", shown);
+			Assert.True(stats.activeSelf);
+			shown = app.Run("send DashboardManageScript OnClickBack", "show");
+			Assert.Contains("TextTempo: 3.00", shown);
+			Assert.False(stats.activeSelf);
+			// Page 5 has none.
+			app.Run("send DashboardManageScript OnClickSubDashboard @" + page + "5_Carry&Distance");
+			Assert.False(stats.activeSelf);
+			app.Run("send DashboardManageScript OnClickBack");
+			app.Run("send DashboardManageScript OnClickSubDashboard @" + page + "2_Swing Tempo");
+			Assert.True(stats.activeSelf);
+			Assert.Contains("== SwingTimingStatistics", app.Run("send DashboardManageScript ClickToStatisticsScreen", "wait 1", "show"));
+			NoException(app);
+		}
+		// The putter's dashboard.
+		using (AppDriver app = Start())
+		{
+			Club(app, 12);
+			app.Run("wait 1");
+			Swing("impMph 8.0");
+			string shown = app.Run("wait 2", "show");
+			Assert.Contains("== DashBoard_Putting", shown);
+			Assert.Contains("TextSpeed: 8 mph", shown);
 			NoException(app);
 		}
 	}
