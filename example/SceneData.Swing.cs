@@ -77,8 +77,11 @@ public static partial class Player
 
 	static void Scene_NewChooseMaster()
 	{
-		// The scene's UI camera.
+		// The scene's UI camera; the two lists' switches, the pro masters' on.
 		new GameObject("Camera").AddComponent<UICamera>().gameObject.AddComponent<Camera>();
+		NewChooseMasterScript m = Root<NewChooseMasterScript>();
+		m.masterButton.AddComponent<UISprite>().spriteName = "master_on";
+		m.userBestButton.AddComponent<UISprite>().spriteName = "bestswings_off";
 	}
 
 	static void Under(GameObject parent, params object[] parts)

@@ -68,11 +68,13 @@ public class SwingTests
 			"wait 0.2", "show");
 	}
 
-	/// <summary>No exception logged but those of the club choice screen, which is another part's.</summary>
-	static void NoException(AppDriver app)
+	/// <summary>No exception logged but those of the club choice screen (and of the 3D lines screen
+	/// when named), which are other parts'.</summary>
+	static void NoException(AppDriver app, params string[] others)
 	{
+		string[] allowed = others.Append("NewChooseClubManageObjectScript").ToArray();
 		foreach (string e in app.Log.Split("Exception: System.").Skip(1))
-			Assert.Contains("at NewChooseClubManageObjectScript.", e.Substring(0, Math.Min(e.Length, 600)));
+			Assert.Contains(allowed, a => e.Substring(0, Math.Min(e.Length, 600)).Contains("at " + a + "."));
 	}
 
 	[Fact]
@@ -243,6 +245,85 @@ public class SwingTests
 			Assert.Contains("== DashBoard_Putting", shown);
 			Assert.Contains("TextSpeed: 8 mph", shown);
 			NoException(app);
+		}
+	}
+
+	/// <summary>From the dashboard (manual mode): swing again with the club and swing.</summary>
+	string SwingAgain(AppDriver app, string changes = "")
+	{
+		app.Run("send DashboardManageScript OnSwingAgainClick @DashboardManageScript/swingAgainButton", "wait 1");
+		Swing(changes);
+		return app.Run("wait 2", "show");
+	}
+
+	[Fact]
+	public void SetAsBestStoresTheSwingAndAsksBeforeReplacingTheClubsBest()
+	{
+		using (AppDriver app = Start())
+		{
+			Club(app, 0);
+			app.Run("wait 1");
+			Swing();
+			Assert.Contains("DashboardManageScript/setAsBestBtn [botton_saveasbest_normal]", app.Run("wait 2", "show"));
+			string shown = app.Run("send DashboardManageScript onClickSetToBest @DashboardManageScript/setAsBestBtn", "show");
+			Assert.Contains("DashboardManageScript/setAsBestBtn [bestswing]", shown);
+			// The next swing with the club: the club has a best swing, so the dialog asks first.
+			shown = SwingAgain(app, "impMph 95.0");
+			Assert.Contains("TextSpeed: 95 mph", shown);
+			Assert.Contains("setAsBestBtn [botton_saveasbest_normal]", shown);
+			shown = app.Run("send DashboardManageScript onClickSetToBest @DashboardManageScript/setAsBestBtn", "show");
+			Assert.Contains("DeleteDialogObject/DeleteObject/label_content: ", shown);
+			Assert.Contains("setAsBestBtn [botton_saveasbest_normal]", shown);
+			shown = app.Run("tap DashboardManageScript/DeleteDialogObject/DeleteObject/YesButton", "show");
+			Assert.Contains("setAsBestBtn [bestswing]", shown);
+			Assert.DoesNotContain("DeleteDialogObject", shown);
+			Assert.True(Plugins.checkIsAlreadyInMasters()); // the swing shown (95 mph) is the Driver's best
+			NoException(app);
+		}
+	}
+
+	[Fact]
+	public void ChallengeModeChoosesAProOrABestSwingAndSwingsBesideIt()
+	{
+		using (AppDriver app = Start())
+		{
+			// Two best swings, with the Driver and the 3 Wood.
+			Club(app, 0);
+			app.Run("wait 1");
+			Swing();
+			app.Run("wait 2", "send DashboardManageScript onClickSetToBest @DashboardManageScript/setAsBestBtn",
+				"send DashboardManageScript OnBackToChangeClub", "wait 2");
+			Club(app, 1);
+			app.Run("wait 1");
+			Swing("impMph 98.0");
+			app.Run("wait 2", "send DashboardManageScript onClickSetToBest @DashboardManageScript/setAsBestBtn",
+				"send DashboardManageScript Scene_ChooseToMain", "wait 2");
+			// Challenge: the pro masters first (one), then the user's best swings on the ring.
+			string shown = app.Run("send MainRootManagerScript OnChallengeClick @MainRootManagerScript", "wait 2", "show");
+			Assert.Contains("== NewChooseMaster", shown);
+			Assert.Contains("NewChooseMasterScript/TextTotalMaster: /1", shown);
+			shown = app.Run("send NewChooseMasterScript OnClickToUsers @NewChooseMasterScript/userBestButton", "wait 1", "show");
+			Assert.Contains("NewChooseMasterScript/TextTotalMaster: /2", shown);
+			Assert.Contains("CycleGridObject/0000_MasterItem/ItemMasterName: anna.berg Driver", shown);
+			Assert.Contains("CycleGridObject/0001_MasterItem/ItemMasterName: anna.berg 3 Wood", shown);
+			Assert.Contains("NewChooseMasterScript/RightButton/RightText: anna", shown);
+			// Choosing the 3 Wood's best swing, then the Driver: the swing shows beside that master.
+			shown = app.Run("send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0001_MasterItem", "wait 2", "show");
+			Assert.Contains("== NewChooseClub", shown);
+			Assert.Contains("chooseMasterObject/chooseMasterLabel: Choose Master", Club(app, 0));
+			// The calibration menu's way back to the master choice; the same master again.
+			Assert.Contains("== NewChooseMaster", app.Run("send CalibrateManageScript OnBackToChooseMaster", "wait 2", "show"));
+			app.Run("send NewChooseMasterScript OnClickToUsers @NewChooseMasterScript/userBestButton", "wait 1",
+				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0001_MasterItem", "wait 2");
+			Club(app, 0);
+			app.Run("wait 1");
+			Swing("impMph 90.0");
+			shown = app.Run("wait 2", "show");
+			Assert.Contains("== Swing_OK_Line", shown);
+			Assert.Contains("masterLegendLabelObj: anna..", shown);
+			Assert.Equal(98.0, MemoryScript.masterSwingRecord.impMph);
+			Assert.Equal(90.0, MemoryScript.locSwingRecord.impMph);
+			NoException(app, "SwingOKManageObjectScript", "SwingAnchorMaker");
 		}
 	}
 }
