@@ -45,12 +45,10 @@ public static partial class Player
 			page[i].transform.parent = d.wholeCenterPanels.transform;
 			page[i].transform.localScale = new Vector3(0.49f, 0.49f, 1);
 		}
-		Under(d.speedPage, d.clubSpeedPageBg, d.clubSpeedValueBoard);
-		Under(d.tempoPage, d.tempoPageBg);
-		Under(d.planePage, d.planePageBg, d.planeLines, d.linePositions, d.directionButtons);
-		Under(d.carryPage, d.carryLabelObjects, d.deviationLabelObjects, d.measureObjs, d.carryUnitObj, d.deviationUnitObj, d.carryLine, d.deviationLine);
-		Under(d.launchPage, d.horizontalAngleSign.gameObject);
-		Under(d.shaftPage, d.shaftLeanObjects, d.shaftLieObjects, d.shaftLeanAddrPics, d.shaftLeanImpPics, d.shaftLieAddrPics, d.shaftLieImpPics);
+		Under(d.planePage, d.directionButtons);
+		Under(d.carryPage, d.carryLabelObjects, d.deviationLabelObjects, d.measureObjs, d.carryUnitObj, d.deviationUnitObj);
+		Under(d.launchPage, d.horizontalAngleSign);
+		Under(d.shaftPage, d.shaftLeanObjects, d.shaftLieObjects);
 		// The carry scale's nine marks, the swing plane's two line sets and its four view positions.
 		for (int i = 0; i < 9; i++) new GameObject("Measure" + i).AddComponent<TextMesh>().transform.parent = d.measureObjs.transform;
 		foreach (string n in new[] { "Plane", "Lines" }) new GameObject(n).transform.parent = d.planeLines.transform;

@@ -7,7 +7,7 @@ using Xunit;
 
 // Calibrate and address, the swing, the dashboard result, the best swing and challenge mode, from the
 // start: a new user, the sensor connected on Main, a club chosen, and swing files the sensor reports.
-public class SwingTests
+public class SwingTests : IDisposable
 {
 	readonly string swings = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
 	int fileNo;
@@ -20,6 +20,8 @@ public class SwingTests
 		Directory.CreateDirectory(swings);
 		setenv("ITRAINER_SWING_DIR", swings, 1);
 	}
+
+	public void Dispose() { Directory.Delete(swings, true); }
 
 	// The swing's values, named as in SWING_FILE.md (angles in radians, mph, yards, ms); the
 	// points are a short path with the anchors on it.
