@@ -15,21 +15,21 @@ public static partial class Player
 		cal.DialogManagerObject = dialog.gameObject;
 		cal.titleObject.GetComponent<UISprite>().spriteName = "calibrate";
 		cal.chooseMasterLabel.transform.parent = cal.chooseMasterObject.transform;
-		Switches(cal.MenuObject.transform, "On_Mute", "Mute", "On");
+		SwingRadio(cal.MenuObject.transform, "On_Mute", "Mute", "On");
 	}
 
 	static void Scene_Swing_Now()
 	{
 		SwingNowManageObjectScript now = Root<SwingNowManageObjectScript>();
 		// Each panel holds its labels: the hint, the upload progress, the disconnect and the failed swing.
-		Under(now.wholeHintLabel, now.label_hintLabel);
-		Under(now.disconnectContent, now.label_BTHintLabel1, now.label_BTHintLabel2, now.backMainMenuButtonInDisconnect);
-		Under(now.swingErrorContent, now.label_swingErrorHintLabel);
+		SwingUnder(now.wholeHintLabel, now.label_hintLabel);
+		SwingUnder(now.disconnectContent, now.label_BTHintLabel1, now.label_BTHintLabel2, now.backMainMenuButtonInDisconnect);
+		SwingUnder(now.swingErrorContent, now.label_swingErrorHintLabel);
 		new GameObject("BlockLoadingProcess").AddComponent<UISlider>().transform.parent = now.loadingContent.transform;
 		new GameObject("ProcessHintLabel").AddComponent<UILabel>().transform.parent = now.loadingContent.transform;
 		now.titleObj.name = "TitleSprite";
 		now.titleObj.GetComponent<UISprite>().spriteName = "swingnow";
-		Switches(now.MenuObject.transform, "On_Mute", "Mute", "On");
+		SwingRadio(now.MenuObject.transform, "On_Mute", "Mute", "On");
 	}
 
 	static void Scene_DashBoard()
@@ -45,21 +45,21 @@ public static partial class Player
 			page[i].transform.parent = d.wholeCenterPanels.transform;
 			page[i].transform.localScale = new Vector3(0.49f, 0.49f, 1);
 		}
-		Under(d.planePage, d.directionButtons);
-		Under(d.carryPage, d.carryLabelObjects, d.deviationLabelObjects, d.measureObjs, d.carryUnitObj, d.deviationUnitObj);
-		Under(d.launchPage, d.horizontalAngleSign);
-		Under(d.shaftPage, d.shaftLeanObjects, d.shaftLieObjects);
+		SwingUnder(d.planePage, d.directionButtons);
+		SwingUnder(d.carryPage, d.carryLabelObjects, d.deviationLabelObjects, d.measureObjs, d.carryUnitObj, d.deviationUnitObj);
+		SwingUnder(d.launchPage, d.horizontalAngleSign);
+		SwingUnder(d.shaftPage, d.shaftLeanObjects, d.shaftLieObjects);
 		// The carry scale's nine marks, the swing plane's two line sets and its four view positions.
 		for (int i = 0; i < 9; i++) new GameObject("Measure" + i).AddComponent<TextMesh>().transform.parent = d.measureObjs.transform;
 		foreach (string n in new[] { "Plane", "Lines" }) new GameObject(n).transform.parent = d.planeLines.transform;
 		foreach (string n in new[] { "Plane", "Left", "Front", "Right" }) new GameObject(n).transform.parent = d.linePositions.transform;
 		d.directionButtons.name = "DirectionButtons";
-		Switches(d.directionButtons.transform, "", "Front", "Left", "Plane", "Right");
+		SwingRadio(d.directionButtons.transform, "", "Front", "Left", "Plane", "Right");
 		d.statisticsButton.SetActive(false); // shown with an enlarged page
 		// The menu's switches: voice, swing-again and the default result view.
-		Switches(d.menuObject.transform, "On_Mute", "Mute", "On");
-		Switches(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");
-		Switches(d.menuObject.transform, "3DMode_Dashboard", "Dashboard", "3DMode");
+		SwingRadio(d.menuObject.transform, "On_Mute", "Mute", "On");
+		SwingRadio(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");
+		SwingRadio(d.menuObject.transform, "3DMode_Dashboard", "Dashboard", "3DMode");
 		// Save as best, and the dialog that asks before a best swing of the club is replaced.
 		d.setAsBestBtn.normalSprite = d.setAsBestBtn.hoverSprite = d.setAsBestBtn.pressedSprite = "botton_saveasbest_normal";
 		d.setAsBestBtn.gameObject.AddComponent<UISprite>().spriteName = "botton_saveasbest_normal";
@@ -67,7 +67,7 @@ public static partial class Player
 		ask.OP_evenReceiveObejct = d.gameObject;
 		ask.OP_evenReceiveFuncName = "OnReplaceBestSwing";
 		ask.YesButton.AddComponent<KenUIButtonMessage>();
-		Under(ask.DeleteObject, ask.label_content.gameObject, ask.YesButton);
+		SwingUnder(ask.DeleteObject, ask.label_content.gameObject, ask.YesButton);
 		d.DeleteDialogObject.SetActive(false);
 	}
 
@@ -82,14 +82,14 @@ public static partial class Player
 		m.userBestButton.AddComponent<UISprite>().spriteName = "bestswings_off";
 	}
 
-	static void Under(GameObject parent, params object[] parts)
+	static void SwingUnder(GameObject parent, params object[] parts)
 	{
 		foreach (object p in parts) (p is Component c ? c.transform : ((GameObject)p).transform).parent = parent.transform;
 	}
 
 	/// <summary>A radio switch: a RadioControlScript (under parent, named name; or parent itself for
 	/// "") whose options are checkboxes in the given order.</summary>
-	static void Switches(Transform parent, string name, params string[] options)
+	static void SwingRadio(Transform parent, string name, params string[] options)
 	{
 		Transform group = name == "" ? parent : new GameObject(name).transform;
 		if (name != "") group.parent = parent;
