@@ -328,4 +328,23 @@ public class SwingTests : IDisposable
 			NoException(app, "SwingOKManageObjectScript", "SwingAnchorMaker");
 		}
 	}
+
+	// The master's hand paths and anchors are read when the master's swing has them, whatever the player's has.
+	[Theory]
+	[InlineData(7, 8, "1,2,3", 60)]
+	[InlineData(8, 7, null, 0)]
+	public void MasterVectorsFollowTheMastersFileType(int playerType, int masterType, string hands, int back90)
+	{
+		using (new AppDriver())
+		{
+			MemoryScript.locSwingRecord.fileType = playerType;
+			MemoryScript.masterSwingRecord = new SwingRecord { sosRec = 40 };
+			MemoryScript.GetInstance().setMasterVectorsData("<iTrainer><swingVectors><swingBack>0,0,0</swingBack><swingDown>0,0,0</swingDown>" +
+				"<swingBackHand>1,2,3</swingBackHand><swingDownHand>1,2,3</swingDownHand></swingVectors><fileType>" + masterType +
+				"</fileType><UMBack90Index>100</UMBack90Index><UMEndBackIndex>120</UMEndBackIndex><UMDown90Index>140</UMDown90Index>" +
+				"<UMImpactIndex>150</UMImpactIndex><lieaddr>0</lieaddr><lieimp>0</lieimp><leanaddr>0</leanaddr><leanimp>0</leanimp></iTrainer>");
+			Assert.Equal(hands, MemoryScript.masterSwingRecord.backHandPointsStr);
+			Assert.Equal(back90, MemoryScript.masterSwingRecord.back90AnchorIndex);
+		}
+	}
 }
