@@ -2,7 +2,7 @@
 // club sets, clubs, swings, best swings and settings, and the Bluetooth swing sensor. Written from
 // the callers in src/; only the functions src calls are here. The sensor answers through the
 // UnitySendMessage callback to the object that holds MemoryScript; the swings it reports are read
-// from files in the folder named by the environment variable ITRAINER_SWING_DIR (see SWING_FILE.md).
+// from files in the folder named by the environment variable ITRAINER_SWING_DIR (format: README.md, "Swing files").
 // The whole store is one text file in the data folder given by itp_setDataFolder.
 #include <algorithm>
 #include <cmath>

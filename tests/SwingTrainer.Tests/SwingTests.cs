@@ -23,7 +23,7 @@ public class SwingTests : IDisposable
 
 	public void Dispose() { Directory.Delete(swings, true); }
 
-	// The swing's values, named as in SWING_FILE.md (angles in radians, mph, yards, ms); the
+	// The swing's values, named as in the README's "Swing files" (angles in radians, mph, yards, ms); the
 	// points are a short path with the anchors on it.
 	const string Data = "addrLie -0.7854|addrPress 0|attackAngle 0.02|bearing 0|corrTwist 0|impFaceAngle -0.0349|impLieAngle -0.8727" +
 		"|impPathAngle -0.0524|impShaftAngle 0.05|impMph 100.0|maxMph 102.0|swingArc 4.3|backMs 900|downMs 300|impRec 10|sosRec 0" +
