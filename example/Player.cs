@@ -128,12 +128,13 @@ public static partial class Player
 			case "type":
 			{
 				string[] p = rest.Split(' ', 2);
-				// The written scene holds the field: a blank one is made where none is yet.
+				// PATH is the input or its label; the written scene holds the field: a blank one is made where none is yet.
 				GameObject g = GameObject.Find(p[0]);
-				string text = p.Length > 1 ? p[1] : "";
-				UIInput input = g.GetComponent<UIInput>();
-				input.text = text;
-				g.SendMessage("OnSubmit", text, SendMessageOptions.DontRequireReceiver);
+				UIInput input = g.GetComponents<UIInput>().FirstOrDefault() ?? g.transform.parent?.GetComponents<UIInput>().FirstOrDefault() ?? g.AddComponent<UIInput>();
+				// Selected (the label shows the caret), the text typed, then Enter.
+				input.selected = true;
+				input.text = p.Length > 1 ? p[1] : "";
+				input.Submit();
 				Engine.RunFrames(1);
 				return "";
 			}

@@ -24,6 +24,12 @@ public static partial class Player
 		login.LabelUserPassword = form.Find("Login_Input_PW/Label PW").gameObject;
 		login.LabelUserName.AddComponent<UILabel>();
 		login.LabelUserPassword.AddComponent<UILabel>();
+		// The register e-mail input: its label UserEmail; Enter has the e-mail checked.
+		Transform email = login.vregisterObject.transform.Find("Register_Input_Email");
+		email.Find("UserEmail").gameObject.AddComponent<UILabel>();
+		UIInput emailInput = email.gameObject.AddComponent<UIInput>();
+		emailInput.eventReceiver = login.gameObject;
+		emailInput.functionName = "OnCheckEmailAndReset";
 		// The language-code view: hidden until a locked language is chosen.
 		GameObject view = new GameObject("AuthLanguageView");
 		view.SetActive(false);

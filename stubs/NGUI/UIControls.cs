@@ -2,7 +2,8 @@
  * Stand-in for the NGUI widget library's controls: UIButtonMessage (sends a message on click),
  * UIImageButton (swaps its sprite on hover and press; refresh and getBackupSprite are the
  * project's own), UICheckbox (radio groups: checking one unchecks its siblings), UIInput (typed
- * text shown by its label), UIPopupList (items and selection), UISlider (value and the project's
+ * text shown by its label, with the caret while selected; Enter sends functionName to
+ * eventReceiver), UIPopupList (items and selection), UISlider (value and the project's
  * press/release flags), UIButtonTween (plays the tweens of a target on click) and UIDragObject.
  */
 using UnityEngine;
@@ -70,16 +71,41 @@ public class UICheckbox : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
+	/// <summary>Null (as a new input has it) sends to this object.</summary>
+	[System.NonSerialized] public GameObject eventReceiver;
+	public string functionName = "OnSubmit";
 	string mText = "";
+	bool mSelected;
 	UILabel mLabel;
 
-	/// <summary>The label that shows the text: the first UILabel in the input.</summary>
-	public UILabel label { get { if (mLabel == null) mLabel = GetComponentInChildren<UILabel>(); return mLabel; } }
+	/// <summary>The label that shows the text (the scene's reference): the first UILabel in the input, shown or hidden.</summary>
+	public UILabel label
+	{
+		get
+		{
+			if (mLabel == null) { UILabel[] l = GetComponentsInChildren<UILabel>(true); mLabel = l.Length > 0 ? l[0] : GetComponent<UILabel>(); }
+			return mLabel;
+		}
+	}
 
 	public string text
 	{
 		get { return mText; }
-		set { mText = value ?? ""; label.text = mText; }
+		set { mText = value ?? ""; label.text = mSelected ? mText + "|" : mText; }
+	}
+
+	/// <summary>While selected the label shows the text followed by the caret '|'.</summary>
+	public bool selected
+	{
+		get { return mSelected; }
+		set { mSelected = value; text = mText; }
+	}
+
+	/// <summary>Enter: sends functionName with the text to eventReceiver while still selected, then deselects.</summary>
+	public void Submit()
+	{
+		(eventReceiver != null ? eventReceiver : gameObject).SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
+		selected = false;
 	}
 }
 

@@ -89,6 +89,10 @@ public class AccountsTests
 			string shown = app.Run(Pw + "golf2024", PwAgain + "golf2024", Register, "wait 2", "show");
 			Assert.Contains("== UserSetting", shown);
 			Assert.Contains("Input_Name/Label: anna.berg", shown);
+			// From the user's page back to the register tab: the e-mail is checked as it is entered.
+			shown = app.Run(SaveNewProfile.Concat(new[] { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnAddClick", "wait 2",
+				"send LoginManagerScript OnClick @LoginManagerScript/RegistSprite", Email + "anna.berg@example.com", "show" }).ToArray());
+			Assert.Contains("RegistErrorLabel: This e-mail is already registered.", shown);
 			Clean(app);
 		}
 	}
