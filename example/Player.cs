@@ -117,6 +117,18 @@ public static partial class Player
 				Engine.RunFrames(1);
 				return "";
 			}
+			case "drag":
+			{
+				// A drag: pressed, moved by DX DY screen pixels (y up), released, as NGUI's camera sends them.
+				string[] p = rest.Split(' ');
+				GameObject g = Target(string.Join(" ", p, 0, p.Length - 2));
+				System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+				g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				g.SendMessage("OnDrag", new Vector2(float.Parse(p[p.Length - 2], c), float.Parse(p[p.Length - 1], c)), SendMessageOptions.DontRequireReceiver);
+				g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				Engine.RunFrames(1);
+				return "";
+			}
 			case "send":
 			{
 				string[] p = rest.Split(' ', 3);

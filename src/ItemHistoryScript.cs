@@ -1210,7 +1210,7 @@ public class ItemHistoryScript : MonoBehaviour {
 	
 	private void dynamicGenAndShowHistoryItems(){
 		int preStartIndex = currentPageNum * 6;
-		if((preStartIndex+1) >= currentHistoryRecords.Count){
+		if(preStartIndex >= currentHistoryRecords.Count){
 			return;
 		}
 		int preEndIndex = preStartIndex + 6;

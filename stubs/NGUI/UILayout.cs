@@ -1,7 +1,8 @@
 /*
  * Stand-in for the NGUI widget library's layout parts: UIGrid and UITable (lay out their active
  * children in cells or rows), UIPanel (its clip range), UIDraggablePanel (scrolls its content to a
- * relative place in the clip range), SpringPanel (at rest: turns itself off), UIRoot, UIAnchor
+ * relative place in the clip range, or by a drag), UIDragPanelContents (hands a drag on a list's
+ * row to the draggable panel above it), SpringPanel (at rest: turns itself off), UIRoot, UIAnchor
  * and UIStretch (the root of a screen, its anchoring offsets and stretch sizes, which they keep:
  * there is no screen to place against).
  */
@@ -99,6 +100,30 @@ public class UIDraggablePanel : MonoBehaviour
 		cr.x = ox;
 		cr.y = oy;
 		panel.clipRange = cr;
+	}
+
+	/// <summary>Moves the content by a drag's delta (screen pixels, a unit each) along the axes it may move:
+	/// the panel moves and its clip range the other way, so the clipped region stays where it is.</summary>
+	public void Drag(Vector2 delta)
+	{
+		if (!enabled) return;
+		Vector3 d = Vector3.Scale(new Vector3(delta.x, delta.y, 0f), scale);
+		transform.localPosition += d;
+		UIPanel panel = GetComponent<UIPanel>();
+		Vector4 cr = panel.clipRange;
+		cr.x -= d.x;
+		cr.y -= d.y;
+		panel.clipRange = cr;
+	}
+}
+
+/// <summary>On a list's row: a drag on the row drags the nearest draggable panel above it.</summary>
+public class UIDragPanelContents : MonoBehaviour
+{
+	void OnDrag(Vector2 delta)
+	{
+		for (Transform t = transform; t != null; t = t.parent)
+			foreach (UIDraggablePanel p in t.GetComponents<UIDraggablePanel>()) { p.Drag(delta); return; }
 	}
 }
 

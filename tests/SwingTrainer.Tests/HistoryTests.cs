@@ -11,7 +11,7 @@ public class HistoryTests
 	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
 
 	const string DRIVER = "0000_ClubItem", PUTTER = "0012_ClubItem";
-	const string HISTORY = "ItemHistoryScript/ModeTable/", EXPERT = HISTORY + "0001_TableGridEM/";
+	const string HISTORY = "ItemHistoryScript/PanelObject/ModeTable/", EXPERT = HISTORY + "0001_TableGridEM/";
 
 	// A swing: impact and max speed (mph), back and down time (ms), face and path at impact (degrees).
 	static readonly (double imp, double max, int back, int down, double face, double path)[] Three =
@@ -69,7 +69,7 @@ public class HistoryTests
 	static readonly (double, double, int, int, double, double) ChallengeSwing = (100, 100, 1000, 400, 0, 1);
 
 	[Fact]
-	public void HistoryListsTheDaysSwingsOfEachTabSixAtFirstAndADateClosesAgain()
+	public void HistoryListsTheDaysSwingsOfEachTabSixAtFirstTheRestOnADragAndADateClosesAgain()
 	{
 		// One challenge swing, then seven expert swings of 80 to 110 mph.
 		var swings = new[] { ChallengeSwing }.Concat(Enumerable.Range(0, 7).Select(i => (80.0 + 5 * i, 110.0, 900, 300, 0.0, 0.0))).ToArray();
@@ -88,6 +88,9 @@ public class HistoryTests
 			Assert.Contains(EXPERT + "0001-0006_Item/label_Score: -", shown);
 			Assert.Matches(EXPERT + @"0001-0006_Item/label_Time: \d\d:\d\d[ap]m", shown);
 			Assert.DoesNotContain("0001-0007_Item", shown);
+			// Dragged up past the sixth row, the list shows the rest: the oldest, 80 mph.
+			shown = app.Run("drag " + EXPERT + "0001-0006_Item 0 100", "wait 1", "show");
+			Assert.Contains(EXPERT + "0001-0007_Item/lebel_Speed: 128.7", shown);
 			shown = app.Run("send ItemHistoryScript OnClickChallengeMode", "wait 1", "show");
 			Assert.Contains(HISTORY + "0001_ButtonCM/Label: " + Today, shown);
 			Assert.Contains(HISTORY + "0001_TableGridCM/0001-0001_Item/lebel_Speed: 160.9", shown);
