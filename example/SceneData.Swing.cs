@@ -75,9 +75,14 @@ public static partial class Player
 
 	static void Scene_NewChooseMaster()
 	{
-		// The scene's UI camera; the two lists' switches, the pro masters' on.
+		// The scene's UI camera, at the ring's centre, looks ahead (+z) at the target object: the master
+		// the ray hits first is the current one; each master's face is a box collider.
 		new GameObject("Camera").AddComponent<UICamera>().gameObject.AddComponent<Camera>();
 		NewChooseMasterScript m = Root<NewChooseMasterScript>();
+		m.ATargetObject.transform.localPosition = new Vector3(0f, 0f, 1f);
+		m.TempMasterModel.transform.Find("item").gameObject.AddComponent<BoxCollider>().size = new Vector3(300f, 400f, 1f);
+		// The masters hang on the grid that turns; the two lists' switches, the pro masters' on.
+		m.CycleGridObject = m.HangMasterObject.transform.Find("UIGrid").gameObject;
 		m.masterButton.AddComponent<UISprite>().spriteName = "master_on";
 		m.userBestButton.AddComponent<UISprite>().spriteName = "bestswings_off";
 	}

@@ -51,7 +51,7 @@ public class HistoryTests
 			"send MainRootManagerScript OnClickToBTSetting", "wait 1");
 		for (int i = 0; i < challenge; i++)
 			app.Run("send MainRootManagerScript OnChallengeClick", "wait 2",
-				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0000_MasterItem", "wait 2",
+				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0000_MasterItem", "wait 2",
 				CLUB, "wait 5", "send SwingOKManageObjectScript Scene_ChooseToMain", "wait 2");
 		app.Run("send MainRootManagerScript OnExperClick", "wait 2", CLUB, "wait 5");
 		string dashboard = club == PUTTER ? "DashboardPuttingManageScript" : "DashboardManageScript";

@@ -65,7 +65,7 @@ public class ResultsTests
 			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2", "send HelpManagerObject_Android OnBackClick", "wait 2",
 			"send MainRootManagerScript OnClickToBTSetting", "wait 1");
 		if (video) app.Run("send MainRootManagerScript onClickVideoSwitch @MainRootManagerScript/switchSprite");
-		if (challenge) app.Run("send MainRootManagerScript OnChallengeClick", "wait 3", "send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0000_MasterItem");
+		if (challenge) app.Run("send MainRootManagerScript OnChallengeClick", "wait 3", "send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0000_MasterItem");
 		else app.Run("send MainRootManagerScript OnExperClick");
 		app.Run("wait 3", "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/HangClubObject/UIGrid/0000_ClubItem", "wait 6");
 		return app;

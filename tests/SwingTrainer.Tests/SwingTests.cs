@@ -306,17 +306,23 @@ public class SwingTests : IDisposable
 			Assert.Contains("NewChooseMasterScript/TextTotalMaster: /1", shown);
 			shown = app.Run("send NewChooseMasterScript OnClickToUsers @NewChooseMasterScript/userBestButton", "wait 1", "show");
 			Assert.Contains("NewChooseMasterScript/TextTotalMaster: /2", shown);
-			Assert.Contains("CycleGridObject/0000_MasterItem/ItemMasterName: anna.berg Driver", shown);
-			Assert.Contains("CycleGridObject/0001_MasterItem/ItemMasterName: anna.berg 3 Wood", shown);
-			Assert.Contains("NewChooseMasterScript/RightButton/RightText: anna", shown);
+			Assert.Contains("UIGrid/0000_MasterItem/ItemMasterName: anna.berg Driver", shown);
+			Assert.Contains("UIGrid/0001_MasterItem/ItemMasterName: anna.berg 3 Wood", shown);
+			// The ring's front is the current one; left and right turn it, the other one is each side (first 4 letters).
+			foreach (string turn in new[] { "", "OnRightClick", "OnLeftClick" })
+			{
+				if (turn != "") shown = app.Run("send NewChooseMasterScript " + turn, "wait 3", "show");
+				Assert.Contains("NewChooseMasterScript/TextCurMaster: " + (turn == "OnRightClick" ? 2 : 1), shown);
+				foreach (string side in new[] { "LeftButton/LeftText: anna", "RightButton/RightText: anna" }) Assert.Contains("NewChooseMasterScript/" + side, shown);
+			}
 			// Choosing the 3 Wood's best swing, then the Driver: the swing shows beside that master.
-			shown = app.Run("send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0001_MasterItem", "wait 2", "show");
+			shown = app.Run("send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0001_MasterItem", "wait 2", "show");
 			Assert.Contains("== NewChooseClub", shown);
 			Assert.Contains("chooseMasterObject/chooseMasterLabel: Choose Master", Club(app, 0));
 			// The calibration menu's way back to the master choice; the same master again.
 			Assert.Contains("== NewChooseMaster", app.Run("send CalibrateManageScript OnBackToChooseMaster", "wait 2", "show"));
 			app.Run("send NewChooseMasterScript OnClickToUsers @NewChooseMasterScript/userBestButton", "wait 1",
-				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/CycleGridObject/0001_MasterItem", "wait 2");
+				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0001_MasterItem", "wait 2");
 			Club(app, 0);
 			app.Run("wait 1");
 			Swing("impMph 90.0");
