@@ -2,33 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static AppDriver;
 
 public class AccountsTests
 {
-	internal const string Email = "type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail ";
-	internal const string Pw = "type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword ";
-	internal const string PwAgain = "type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain ";
-	internal const string Register = "send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject";
-
-	/// <summary>The first start: the language chosen from the list.</summary>
-	internal static string[] FirstStart(string language = "en")
-	{
-		return new[] { "send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/" + language, "send LoginManagerScript ChooseLanguage", "wait 1" };
-	}
-
-	/// <summary>Registers on the register tab and saves the profile as it is.</summary>
-	internal static string[] NewUser(string email, string password)
-	{
-		return new[] { Email + email, Pw + password, PwAgain + password, Register, "wait 2" };
-	}
-
-	/// <summary>The first start up to Main with one user, through the profile and the help.</summary>
-	internal static string[] ToMain(string language = "en")
-	{
-		return FirstStart(language).Concat(NewUser("anna.berg@example.com", "golf2024")).Concat(SaveNewProfile).ToArray();
-	}
-
-	internal static readonly string[] SaveNewProfile = { "send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2", "send HelpManagerObject_Android OnBackClick", "wait 2" };
 	static readonly string[] ToUserSelection = { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnChangeUser", "wait 2" };
 	static readonly string[] ToEdit = { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnEditClik", "wait 2" };
 	static readonly string[] DeleteUser = { "send SettingUIScript ShowDeleteDialog", "wait 1", "tap SettingUIScript/DeleteDialogObject/YesButton", "wait 2", "show" };

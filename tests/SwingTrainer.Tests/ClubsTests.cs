@@ -6,16 +6,7 @@ using Xunit;
 
 public class ClubsTests
 {
-	// A new user (club set "Set 1" with 13 clubs) on Main, then the club management's sets.
-	static readonly string[] Register =
-	{
-		"send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en", "send LoginManagerScript ChooseLanguage", "wait 1",
-		"type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail anna.berg@example.com",
-		"type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword golf2024",
-		"type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain golf2024",
-		"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
-		"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2", "send HelpManagerObject_Android OnBackClick", "wait 2",
-	};
+	// A new user (club set "Set 1" with 13 clubs) on Main (AppDriver.ToMain), then the club management's sets.
 	static readonly string[] ToSets = { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnClubMClick", "wait 2" };
 	const string Form = "AddClubOrEditManager/InputObject/", Tip = "DeleteDialogObject/TipObject/label_TipContext: ", Ok = "DeleteDialogObject/TipObject/OkButton";
 
@@ -52,7 +43,7 @@ public class ClubsTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			string shown = app.Run(ToSets.Concat(new[] { "show" }).ToArray());
 			Assert.Contains("ClubManageScript/HangItemObject/0001_SetItem/Item: Set 1", shown);
 			Assert.DoesNotContain("label_titleLoft", shown);
@@ -75,7 +66,7 @@ public class ClubsTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			app.Run(ToSets);
 			Assert.Contains("ClubManageEditor/HangObject/0000_ClubSet/Label_ClubName: Set 1", app.Run("send ClubManageScript OnEditClick", "wait 2", "show"));
 			Assert.Contains(Tip + "Please enter a set name.", app.Run(SetName("").Append("show").ToArray()));
@@ -111,7 +102,7 @@ public class ClubsTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			app.Run(ToSets.Concat(OpenSet(1)).ToArray());
 			Assert.Contains("AddClubOrEditManager/TitleObject [addclub]", app.Run(AddItem, "wait 2", "show"));
 			Assert.Contains(Tip + "This club name already exists.", app.Run(Field("Input_name", "Driver", "OnSubmitCheckName").Append("show").ToArray()));
@@ -144,7 +135,7 @@ public class ClubsTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			app.Run(ToSets.Concat(OpenSet(1)).ToArray());
 			string shown = app.Run("send ClubManageScript OnItemClick @ClubManageScript/HangItemObject/0000_LabelItem", "wait 2", "show");
 			foreach (string s in new[] { "TitleObject [editclub]", "DeleteButtonObject [deleteclub]", "InputObject/Input_name/Label: Driver",
@@ -172,7 +163,7 @@ public class ClubsTests
 		using (AppDriver app = new AppDriver())
 		{
 			// A second set with one club; the first set (and its 13 clubs) deleted.
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			app.Run(ToSets.Concat(new[] { "send ClubManageScript OnEditClick", "wait 2" }).Concat(SetName("Solo")).ToArray());
 			app.Run("send ClubManageEditor OnIconDeleteButtonClick @ClubManageEditor/HangObject/0000_ClubSet", "tap ClubManageEditor/DeleteDialogObject/DeleteObject/YesButton", "wait 1",
 				"send ClubManageEditor OnClickBack", "wait 2");
@@ -191,7 +182,7 @@ public class ClubsTests
 		using (AppDriver app = new AppDriver())
 		{
 			// A second set "Range" with one club, chosen last in the club management; back to Main.
-			app.Run(Register);
+			app.Run(AppDriver.ToMain());
 			app.Run(ToSets.Concat(new[] { "send ClubManageScript OnEditClick", "wait 2" }).Concat(SetName("Range"))
 				.Concat(new[] { "send ClubManageEditor OnClickBack", "wait 2" }).Concat(OpenSet(2)).Concat(AddClub("7 Wood"))
 				.Concat(new[] { "send ClubManageScript OnClickBack", "wait 1", "send ClubManageScript OnClickBack", "wait 2", "send UserManagementScript OnBackClick", "wait 2" }).ToArray());

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static AppDriver;
 
 public class HelpTests
 {
@@ -9,7 +10,7 @@ public class HelpTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			string[] toHelp = AccountsTests.FirstStart().Concat(AccountsTests.NewUser("anna.berg@example.com", "golf2024"))
+			string[] toHelp = FirstStart().Concat(NewUser("anna.berg@example.com", "golf2024"))
 				.Concat(new[] { "send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2", "show" }).ToArray();
 			string shown = app.Run(toHelp);
 			Assert.Contains("== HelpScene_Android", shown);
@@ -36,7 +37,7 @@ public class HelpTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			string shown = app.Run(AccountsTests.ToMain("ja").Concat(new[] { "send MainRootManagerScript OnTipsClick", "wait 2", "show" }).ToArray());
+			string shown = app.Run(ToMain("ja").Concat(new[] { "send MainRootManagerScript OnTipsClick", "wait 2", "show" }).ToArray());
 			Assert.Contains("== WebView", shown);
 			Assert.Single(Regex.Matches(app.Log, "call onLoadStart : file:///android_asset/1_tips/index.html"));
 			Assert.Single(Regex.Matches(app.Log, "call onLoadFinish : file:///android_asset/1_tips/index.html"));
@@ -50,7 +51,7 @@ public class HelpTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			string shown = app.Run(AccountsTests.FirstStart().Concat(AccountsTests.NewUser("anna.berg@example.com", "golf2024"))
+			string shown = app.Run(FirstStart().Concat(NewUser("anna.berg@example.com", "golf2024"))
 				.Concat(new[] { "send MemoryObject CallUserSettingJump", "wait 1", "show" }).ToArray());
 			Assert.Contains("== EmptyScene", shown);
 			Assert.Contains("== EmptyScene", app.Run("wait 3", "show"));

@@ -1,15 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
 // The swing history and the three statistics screens, on swings the sensor stand-in reports from files made here.
 public class HistoryTests
 {
-	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
-
 	const string DRIVER = "0000_ClubItem", PUTTER = "0012_ClubItem";
 	const string HISTORY = "ItemHistoryScript/PanelObject/ModeTable/", EXPERT = HISTORY + "0001_TableGridEM/";
 
@@ -20,7 +17,7 @@ public class HistoryTests
 	/// <summary>Registers a user, connects the sensor and swings the club (the first of the bag is the driver,
 	/// the last the putter) once a swing file: the first `challenge` swings against the first pro master (then
 	/// back to Main), the rest in expert mode, swinging again from the dashboard; ends on the last dashboard.
-	/// The sensor stand-in reads ITRAINER_SWING_DIR natively, so it is set with setenv.</summary>
+	/// The sensor stand-in is pointed at a folder of those files.</summary>
 	static AppDriver Swung(string club, int challenge, params (double imp, double max, int back, int down, double face, double path)[] swings)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
@@ -37,18 +34,11 @@ public class HistoryTests
 				text = Regex.Replace(text, "(?m)^" + name + " .*$", name + " " + v.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
 			File.WriteAllText(Path.Combine(dir, "s" + i.ToString("00") + ".txt"), text);
 		}
-		setenv("ITRAINER_SWING_DIR", dir, 1);
+		AppDriver.PointSensorAt(dir);
 		string CLUB = "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/HangClubObject/UIGrid/" + club;
 		AppDriver app = new AppDriver();
-		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
-			"send LoginManagerScript ChooseLanguage", "wait 1",
-			"type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail anna.berg@example.com",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword golf2024",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain golf2024",
-			"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
-			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2",
-			"send HelpManagerObject_Android OnBackClick", "wait 2",
-			"send MainRootManagerScript OnClickToBTSetting", "wait 1");
+		app.Run(AppDriver.ToMain());
+		app.Run("send MainRootManagerScript OnClickToBTSetting", "wait 1");
 		for (int i = 0; i < challenge; i++)
 			app.Run("send MainRootManagerScript OnChallengeClick", "wait 2",
 				"send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0000_MasterItem", "wait 2",
@@ -59,6 +49,12 @@ public class HistoryTests
 			app.Run("send " + dashboard + " OnSwingAgainClick @" + dashboard + "/swingAgainButton", "wait 5");
 		Assert.Equal(swings.Length, Directory.GetFiles(dir, "*.done").Length);
 		return app;
+	}
+
+	/// <summary>Opens the statistics screen of a page of the dashboard; returns what is shown.</summary>
+	static string Statistics(AppDriver app, string page, string dashboard = "DashboardManageScript")
+	{
+		return app.Run("send " + dashboard + " OnClickSubDashboard @" + dashboard + "/wholeCenterPanels/" + page, "send " + dashboard + " ClickToStatisticsScreen", "wait 2", "show");
 	}
 
 	static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
@@ -168,8 +164,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ClubHeadSpeedStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_1_Club Head Speed",
-				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			string shown = Statistics(app, "Page_1_Club Head Speed");
 			// Swing 2 of 3 (newest first is row 0): 90 mph at impact, 100 at most: 90 % efficiency.
 			foreach (string line in new[] { "SwingIDLabel: 2", "ImpactMphLabel: 90.0", "ImpactKmhLabel: 144.8", "ImpactMsLabel: 40.2",
 				"MaxMphLabel: 100.0", "MaxKmhLabel: 160.9", "MaxMsLabel: 44.7", "EfficiencyLabel: 90" })
@@ -197,8 +192,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "SwingTimingStatisticsManageScript", ROW = T + "/StatictisTable/0002, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_2_Swing Tempo",
-				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			string shown = Statistics(app, "Page_2_Swing Tempo");
 			Assert.Contains(ROW + "SwingIDLabel: 1", shown);
 			Assert.Contains(ROW + "RearTimeLabel: 0.90", shown);
 			Assert.Contains(ROW + "TargetTimeLabel: 0.30", shown);
@@ -226,8 +220,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(PUTTER, 0, (20, 20, 600, 400, 0, 0), (22, 22, 700, 400, 0, 0)))
 		{
 			const string T = "SwingTimingStatisticsManageScript";
-			string shown = app.Run("send DashboardPuttingManageScript OnClickSubDashboard @DashboardPuttingManageScript/wholeCenterPanels/Page_2_Swing Tempo",
-				"send DashboardPuttingManageScript ClickToStatisticsScreen", "wait 2", "show");
+			string shown = Statistics(app, "Page_2_Swing Tempo", "DashboardPuttingManageScript");
 			Assert.Contains(T + "/ratioLevel1: 1.5", shown);
 			Assert.Contains(T + "/ratioLevel4: 2.5", shown);
 			Assert.Contains(T + "/StatictisTable/0000, GameObject/RatioLabel: 1.75", shown);
@@ -245,8 +238,7 @@ public class HistoryTests
 		using (AppDriver app = Swung(DRIVER, 0, Three))
 		{
 			const string T = "ImpactZoneStatisticsManageScript", ROW = T + "/StatictisTable/0001, GameObject/";
-			string shown = app.Run("send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_3_Face_Deg",
-				"send DashboardManageScript ClickToStatisticsScreen", "wait 2", "show");
+			string shown = Statistics(app, "Page_3_Face_Deg");
 			// Swing 2: face -1 (closed), face to path -1 - -2 = 1 (open), path -2 (out to in), 90 mph in km/h.
 			Assert.Contains(ROW + "FaceToTargetLabel: 1.0 Closed", shown);
 			Assert.Contains(ROW + "FaceToPathLabel: 1.0 Open", shown);

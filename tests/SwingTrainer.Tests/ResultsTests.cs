@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -10,9 +9,6 @@ using Xunit;
 /// and the menu, reached from the start as a person does, on swing files the tests write.</summary>
 public class ResultsTests
 {
-	// The sensor stand-in reads the folder from the process environment (getenv).
-	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
-
 	/// <summary>A swing file of 80 samples: the swing starts at 100, is at the top at 160 and hits at
 	/// 180; the anchors (back 90, top, down 90, impact) are at 130, 160, 170, 180. Angles in radians,
 	/// speeds in mph, carry and deviation in yards.</summary>
@@ -45,8 +41,8 @@ public class ResultsTests
 		Directory.CreateDirectory(folder);
 		for (int i = 0; i < swings.Length; i++)
 			File.WriteAllText(Path.Combine(folder, "swing" + Directory.GetFiles(folder).Length.ToString("00") + ".txt"), swings[i]);
-		Environment.SetEnvironmentVariable("ITRAINER_SWING_DIR", folder);
-		setenv("ITRAINER_SWING_DIR", folder, 1);
+		Environment.SetEnvironmentVariable("ITRAINER_SWING_DIR", folder); // read back by a test
+		AppDriver.PointSensorAt(folder);
 	}
 
 	static string NewFolder() { return Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N")); }
@@ -57,13 +53,8 @@ public class ResultsTests
 	{
 		Sensor(NewFolder(), swings);
 		AppDriver app = new AppDriver();
-		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en", "send LoginManagerScript ChooseLanguage", "wait 1",
-			"type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail anna.berg@example.com",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword golf2024",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain golf2024",
-			"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
-			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2", "send HelpManagerObject_Android OnBackClick", "wait 2",
-			"send MainRootManagerScript OnClickToBTSetting", "wait 1");
+		app.Run(AppDriver.ToMain());
+		app.Run("send MainRootManagerScript OnClickToBTSetting", "wait 1");
 		if (video) app.Run("send MainRootManagerScript onClickVideoSwitch @MainRootManagerScript/switchSprite");
 		if (challenge) app.Run("send MainRootManagerScript OnChallengeClick", "wait 3", "send NewChooseMasterScript OnMasterClick @NewChooseMasterScript/HangMasterObject/UIGrid/0000_MasterItem");
 		else app.Run("send MainRootManagerScript OnExperClick");

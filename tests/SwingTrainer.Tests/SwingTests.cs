@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +11,10 @@ public class SwingTests : IDisposable
 	readonly string swings = Path.Combine(Path.GetTempPath(), "swingtrainer-swings-" + Guid.NewGuid().ToString("N"));
 	int fileNo;
 
-	// The sensor stand-in reads the folder with getenv, which .NET's SetEnvironmentVariable doesn't reach.
-	[DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
-
 	public SwingTests()
 	{
 		Directory.CreateDirectory(swings);
-		setenv("ITRAINER_SWING_DIR", swings, 1);
+		AppDriver.PointSensorAt(swings);
 	}
 
 	public void Dispose() { Directory.Delete(swings, true); }
@@ -50,16 +46,8 @@ public class SwingTests : IDisposable
 	static AppDriver Start(string mode = "OnExperClick")
 	{
 		AppDriver app = new AppDriver();
-		app.Run("send LoginManagerScript LanguageItemClick @LoginManagerScript/LanguageObject/en",
-			"send LoginManagerScript ChooseLanguage", "wait 1",
-			"type LoginManagerScript/vregisterObject/Register_Input_Email/UserEmail anna.berg@example.com",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PW/UserPassword golf2024",
-			"type LoginManagerScript/vregisterObject/Regist_Input_PWA/UserPasswordAgain golf2024",
-			"send LoginManagerScript OnRegistUser @LoginManagerScript/vregisterObject", "wait 2",
-			"send SettingUIScript OnSaveClick @SettingUIScript/Save_Button", "wait 2",
-			"send HelpManagerObject_Android OnBackClick", "wait 2",
-			"send MainRootManagerScript OnClickToBTSetting", "wait 1",
-			"send MainRootManagerScript " + mode + " @MainRootManagerScript", "wait 2");
+		app.Run(AppDriver.ToMain());
+		app.Run("send MainRootManagerScript OnClickToBTSetting", "wait 1", "send MainRootManagerScript " + mode + " @MainRootManagerScript", "wait 2");
 		return app;
 	}
 
