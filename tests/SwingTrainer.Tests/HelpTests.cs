@@ -18,6 +18,10 @@ public class HelpTests
 			Assert.Contains("hangDotObject/dot-0 [help-dot-bright]", shown);
 			Assert.Contains("hangDotObject/dot-5 [help-dot-dark]", shown);
 			Assert.Contains("infomationLabel: Version: 1.14\nBattery: N/A%\nUser: anna.berg\nClub Set: N/A\nFirmware: \n", shown);
+			shown = app.Run("drag HelpManagerObject_Android/subPanelObejct -700 0", "show");
+			Assert.Contains("hangDotObject/dot-1 [help-dot-bright]", shown);
+			Assert.Contains("hangDotObject/dot-0 [help-dot-dark]", shown);
+			Assert.Contains("hangDotObject/dot-0 [help-dot-bright]", app.Run("drag HelpManagerObject_Android/subPanelObejct 700 0", "show"));
 			shown = app.Run("send HelpManagerObject_Android OnLogoClick", "show");
 			Assert.Contains("label_Logo: About", shown);
 			Assert.DoesNotContain("dot-0", shown);
