@@ -52,9 +52,11 @@ public class ImageSwtich : MonoBehaviour {
         switch (n) {
             case 0:
                 uiSprite.spriteName = pressedSprite;
+                bfalge = true;
                 break;
             case 1:
                 uiSprite.spriteName = normalSprite;
+                bfalge = false;
                 break;
         }
     }

@@ -783,6 +783,7 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
 
             int CheckValue = mClickOne.m_nClubSetsKey;
             HangClubObject.transform.localPosition = ObjectPosition;
+            this.angleTarget = this.angleCurrent = 0;
             NGUIDebug.Log("ObjectPosition.X" + ObjectPosition.x, Color.white);
             NGUIDebug.Log("ObjectPosition.Y" + ObjectPosition.y, Color.white);
             NGUIDebug.Log("ObjectPosition.Z" + ObjectPosition.z, Color.white);

@@ -130,6 +130,9 @@ public class AccountsTests
 				Assert.Contains("HeightUnitGameobject: in", shown);
 				Assert.Contains("Input_Weight/Label: 134", shown);
 				Assert.Contains("WeightUnitGameobject: lbs", shown);
+				// the switch shows the stored US units, and one tap turns it back
+				shown = app.Run("tap SettingUIScript/RadioPanelObject/Unit_Button", "send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "send UserManagementScript OnEditClik", "wait 2", "show");
+				Assert.Contains("HeightUnitGameobject: cm", shown);
 				Assert.Contains("Found portrait , after convert!!", app.Log);
 				Clean(app);
 			}

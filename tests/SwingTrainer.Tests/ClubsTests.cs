@@ -203,6 +203,12 @@ public class ClubsTests
 			foreach (string s in new[] { "TextCurClub: 2", "LeftButton/LeftText: Driver", "RightButton/RightText: 5 Wood" }) Assert.Contains(Choose + s, shown);
 			shown = app.Run(Send + "OnRightClick", Send + "OnRightClick", "wait 3", "show");
 			foreach (string s in new[] { "TextCurClub: 13", "LeftButton/LeftText: Sand Wedge", "RightButton/RightText: Driver" }) Assert.Contains(Choose + s, shown);
+			// Another set after a turn opens at its first club, and so does Set 1 again.
+			string menuSet = Send + "OnLabelClick @" + Choose + "MemuObject/HangTempObject/";
+			shown = app.Run(Send + "OnClickMenu", "wait 1", menuSet + "0002_LabelItem", "wait 1", Send + "OnClickMenu", "wait 1", "show");
+			foreach (string s in new[] { "TextTotalClub: /1", "TextCurClub: 1" }) Assert.Contains(Choose + s, shown);
+			shown = app.Run(Send + "OnClickMenu", "wait 1", menuSet + "0001_LabelItem", "wait 1", Send + "OnClickMenu", "wait 1", "show");
+			foreach (string s in new[] { "TextCurClub: 1", "LeftButton/LeftText: Putter", "RightButton/RightText: 3 Wood" }) Assert.Contains(Choose + s, shown);
 			// The sensor is not connected yet (registering does not connect it): the Bluetooth dialog.
 			string club = Send + "OnClubClick @" + Choose + "HangClubObject/UIGrid/0001_ClubItem";
 			Assert.Contains("DialogRootObject/DialogManager/Object_lable: ", app.Run(club, "wait 1", "show"));
