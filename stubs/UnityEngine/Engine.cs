@@ -94,7 +94,8 @@ namespace UnityEngine
 			frameCount++;
 			time += FrameStep;
 			realTime += FrameStep;
-			if (pendingLevel != null) DoLoad();
+			// The scripts of a newly loaded scene start before the queued native messages reach them.
+			if (pendingLevel != null) { DoLoad(); StartPending(); }
 			// Only the messages queued before this frame: those sent while they are handled wait a frame.
 			for (int n = messages.Count; n > 0 && messages.TryDequeue(out string[] m); n--)
 			{

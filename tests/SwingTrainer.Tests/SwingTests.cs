@@ -80,8 +80,8 @@ public class SwingTests : IDisposable
 			Assert.Contains("titleObject [address]", app.Run("wait 0.4", "show"));
 			Assert.Contains("== Swing_Now", app.Run("wait 0.4", "show"));
 
-			// The sensor's time-out while calibrating: its dialog; try again goes on to Swing_Now.
-			app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.2");
+			// Back to the calibrate step; the sensor's time-out while calibrating: its dialog; try again goes on to Swing_Now.
+			Assert.Contains("titleObject [calibrate]", app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.2", "show"));
 			shown = app.Run("send MemoryObject ShowBTStatus <iTrainer><key>1</key></iTrainer>", "show");
 			Assert.Contains("DialogRootObject/DialogManager/Object_lable: Calibration timed out. Please try again.", shown);
 			shown = app.Run("send DialogManager OnClickTryAgain", "show");
@@ -146,11 +146,12 @@ public class SwingTests : IDisposable
 			Assert.Contains("== Swing_Now", shown);
 			Assert.Contains("loadingContent/ProcessHintLabel: 4/4", shown);
 			Assert.Contains("== DashBoard", app.Run("wait 2", "show"));
-			// Auto swing-again (the result menu): a failed swing addresses again by itself.
+			// Auto swing-again (the result menu): a failed swing addresses again by itself; Swing_Now then shows a disconnect.
 			app.Run("tap DashboardManageScript/menuObject/Auto_Manual/Auto", "send DashboardManageScript OnAutoSwingClick", "wait 1");
 			Swing(drop: "distance");
 			Assert.Contains("== Calibration", Until(app, "== Calibration"));
 			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
+			Assert.Contains("disconnectContent/label_BTHintLabel1: Sensor not connected.", app.Run("send MemoryObject ShowBTStatus <iTrainer><key>0</key></iTrainer>", "show"));
 			// The menu's ways back: the club choice, a new calibration, Main.
 			Assert.Contains("== NewChooseClub", app.Run("send SwingNowManageObjectScript backToChooseClub", "wait 2", "show"));
 			Club(app, 0);
