@@ -41,7 +41,9 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	public string text = "";
+	string mText = "";
+	/// <summary>Never null: a null text is kept as "", as NGUI does.</summary>
+	public string text { get { return mText; } set { mText = value ?? ""; } }
 	public UIFont font;
 	public int lineWidth;
 	public int maxLineCount;

@@ -191,6 +191,9 @@ public class AccountsTests
 			Assert.Contains("== UserManagement", app.Run("send UserSelectionManageScript OnBack", "wait 2", "show"));
 			Assert.Contains("== UserSetting", app.Run("send UserManagementScript OnEditClik", "wait 2", "show"));
 			Assert.Contains("== UserManagement", app.Run("send SettingUIScript OnBackClick", "wait 2", "show"));
+			// The profile saved again, its handicap never typed.
+			Assert.Contains("LabelAge: 52", app.Run("send UserManagementScript OnEditClik", "wait 2", "type SettingUIScript/PanelObject/Input_Age/Label 52",
+				"send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "show"));
 			Assert.Contains("LanguageObject/ja: 日本語", app.Run("send UserManagementScript OnClickLanguage", "wait 2", "show"));
 			Assert.Contains("== UserManagement", app.Run("send LoginManagerScript OnBackClick", "wait 2", "show"));
 			shown = app.Run("send UserManagementScript OnAddClick", "wait 2", "show");
