@@ -73,9 +73,11 @@ public static partial class Player
 		main.expertButtonObject.AddComponent<UISprite>().spriteName = "button_expert";
 		main.DisableObjectCM.AddComponent<UISprite>().spriteName = "mode_disabled";
 		main.DisableObjectEM.AddComponent<UISprite>().spriteName = "mode_disabled";
-		// The first-time guide: a picture that a tap on it closes.
+		// The first-time guide: a picture whose button message hands it to GuideManager.OnClick: a tap closes it.
 		main.guideObject.AddComponent<UISprite>().spriteName = "guide_main";
-		main.guideObject.AddComponent<GuideManager>();
+		UIButtonMessage close = main.guideObject.AddComponent<UIButtonMessage>();
+		close.target = main.gameObject.AddComponent<GuideManager>().gameObject;
+		close.functionName = "OnClick";
 	}
 
 	static GameObject Switch(Transform parent, string name, string pressed, string normal)

@@ -362,6 +362,9 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>The value of a message sent without one: a method that needs a parameter is not called, as in Unity.</summary>
+		internal static readonly object NoValue = new object();
+
 		internal static bool Send(GameObject g, string method, object value, SendMessageOptions options, bool broadcast)
 		{
 			bool found = false;
@@ -372,7 +375,9 @@ namespace UnityEngine
 					MethodInfo m = FindMethod(b.GetType(), method);
 					if (m == null) continue;
 					found = true;
-					Invoke(b, m, value, true);
+					if (value == NoValue && m.GetParameters().Length == 1)
+						Debug.LogError("Calling function " + method + " with no parameters but the function requires 1.");
+					else Invoke(b, m, value == NoValue ? null : value, true);
 				}
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");

@@ -124,13 +124,13 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren(typeof(T), false).Cast<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string method) { SendMessage(method, Engine.NoValue, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
+		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, Engine.NoValue, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { Engine.Send(this, method, value, options, false); }
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string method) { BroadcastMessage(method, Engine.NoValue, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
+		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, Engine.NoValue, options); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) { Engine.Send(this, method, value, options, true); }
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options)
 		{
@@ -139,7 +139,7 @@ namespace UnityEngine
 			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 		public void SendMessageUpwards(string method, object value) { SendMessageUpwards(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string method) { SendMessageUpwards(method, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessageUpwards(string method) { SendMessageUpwards(method, Engine.NoValue, SendMessageOptions.RequireReceiver); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }

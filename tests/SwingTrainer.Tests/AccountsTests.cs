@@ -217,7 +217,7 @@ public class AccountsTests
 			Assert.Contains("DisableObjectCM [mode_disabled]", shown);
 			Assert.DoesNotContain("challengeButtonObject", shown);
 			Assert.DoesNotContain("BatteryObject", shown);
-			shown = app.Run("send MainRootManagerScript/guideObject OnClick @MainRootManagerScript/guideObject", "send MainRootManagerScript OnClickToBTSetting", "wait 1",
+			shown = app.Run("tap MainRootManagerScript/guideObject", "send MainRootManagerScript OnClickToBTSetting", "wait 1",
 				"send MainRootManagerScript onClickVideoSwitch @MainRootManagerScript/switchSprite", "show");
 			Assert.Contains("challengeButtonObject [button_challenge]", shown);
 			Assert.Contains("expertButtonObject [button_expert]", shown);
