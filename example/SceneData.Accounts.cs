@@ -24,6 +24,11 @@ public static partial class Player
 		login.LabelUserPassword = form.Find("Login_Input_PW/Label PW").gameObject;
 		login.LabelUserName.AddComponent<UILabel>();
 		login.LabelUserPassword.AddComponent<UILabel>();
+		// The login tab, told apart by its name.
+		login.LoginSprite.name = "titleLoginSprite";
+		// The register form's password labels start with the texts OnRegistUser takes for untouched.
+		login.vregisterObject.transform.Find("Regist_Input_PW/UserPassword").gameObject.AddComponent<UILabel>().text = "Password";
+		login.vregisterObject.transform.Find("Regist_Input_PWA/UserPasswordAgain").gameObject.AddComponent<UILabel>().text = "Password Again";
 		// The register e-mail input: its label UserEmail; Enter has the e-mail checked.
 		Transform email = login.vregisterObject.transform.Find("Register_Input_Email");
 		email.Find("UserEmail").gameObject.AddComponent<UILabel>();

@@ -24,7 +24,7 @@ public class AccountsTests
 	{
 		using (AppDriver app = new AppDriver())
 		{
-			string shown = app.Run(FirstStart("ja").Concat(new[] { Email + "anna", Register, "show" }).ToArray());
+			string shown = app.Run(FirstStart("ja").Concat(new[] { Email + "anna", Pw + "golf2024", PwAgain + "golf2024", Register, "show" }).ToArray());
 			Assert.Contains("RegistErrorLabel: メールアドレスが正しくありません。", shown);
 			shown = app.Run(NewUser("anna.berg@example.com", "golf2024").Concat(SaveNewProfile).Concat(new[] { "send MainRootManagerScript OnClickUserName", "wait 2", "show" }).ToArray());
 			Assert.Contains("label_Label_Age: 年齢", shown);
@@ -59,6 +59,7 @@ public class AccountsTests
 		using (AppDriver app = new AppDriver())
 		{
 			app.Run(FirstStart());
+			Assert.Contains("RegistErrorLabel: Please enter a password.", app.Run(Email + "anna.berg@example.com", Register, "show"));
 			Assert.Contains("Invalid e-mail address.", app.Run(Email + "anna.berg", Pw + "golf2024", PwAgain + "golf2024", Register, "show"));
 			Assert.Contains("at least 6 characters", app.Run(Email + "anna.berg@example.com", Pw + "g24", Register, "show"));
 			Assert.Contains("letters and numbers.", app.Run(Pw + "golfgolf", Register, "show"));
@@ -70,6 +71,10 @@ public class AccountsTests
 			shown = app.Run(SaveNewProfile.Concat(new[] { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnAddClick", "wait 2",
 				"send LoginManagerScript OnClick @LoginManagerScript/RegistSprite", Email + "anna.berg@example.com", "show" }).ToArray());
 			Assert.Contains("RegistErrorLabel: This e-mail is already registered.", shown);
+			// The login tab brings the login form back.
+			shown = app.Run("send LoginManagerScript OnClick @LoginManagerScript/titleLoginSprite", "show");
+			Assert.Contains("titleLoginSprite [title_login_press]", shown);
+			Assert.DoesNotContain("vregisterObject", shown);
 			Clean(app);
 		}
 	}
