@@ -11,6 +11,7 @@ public static partial class Player
 	{
 		SwingOKManageObjectScript ok = Root<SwingOKManageObjectScript>();
 		ResultMenu(ok.MemuObject, ok.defaultScreenObject, ok.gameObject, ok.swingAgainBtn, ok.titleSprite);
+		SetAsBest(ok.setAsBestBtn, "botton_saveasbest_normal", ok.DeleteDialogObject, ok.gameObject);
 		// The legend of the replay picture is its third child.
 		Transform legend = Children(ok.replayProcessPicture, "ReplayBar", "ReplayTimes", "Legend")[2];
 		Children(legend.gameObject, "MasterHintLegend", "UserHintLegend");
@@ -36,6 +37,7 @@ public static partial class Player
 	{
 		SwingOKVideoCaptureManageObjectScript vc = Root<SwingOKVideoCaptureManageObjectScript>();
 		ResultMenu(vc.MemuObject, vc.defaultScreenObject, vc.gameObject, vc.swingAgainBtn, vc.titleSprite);
+		SetAsBest(vc.setAsBestBtn, "save_as_best_normal", vc.DeleteDialogObject, vc.gameObject);
 		// The curve fields are the curves of the line objects.
 		foreach (Curve blank in new[] { vc.userSwingLineCurve, vc.userHandSwingLineCurve, vc.masterSwingLineCurve, vc.masterHandSwingLineCurve })
 			Object.DestroyImmediate(blank.gameObject);
@@ -75,6 +77,7 @@ public static partial class Player
 	{
 		SwingAnalyseManageObjectScript ball = Root<SwingAnalyseManageObjectScript>();
 		ResultMenu(ball.MenuObject, ball.defaultScreenObject, ball.gameObject, ball.swingAgainBtn, null);
+		SetAsBest(ball.setAsBestBtn, "botton_saveasbest_normal", ball.DeleteDialogObject, ball.gameObject);
 		// The ball's flight and its shadow on the ground, the user's and the master's.
 		Flight(ball.lineObjects, ball.userBallPathLine, "UserFlightLine", false, false);
 		Flight(ball.lineObjects, ball.userBallPathLineShadow, "UserFlightLineOverHeadShadow", false, true);

@@ -60,15 +60,20 @@ public static partial class Player
 		SwingRadio(d.menuObject.transform, "On_Mute", "Mute", "On");
 		SwingRadio(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");
 		SwingRadio(d.menuObject.transform, "3DMode_Dashboard", "Dashboard", "3DMode");
-		// Save as best, and the dialog that asks before a best swing of the club is replaced.
-		d.setAsBestBtn.normalSprite = d.setAsBestBtn.hoverSprite = d.setAsBestBtn.pressedSprite = "botton_saveasbest_normal";
-		d.setAsBestBtn.gameObject.AddComponent<UISprite>().spriteName = "botton_saveasbest_normal";
-		DeleteDialogManagement ask = d.DeleteDialogObject.AddComponent<DeleteDialogManagement>();
-		ask.OP_evenReceiveObejct = d.gameObject;
+		SetAsBest(d.setAsBestBtn, "botton_saveasbest_normal", d.DeleteDialogObject, d.gameObject);
+	}
+
+	/// <summary>Save as best (its sprite the given one), and the dialog that asks before a best swing of the club is replaced.</summary>
+	static void SetAsBest(UIImageButton button, string sprite, GameObject dialog, GameObject handlers)
+	{
+		button.normalSprite = button.hoverSprite = button.pressedSprite = sprite;
+		button.gameObject.AddComponent<UISprite>().spriteName = sprite;
+		DeleteDialogManagement ask = dialog.AddComponent<DeleteDialogManagement>();
+		ask.OP_evenReceiveObejct = handlers;
 		ask.OP_evenReceiveFuncName = "OnReplaceBestSwing";
 		ask.YesButton.AddComponent<KenUIButtonMessage>();
 		SwingUnder(ask.DeleteObject, ask.label_content.gameObject, ask.YesButton);
-		d.DeleteDialogObject.SetActive(false);
+		dialog.SetActive(false);
 	}
 
 	static void Scene_DashBoard_Putting() { Scene_DashBoard(); }

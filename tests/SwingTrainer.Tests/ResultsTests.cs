@@ -108,6 +108,7 @@ public class ResultsTests
 			Assert.Contains("Down90Anchor/Label_UserLineAnchor_Down90: You: Down 90°", shown);
 			Assert.Contains("TopBackAnchor/Label_UserLineAnchor_TopofBack: You: Top", shown);
 			Assert.DoesNotContain("ImpactAnchor", shown);
+			Assert.Contains("setAsBestBtn [bestswing]", app.Run("send SwingOKManageObjectScript onClickSetToBest @SwingOKManageObjectScript/setAsBestBtn", "show"));
 			NoException(app, "Swing_OK_Line");
 		}
 		// With the video switch on, the swing has a video: its screen starts paused on the first frame.
@@ -132,6 +133,7 @@ public class ResultsTests
 			Assert.Contains("hideOrShowVideoBtn [video_show_normal]", shown);
 			Assert.Contains("speedInfoLabel: 160.9kmh", shown);
 			Assert.Contains("backSwingLabel: Backswing: 0.90s", shown);
+			Assert.Contains("setAsBestBtn [best_swing]", app.Run("send SwingOKVideoCaptureManageObjectScript onClickSetToBest @SwingOKVideoCaptureManageObjectScript/setAsBestBtn", "show"));
 			NoException(app, "Swing_OK_Line_VideoCapture");
 		}
 	}
@@ -159,6 +161,8 @@ public class ResultsTests
 			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarryFrontViewButton @SwingAnalyseManageObjectScript/frontViewButtonSprite", "show");
 			Assert.Contains("frontViewButtonSprite [button_front_press]", shown);
 			Assert.Equal(new Vector3(15, 15, 15), GameObject.Find("lineObjects").transform.localScale);
+			const string best = "send SwingAnalyseManageObjectScript onClickSetToBest @SwingAnalyseManageObjectScript/setAsBestBtn";
+			Assert.Contains("setAsBestBtn [bestswing]", app.Run(best, "show"));
 			// Swing again from this screen; the second swing's flight.
 			app.Run("send SwingAnalyseManageObjectScript OnSwingAgainClick @SwingAnalyseManageObjectScript/swingAgainBtn", "wait 6",
 				"send DashboardManageScript ChangeToSwingOKScene", "wait 2", "send SwingOKManageObjectScript ChangeToSwingAnalysisScene", "wait 1");
@@ -167,6 +171,11 @@ public class ResultsTests
 			Assert.Contains("deviationValueObj: L5.5", shown);
 			Assert.Contains("statisticsButtonSprite [button_statistics_normal]", shown);
 			Assert.DoesNotContain("carryStatisticsPanel", shown);
+			// Set as best asks before the club's best swing is replaced.
+			Assert.Contains("DeleteDialogObject/DeleteObject/label_content: ", app.Run(best, "show"));
+			shown = app.Run("tap SwingAnalyseManageObjectScript/DeleteDialogObject/DeleteObject/YesButton", "show");
+			Assert.Contains("setAsBestBtn [bestswing]", shown);
+			Assert.DoesNotContain("DeleteDialogObject", shown);
 			// The statistics: a mark for each swing; the average carry 190 yd is 173.7 m; the circle
 			// round the two marks (half their distance, 11.7 m) and 9 more is 20.7 m.
 			shown = app.Run("send SwingAnalyseManageObjectScript OnClickCarryStatisticsButton @SwingAnalyseManageObjectScript/statisticsButtonSprite", "show");
