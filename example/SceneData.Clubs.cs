@@ -60,6 +60,7 @@ public static partial class Player
 		GameObject dialogs = Root<DialogManager>().gameObject;
 		dialogs.transform.parent = choose.DialogRootObject.transform;
 		choose.dialogManager = dialogs;
+		SensorDialogButtons(dialogs.GetComponent<DialogManager>(), choose.tryAgainButton, choose.goBackMainButtonInBTShow);
 		choose.DialogRootObject.SetActive(false);
 	}
 

@@ -13,9 +13,10 @@ public static partial class Player
 		DialogManager dialog = Root<DialogManager>();
 		dialog.transform.parent = cal.DialogRootObject.transform;
 		cal.DialogManagerObject = dialog.gameObject;
+		SensorDialogButtons(dialog, cal.tryAgainButton, cal.goBackMainButtonInBT);
 		cal.titleObject.GetComponent<UISprite>().spriteName = "calibrate";
 		cal.chooseMasterLabel.transform.parent = cal.chooseMasterObject.transform;
-		SwingRadio(cal.MenuObject.transform, "On_Mute", "Mute", "On");
+		SwingRadio(cal.MenuObject.transform, "On_Mute", cal.gameObject, "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");
 	}
 
 	static void Scene_Swing_Now()
@@ -29,7 +30,7 @@ public static partial class Player
 		new GameObject("ProcessHintLabel").AddComponent<UILabel>().transform.parent = now.loadingContent.transform;
 		now.titleObj.name = "TitleSprite";
 		now.titleObj.GetComponent<UISprite>().spriteName = "swingnow";
-		SwingRadio(now.MenuObject.transform, "On_Mute", "Mute", "On");
+		SwingRadio(now.MenuObject.transform, "On_Mute", now.gameObject, "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");
 	}
 
 	static void Scene_DashBoard()
@@ -54,12 +55,12 @@ public static partial class Player
 		foreach (string n in new[] { "Plane", "Lines" }) new GameObject(n).transform.parent = d.planeLines.transform;
 		foreach (string n in new[] { "Plane", "Left", "Front", "Right" }) new GameObject(n).transform.parent = d.linePositions.transform;
 		d.directionButtons.name = "DirectionButtons";
-		SwingRadio(d.directionButtons.transform, "", "Front", "Left", "Plane", "Right");
+		SwingRadio(d.directionButtons.transform, "", null, "Front", "Left", "Plane", "Right");
 		d.statisticsButton.SetActive(false); // shown with an enlarged page
 		// The menu's switches: voice, swing-again and the default result view.
-		SwingRadio(d.menuObject.transform, "On_Mute", "Mute", "On");
-		SwingRadio(d.menuObject.transform, "Auto_Manual", "Manual", "Auto");
-		SwingRadio(d.menuObject.transform, "3DMode_Dashboard", "Dashboard", "3DMode");
+		SwingRadio(d.menuObject.transform, "On_Mute", d.gameObject, "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");
+		SwingRadio(d.menuObject.transform, "Auto_Manual", d.gameObject, "Manual", "OnManualSwingClick", "Auto", "OnAutoSwingClick");
+		SwingRadio(d.menuObject.transform, "3DMode_Dashboard", d.gameObject, "Dashboard", "OnRadioDashboardClick", "3DMode", "OnRadio3DModeClick");
 		SetAsBest(d.setAsBestBtn, "botton_saveasbest_normal", d.DeleteDialogObject, d.gameObject);
 	}
 
@@ -98,12 +99,36 @@ public static partial class Player
 	}
 
 	/// <summary>A radio switch: a RadioControlScript (under parent, named name; or parent itself for
-	/// "") whose options are checkboxes in the given order.</summary>
-	static void SwingRadio(Transform parent, string name, params string[] options)
+	/// "") whose options are checkboxes in the given order; with handlers, each option is followed by
+	/// the handler that a tap on it sends there.</summary>
+	static void SwingRadio(Transform parent, string name, GameObject handlers, params string[] options)
 	{
 		Transform group = name == "" ? parent : new GameObject(name).transform;
 		if (name != "") group.parent = parent;
 		group.gameObject.AddComponent<RadioControlScript>();
-		foreach (string o in options) new GameObject(o).AddComponent<UICheckbox>().transform.parent = group;
+		for (int i = 0; i < options.Length; i += handlers == null ? 1 : 2)
+		{
+			GameObject option = new GameObject(options[i]);
+			option.AddComponent<UICheckbox>().transform.parent = group;
+			if (handlers != null) Sends(option, handlers, options[i + 1]);
+		}
+	}
+
+	/// <summary>The sensor dialogs' buttons: try again in both, back to Main in the Bluetooth one.</summary>
+	static void SensorDialogButtons(DialogManager dialog, GameObject tryAgain, GameObject backToMain)
+	{
+		tryAgain.transform.parent = dialog.transform;
+		backToMain.name = "GoBackMainButton";
+		backToMain.transform.parent = dialog.Object_BTShow.transform;
+		Sends(tryAgain, dialog.gameObject, "OnClickTryAgain");
+		Sends(backToMain, dialog.gameObject, "GoBackToMain");
+	}
+
+	/// <summary>A button's message: a tap sends function to target.</summary>
+	static void Sends(GameObject button, GameObject target, string function)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = function;
 	}
 }

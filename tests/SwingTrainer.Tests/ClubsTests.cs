@@ -178,7 +178,7 @@ public class ClubsTests
 	[Fact]
 	public void ChooseClubSwitchesSetsTurnsTheCarouselAndLeadsToCalibrationOnceTheSensorIsConnected()
 	{
-		const string Choose = "NewChooseClubManageObjectScript/", Send = "send NewChooseClubManageObjectScript ", Dialog = "send " + Choose + "DialogRootObject/DialogManager ";
+		const string Choose = "NewChooseClubManageObjectScript/", Send = "send NewChooseClubManageObjectScript ", Dialog = "tap " + Choose + "DialogRootObject/DialogManager/";
 		using (AppDriver app = new AppDriver())
 		{
 			// A second set "Range" with one club, chosen last in the club management; back to Main.
@@ -206,10 +206,10 @@ public class ClubsTests
 			// The sensor is not connected yet (registering does not connect it): the Bluetooth dialog.
 			string club = Send + "OnClubClick @" + Choose + "HangClubObject/UIGrid/0001_ClubItem";
 			Assert.Contains("DialogRootObject/DialogManager/Object_lable: ", app.Run(club, "wait 1", "show"));
-			shown = app.Run(Dialog + "OnClickTryAgain", "wait 1", "show");
+			shown = app.Run(Dialog + "tryAgainButton", "wait 1", "show");
 			Assert.Contains("== NewChooseClub", shown);
 			Assert.DoesNotContain("DialogRootObject", shown);
-			Assert.Contains("== Main", app.Run(club, "wait 1", Dialog + "GoBackToMain", "wait 2", "show"));
+			Assert.Contains("== Main", app.Run(club, "wait 1", Dialog + "Object_BTShow/GoBackMainButton", "wait 2", "show"));
 			// Main's Bluetooth button connects the sensor; the club chosen then goes through settime and setclub.
 			app.Run("send MainRootManagerScript OnClickToBTSetting", "wait 1", "send MainRootManagerScript OnExperClick", "wait 3");
 			Assert.Contains("== Calibration", app.Run(club, "wait 0.2", "show"));

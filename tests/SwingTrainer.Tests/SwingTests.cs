@@ -84,22 +84,22 @@ public class SwingTests : IDisposable
 			Assert.Contains("titleObject [calibrate]", app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.2", "show"));
 			shown = app.Run("send MemoryObject ShowBTStatus <iTrainer><key>1</key></iTrainer>", "show");
 			Assert.Contains("DialogRootObject/DialogManager/Object_lable: Calibration timed out. Please try again.", shown);
-			shown = app.Run("send DialogManager OnClickTryAgain", "show");
+			shown = app.Run("tap CalibrateManageScript/DialogRootObject/DialogManager/tryAgainButton", "show");
 			Assert.DoesNotContain("Object_lable", shown);
 			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
 			// Not connected: the Bluetooth dialog; back goes to Main.
 			app.Run("send SwingNowManageObjectScript OnBackToCalibrate", "wait 0.2");
 			shown = app.Run("send MemoryObject ShowBTStatus <iTrainer><key>0</key></iTrainer>", "show");
 			Assert.Contains("DialogRootObject/DialogManager/Object_lable: Lay the club on the ground and hold still.", shown);
-			Assert.Contains("== Main", app.Run("send DialogManager GoBackToMain", "wait 2", "show"));
+			Assert.Contains("== Main", app.Run("tap CalibrateManageScript/DialogRootObject/DialogManager/Object_BTShow/GoBackMainButton", "wait 2", "show"));
 
 			// The menu: mute, then the ways back to the club choice, a new calibration and Main.
 			app.Run("send MainRootManagerScript OnExperClick @MainRootManagerScript", "wait 2");
 			Club(app, 0);
-			app.Run("tap CalibrateManageScript/MenuObject/On_Mute/Mute", "send CalibrateManageScript OnMuteClick");
+			app.Run("tap CalibrateManageScript/MenuObject/On_Mute/Mute");
 			Assert.Equal("Mute", MemoryScript.GetInstance().M_GetUserIsPlayAudio());
 			Assert.False(MemoryScript.GetInstance().IsPlayAudio);
-			app.Run("tap CalibrateManageScript/MenuObject/On_Mute/On", "send CalibrateManageScript OnOpenVoiceClick");
+			app.Run("tap CalibrateManageScript/MenuObject/On_Mute/On");
 			Assert.True(MemoryScript.GetInstance().IsPlayAudio);
 			Assert.Contains("== NewChooseClub", app.Run("send CalibrateManageScript OnBackToChangeClub", "wait 2", "show"));
 			Club(app, 0);
@@ -129,6 +129,8 @@ public class SwingTests : IDisposable
 			string shown = app.Run("wait 1", "show");
 			Assert.Contains("wholeHintLabel/label_hintLabel: Address the ball and swing.", shown);
 			Assert.DoesNotContain("swingErrorContent", shown);
+			app.Run("tap SwingNowManageObjectScript/MenuObject/On_Mute/Mute");
+			Assert.Equal("Mute", MemoryScript.GetInstance().M_GetUserIsPlayAudio());
 			// A swing the sensor can't read (no club speed): the failed panel; manual mode stays.
 			Swing(drop: "impMph");
 			shown = app.Run("wait 0.5", "show");
@@ -147,7 +149,7 @@ public class SwingTests : IDisposable
 			Assert.Contains("loadingContent/ProcessHintLabel: 4/4", shown);
 			Assert.Contains("== DashBoard", app.Run("wait 2", "show"));
 			// Auto swing-again (the result menu): a failed swing addresses again by itself; Swing_Now then shows a disconnect.
-			app.Run("tap DashboardManageScript/menuObject/Auto_Manual/Auto", "send DashboardManageScript OnAutoSwingClick", "wait 1");
+			app.Run("tap DashboardManageScript/menuObject/Auto_Manual/Auto", "wait 1");
 			Swing(drop: "distance");
 			Assert.Contains("== Calibration", Until(app, "== Calibration"));
 			Assert.Contains("== Swing_Now", app.Run("wait 1", "show"));
@@ -269,6 +271,10 @@ public class SwingTests : IDisposable
 			Assert.Contains("setAsBestBtn [bestswing]", shown);
 			Assert.DoesNotContain("DeleteDialogObject", shown);
 			Assert.True(Plugins.checkIsAlreadyInMasters()); // the swing shown (95 mph) is the Driver's best
+			// The menu: mute, and the 3D view as the default: the next swing opens the 3D lines.
+			app.Run("tap DashboardManageScript/menuObject/On_Mute/Mute", "tap DashboardManageScript/menuObject/3DMode_Dashboard/3DMode");
+			Assert.Equal("Mute", MemoryScript.GetInstance().M_GetUserIsPlayAudio());
+			Assert.Contains("== Swing_OK_Line", SwingAgain(app));
 			NoException(app);
 		}
 	}
