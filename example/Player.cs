@@ -119,13 +119,26 @@ public static partial class Player
 			}
 			case "drag":
 			{
-				// A drag: pressed, moved by DX DY screen pixels (y up), released, as NGUI's camera sends them.
+				// A drag: pressed where the UI camera sees the object, moved by DX DY screen pixels (y up), a frame
+				// with the finger down there, then released, as NGUI's camera sends them (its current touch set).
 				string[] p = rest.Split(' ');
 				GameObject g = Target(string.Join(" ", p, 0, p.Length - 2));
 				System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+				Vector2 delta = new Vector2(float.Parse(p[p.Length - 2], c), float.Parse(p[p.Length - 1], c));
+				UICamera.currentCamera = UICamera.mainCamera;
+				Vector2 at = UICamera.currentCamera == null ? Vector2.zero : (Vector2)UICamera.currentCamera.WorldToScreenPoint(g.transform.position);
+				UICamera.currentTouch = new UICamera.MouseOrTouch { pos = at };
+				Input.mousePosition = at;
 				g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-				g.SendMessage("OnDrag", new Vector2(float.Parse(p[p.Length - 2], c), float.Parse(p[p.Length - 1], c)), SendMessageOptions.DontRequireReceiver);
+				UICamera.currentTouch.pos = at + delta;
+				UICamera.currentTouch.delta = delta;
+				Input.mousePosition = at + delta;
+				g.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+				Input.feedTouches.Add(new Touch { position = at + delta, deltaPosition = delta, phase = TouchPhase.Moved });
+				Engine.RunFrames(1);
+				Input.feedTouches.Clear();
 				g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				UICamera.currentTouch = null;
 				Engine.RunFrames(1);
 				return "";
 			}

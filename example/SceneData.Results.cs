@@ -59,6 +59,16 @@ public static partial class Player
 		Transform bars = vc.wholeReplayObjects.transform;
 		replay.swingPlaySlider = bars.Find("UserSliderObjs/Slider").gameObject;
 		replay.swingPlaySlider.AddComponent<UISlider>().thumb = bars.Find("UserSliderObjs/Slider/Thumb");
+		// The user's slider at the screen's bottom (y 60) as the UI camera sees it: 645 wide from its left end,
+		// its drag helper reads where the finger is on it.
+		GameObject camera = vc.cameraRoot.transform.Find("Camera").gameObject;
+		camera.AddComponent<Camera>().transform.localPosition = new Vector3(0f, 0f, -10f);
+		camera.AddComponent<UICamera>();
+		replay.swingPlaySlider.transform.localPosition = new Vector3(-322.5f, -300f, 0f);
+		BoxCollider bar = replay.swingPlaySlider.AddComponent<BoxCollider>();
+		bar.center = new Vector3(322.5f, 0f, 0f);
+		bar.size = new Vector3(645f, 30f, 1f);
+		replay.swingPlaySlider.AddComponent<DragSliderHelper>();
 		replay.MasterSwingPlaySlider = bars.Find("MasterSliderObjs/Slider").gameObject;
 		replay.sliderTimer.transform.parent = bars.Find("UserSliderObjs");
 		replay.swingPlayPics.transform.parent = bars.Find("UserSliderObjs");

@@ -128,6 +128,8 @@ public class ResultsTests
 			shown = app.Run("wait 2", "show");
 			Assert.Contains("playSignObj [play_normal]", shown);
 			Assert.Contains("UserSliderObjs/sliderTimer: 1.2s", shown);
+			// A drag on the slider from its left end seeks the video and the lines: half way is 0.6 s.
+			Assert.Contains("UserSliderObjs/sliderTimer: 0.6s", app.Run("drag SwingOKVideoCaptureManageObjectScript/wholeReplayObjects/UserSliderObjs/Slider 322.5 0", "show"));
 			// Hiding the video brings back the speed and times.
 			shown = app.Run("send SwingOKVideoCaptureManageObjectScript onClickHideOrShowVideo @SwingOKVideoCaptureManageObjectScript/hideOrShowVideoBtn", "show");
 			Assert.Contains("hideOrShowVideoBtn [video_show_normal]", shown);
