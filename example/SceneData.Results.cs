@@ -11,6 +11,7 @@ public static partial class Player
 	{
 		SwingOKManageObjectScript ok = Root<SwingOKManageObjectScript>();
 		ResultMenu(ok.MemuObject, ok.defaultScreenObject, ok.gameObject, ok.swingAgainBtn, ok.titleSprite);
+		SetAsBest(ok.setAsBestBtn, "botton_saveasbest_normal", ok.DeleteDialogObject, ok.gameObject);
 		// The legend of the replay picture is its third child.
 		Transform legend = Children(ok.replayProcessPicture, "ReplayBar", "ReplayTimes", "Legend")[2];
 		Children(legend.gameObject, "MasterHintLegend", "UserHintLegend");
@@ -36,6 +37,7 @@ public static partial class Player
 	{
 		SwingOKVideoCaptureManageObjectScript vc = Root<SwingOKVideoCaptureManageObjectScript>();
 		ResultMenu(vc.MemuObject, vc.defaultScreenObject, vc.gameObject, vc.swingAgainBtn, vc.titleSprite);
+		SetAsBest(vc.setAsBestBtn, "save_as_best_normal", vc.DeleteDialogObject, vc.gameObject);
 		// The curve fields are the curves of the line objects.
 		foreach (Curve blank in new[] { vc.userSwingLineCurve, vc.userHandSwingLineCurve, vc.masterSwingLineCurve, vc.masterHandSwingLineCurve })
 			Object.DestroyImmediate(blank.gameObject);
@@ -57,6 +59,16 @@ public static partial class Player
 		Transform bars = vc.wholeReplayObjects.transform;
 		replay.swingPlaySlider = bars.Find("UserSliderObjs/Slider").gameObject;
 		replay.swingPlaySlider.AddComponent<UISlider>().thumb = bars.Find("UserSliderObjs/Slider/Thumb");
+		// The user's slider at the screen's bottom (y 60) as the UI camera sees it: 645 wide from its left end,
+		// its drag helper reads where the finger is on it.
+		GameObject camera = vc.cameraRoot.transform.Find("Camera").gameObject;
+		camera.AddComponent<Camera>().transform.localPosition = new Vector3(0f, 0f, -10f);
+		camera.AddComponent<UICamera>();
+		replay.swingPlaySlider.transform.localPosition = new Vector3(-322.5f, -300f, 0f);
+		BoxCollider bar = replay.swingPlaySlider.AddComponent<BoxCollider>();
+		bar.center = new Vector3(322.5f, 0f, 0f);
+		bar.size = new Vector3(645f, 30f, 1f);
+		replay.swingPlaySlider.AddComponent<DragSliderHelper>();
 		replay.MasterSwingPlaySlider = bars.Find("MasterSliderObjs/Slider").gameObject;
 		replay.sliderTimer.transform.parent = bars.Find("UserSliderObjs");
 		replay.swingPlayPics.transform.parent = bars.Find("UserSliderObjs");
@@ -75,6 +87,7 @@ public static partial class Player
 	{
 		SwingAnalyseManageObjectScript ball = Root<SwingAnalyseManageObjectScript>();
 		ResultMenu(ball.MenuObject, ball.defaultScreenObject, ball.gameObject, ball.swingAgainBtn, null);
+		SetAsBest(ball.setAsBestBtn, "botton_saveasbest_normal", ball.DeleteDialogObject, ball.gameObject);
 		// The ball's flight and its shadow on the ground, the user's and the master's.
 		Flight(ball.lineObjects, ball.userBallPathLine, "UserFlightLine", false, false);
 		Flight(ball.lineObjects, ball.userBallPathLineShadow, "UserFlightLineOverHeadShadow", false, true);

@@ -94,7 +94,8 @@ namespace UnityEngine
 			frameCount++;
 			time += FrameStep;
 			realTime += FrameStep;
-			if (pendingLevel != null) DoLoad();
+			// The scripts of a newly loaded scene start before the queued native messages reach them.
+			if (pendingLevel != null) { DoLoad(); StartPending(); }
 			// Only the messages queued before this frame: those sent while they are handled wait a frame.
 			for (int n = messages.Count; n > 0 && messages.TryDequeue(out string[] m); n--)
 			{
@@ -361,6 +362,9 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>The value of a message sent without one: a method that needs a parameter is not called, as in Unity.</summary>
+		internal static readonly object NoValue = new object();
+
 		internal static bool Send(GameObject g, string method, object value, SendMessageOptions options, bool broadcast)
 		{
 			bool found = false;
@@ -371,7 +375,9 @@ namespace UnityEngine
 					MethodInfo m = FindMethod(b.GetType(), method);
 					if (m == null) continue;
 					found = true;
-					Invoke(b, m, value, true);
+					if (value == NoValue && m.GetParameters().Length == 1)
+						Debug.LogError("Calling function " + method + " with no parameters but the function requires 1.");
+					else Invoke(b, m, value == NoValue ? null : value, true);
 				}
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
