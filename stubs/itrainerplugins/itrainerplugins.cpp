@@ -596,21 +596,39 @@ static std::vector<Rec>& proMasters()
 }
 static const int kBestBase = 100000; // master key of a user's best swing = kBestBase + swing key
 
-// The master of the current user: the one chosen, else the first pro. Fills name.
-static bool chosenMaster(Rec& m)
+// The master of the key, else the first pro. Fills name and key.
+static bool masterOf(int key, Rec& m)
 {
 	Rec* u = curUser();
-	int key = u ? toi((*u)["master"]) : 0;
 	Rec* best = key > kBestBase ? find(gSwings, key - kBestBase) : nullptr;
 	if (best && (*best)["user"] == gState["user"]) {
 		m = *best;
 		m["name"] = (*u)["userName"] + " " + (*best)["clubName"];
+		m["key"] = itos(key);
 		return true;
 	}
 	std::vector<Rec>& pros = proMasters();
 	if (pros.empty()) return false;
 	m = key >= 1 && key <= (int)pros.size() ? pros[key - 1] : pros[0];
 	return true;
+}
+// The master of the current user: the one chosen, else the first pro.
+static bool chosenMaster(Rec& m)
+{
+	Rec* u = curUser();
+	return masterOf(u ? toi((*u)["master"]) : 0, m);
+}
+static void send(const char* method, const std::string& msg); // the sensor's, below
+// A swing's ball points and, for a challenge swing, the master it was swung against, as MemoryScript takes them.
+static void sendFlightAndMaster(Rec& sw)
+{
+	send("setUserBallPointData", ballsXml(sw));
+	Rec m;
+	if (sw["mode"] == "1" && masterOf(toi(sw["masterKey"]), m)) {
+		send("setMasterInfoData", "<iTrainer>" + swingDataXml(m) + "</iTrainer>");
+		send("setMasterVectorsData", m["vec"]);
+		send("setMasterBallPointData", ballsXml(m));
+	}
 }
 // The challenge score of a swing against its master, as SwingDataTool computes it.
 static int score(Rec& sw, Rec& m)
@@ -708,10 +726,12 @@ char* getSwingRecordWithKey(int key)
 	return ret("<iTrainer>" + swingDataXml(*sw) + "</iTrainer>");
 }
 // vectors XML & club XML & master name; '&' would break the callers' split, so none is sent.
+// The ball points and the master follow as messages, as after a live swing.
 char* getAllSwingLinesWithKey(int key)
 {
 	Rec* sw = find(gSwings, key);
 	if (!sw || !mine(*sw)) return ret("");
+	sendFlightAndMaster(*sw);
 	std::string name = (*sw)["clubName"], master = (*sw)["master"];
 	std::replace(name.begin(), name.end(), '&', '+');
 	std::replace(master.begin(), master.end(), '&', '+');
@@ -1033,7 +1053,7 @@ void getSwingStats()
 	sw["best"] = "0";
 	if (isChallenge()) {
 		Rec m;
-		if (chosenMaster(m)) { sw["master"] = m["name"]; sw["score"] = itos(score(sw, m)); }
+		if (chosenMaster(m)) { sw["master"] = m["name"]; sw["masterKey"] = m["key"]; sw["score"] = itos(score(sw, m)); }
 	}
 	if (u) {
 		sw["key"] = itos(nextKey("swing", 1));
@@ -1067,13 +1087,7 @@ void startGetFile()
 		send("setInfoData", "<iTrainer><action>swing</action><state>committedswing</state><uploadProgress>" +
 			el("current", itos(i)) + el("total", itos(chunks)) + "</uploadProgress></iTrainer>");
 	send("setVectorsData", gPending["vec"]);
-	send("setUserBallPointData", ballsXml(gPending));
-	Rec m;
-	if (isChallenge() && chosenMaster(m)) {
-		send("setMasterInfoData", "<iTrainer>" + swingDataXml(m) + "</iTrainer>");
-		send("setMasterVectorsData", m["vec"]);
-		send("setMasterBallPointData", ballsXml(m));
-	}
+	sendFlightAndMaster(gPending);
 	info("swing", "success");
 	gPending.clear();
 	gPhase = P_IDLE;

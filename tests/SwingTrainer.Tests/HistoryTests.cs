@@ -105,8 +105,10 @@ public class HistoryTests
 	[Fact]
 	public void ASwingOfTheHistoryOpensItsResultScreenAndBackReturns()
 	{
+		string data;
 		using (AppDriver app = Swung(DRIVER, 1, ChallengeSwing, Three[0], Three[1]))
 		{
+			data = app.DataFolder;
 			// Expert mode: the dashboard, as no default view is set.
 			string shown = app.Run("send DashboardManageScript ChangeToHistoryScene", "wait 2",
 				"tap " + EXPERT + "0001-0002_Item", "wait 2", "show");
@@ -127,6 +129,17 @@ public class HistoryTests
 			shown = app.Run("send SwingOKManageObjectScript OnClickBack", "wait 2", "show");
 			Assert.Contains("== History", shown);
 			Assert.Contains(HISTORY + "0001_TableGridCM/0001-0001_Item/label_Score: " + SCORE, shown);
+		}
+		// Started again: the challenge swing beside its master (back 1000 against 780 ms, down 400 against 260), an expert swing with its flight.
+		using (AppDriver app = new AppDriver(data))
+		{
+			string shown = app.Run("wait 2", "send MainRootManagerScript OnHistoryClick", "wait 2", "send ItemHistoryScript OnClickChallengeMode", "wait 1",
+				"tap " + HISTORY + "0001_TableGridCM/0001-0001_Item", "wait 2", "show");
+			Assert.Contains("SwingOKManageObjectScript/backAccuracy/backValueObj: 78%", shown);
+			Assert.Contains("SwingOKManageObjectScript/downAccuracy/downValueObj: 65%", shown);
+			app.Run("send SwingOKManageObjectScript OnClickBack", "wait 2", "send ItemHistoryScript OnClickExpertMode", "wait 1", "tap " + EXPERT + "0001-0002_Item", "wait 2",
+				"send DashboardManageScript OnClickSubDashboard @DashboardManageScript/wholeCenterPanels/Page_5_Carry&Distance");
+			Assert.DoesNotContain("Exception: System.", app.Log);
 		}
 	}
 
