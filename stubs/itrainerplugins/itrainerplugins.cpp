@@ -662,13 +662,20 @@ static std::string dateOf(Rec& sw, bool withTime)
 	return b;
 }
 static bool mine(Rec& sw) { return sw["user"] == gState["user"]; }
-// The current user's latest swings (newest first) with the current club.
+static Rec* curSwing()
+{
+	Rec* sw = find(gSwings, toi(gCurSwing));
+	return sw && mine(*sw) ? sw : nullptr;
+}
+// The current user's latest swings (newest first) with the club of the current swing, else the current club.
 static std::vector<Rec*> recent()
 {
 	std::vector<Rec*> out;
+	Rec* cur = curSwing();
 	Rec* c = curClub();
-	for (auto it = gSwings.rbegin(); c && it != gSwings.rend() && out.size() < 10; ++it)
-		if (mine(*it) && (*it)["club"] == (*c)["key"]) out.push_back(&*it);
+	std::string club = cur ? (*cur)["club"] : c ? (*c)["key"] : "";
+	for (auto it = gSwings.rbegin(); !club.empty() && it != gSwings.rend() && out.size() < 10; ++it)
+		if (mine(*it) && (*it)["club"] == club) out.push_back(&*it);
 	return out;
 }
 // Consistency in whole percent: 100 less 500 x the coefficient of variation, or for angles
@@ -827,11 +834,6 @@ char* getRecentCarryDistanceData()
 }
 
 // ---------------------------------------------------------------- best swings and masters
-static Rec* curSwing()
-{
-	Rec* sw = find(gSwings, toi(gCurSwing));
-	return sw && mine(*sw) ? sw : nullptr;
-}
 int checkTargetClubAlreadyInMasters()
 {
 	Rec* cur = curSwing();

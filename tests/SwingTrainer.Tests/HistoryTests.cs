@@ -196,6 +196,10 @@ public class HistoryTests
 			Assert.Contains("== DashBoard", shown);
 			Assert.Contains("TextSpeed: 100 mph", shown);
 			Assert.DoesNotContain("Exception: System.", app.Log);
+			// The putter chosen, then swing 2 opened from the history: the statistics list the driver's swings.
+			app.Run("send DashboardManageScript OnBackToChangeClub", "wait 2", "send NewChooseClubManageObjectScript OnClubClick @NewChooseClubManageObjectScript/HangClubObject/UIGrid/" + PUTTER,
+				"wait 2", "send SwingNowManageObjectScript Scene_ChooseToMain", "wait 2", "send MainRootManagerScript OnHistoryClick", "wait 2", "tap " + EXPERT + "0001-0002_Item", "wait 2");
+			Assert.Contains(ROW + "ImpactMphLabel: 90.0", Statistics(app, "Page_1_Club Head Speed"));
 		}
 	}
 
