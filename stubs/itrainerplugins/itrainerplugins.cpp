@@ -904,7 +904,7 @@ void LOCATEVideo(float fraction) { gVideoPos = std::max(0.0f, std::min(1.0f, fra
 // ---------------------------------------------------------------- the sensor
 static SendFn gSend;
 static bool gConnected;
-enum Phase { P_IDLE, P_WAIT, P_GOT, P_STATS, P_FILE };
+enum Phase { P_IDLE, P_WAIT, P_GOT, P_STATS, P_FILE, P_AGAIN };
 static Phase gPhase = P_IDLE;
 static Rec gPending; // the swing being reported
 static std::set<std::string> gConsumed;
@@ -928,8 +928,8 @@ static bool linked()
 	if (!gConnected) send("ShowBTStatus", "<iTrainer><key>0</key></iTrainer>"); // connection failed
 	return gConnected;
 }
-// The next swing file (name order) in ITRAINER_SWING_DIR; it is consumed (renamed to *.done).
-static bool nextSwingFile(std::string& path)
+// The next swing file (name order) in ITRAINER_SWING_DIR; it is consumed (renamed to *.done) when taken.
+static bool nextSwingFile(std::string& path, bool take = true)
 {
 	const char* dir = getenv("ITRAINER_SWING_DIR");
 	std::error_code ec;
@@ -942,6 +942,7 @@ static bool nextSwingFile(std::string& path)
 	}
 	if (names.empty()) return false;
 	path = *std::min_element(names.begin(), names.end());
+	if (!take) return true;
 	fs::rename(path, path + ".done", ec);
 	if (ec) gConsumed.insert(path);
 	else path += ".done";
@@ -1027,11 +1028,17 @@ void swingAction()
 	gPhase = P_WAIT;
 	notify(6, false);
 }
-// Polled while MemoryScript waits for a swing: a waiting file is the swing, else none yet.
+// Polled while MemoryScript waits for a swing: a waiting file is the swing, else none yet. After a swing
+// with auto swing-again (the result screen open by then), a waiting file makes the sensor address again.
 void getAnaState(int lastState)
 {
-	if (gPhase != P_WAIT) return;
 	std::string path;
+	if (gPhase == P_AGAIN) {
+		if (nextSwingFile(path, false)) { gPhase = P_WAIT; info("address", "success"); }
+		notify(6, false);
+		return;
+	}
+	if (gPhase != P_WAIT) return;
 	if (!nextSwingFile(path)) { notify(6, false); return; }
 	std::vector<SwingFile> s = parseSwings(path, false);
 	if (s.empty() || !complete(s[0])) { // an unreadable swing: the sensor reports a failed swing
@@ -1080,7 +1087,7 @@ void getSwingFile()
 	notify(12, false);
 }
 // The swing file's upload, its vectors and ball points (and the master's in challenge mode), then
-// the result screen. With auto swing-again the sensor addresses again and waits for the next swing.
+// the result screen. With auto swing-again the sensor is polled on, to address again for the next swing.
 void startGetFile()
 {
 	if (gPhase != P_FILE) return;
@@ -1094,8 +1101,7 @@ void startGetFile()
 	gPending.clear();
 	gPhase = P_IDLE;
 	if (userSetting("autoSwingAgain", "0") == "1") {
-		gPhase = P_WAIT;
-		info("address", "readdresssuccess");
+		gPhase = P_AGAIN;
 		notify(6, false);
 	}
 }

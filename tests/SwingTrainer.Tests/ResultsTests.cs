@@ -252,6 +252,9 @@ public class ResultsTests
 			Assert.Contains("== Swing_OK_Line", shown);
 			Assert.Contains("SwingOKManageObjectScript/titleSprite [title_swingnow]", shown);
 			Assert.True(Checked("On_Mute/Mute") && Checked("Auto_Manual/Auto") && Checked("3DMode_Dashboard/3D"));
+			// The next swing (90 mph, 144.8 km/h): the sensor addresses again by itself, and its result opens.
+			Sensor(folder, Swing(90, 900, 300, 200, 10));
+			Assert.Contains("SwingOKManageObjectScript/expertInfoLabel: 144.8kmh", app.Run("wait 6", "show"));
 			// Back to the club choice.
 			Assert.Contains("== NewChooseClub", app.Run("send SwingOKManageObjectScript OnBackToChangeClub", "wait 3", "show"));
 			NoException(app, "Swing_OK_Line");
