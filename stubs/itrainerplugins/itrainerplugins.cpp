@@ -967,6 +967,7 @@ void getConn()
 	send("stateReported", "<iTrainer><State>true</State></iTrainer>");
 	send("firmwareReport", kFirmware);
 	send("ShowBTStatus", "<iTrainer><key>4</key></iTrainer>");
+	send("callToSendBattery", ""); // MemoryScript's battery poll runs while the sensor is connected
 }
 void getDisConn()
 {
@@ -991,13 +992,14 @@ char* GetCurAppFirmware() { return ret(kFirmware); }
 // the last two of this one, which are lower case, so no input can match.
 char* getAuthCode(const char* serialNum) { return ret("unlicensed-zz"); }
 
-// Only a restart is answered (clean with special 1 makes MemoryScript choose the club again);
-// a plain cancel is silent, as the app has set its own state already.
+// Only a restart is answered (clean with special 1 makes MemoryScript choose the club again), and a
+// connected sensor restarts the battery poll that clearState cancelled.
 void cancelBTAction(int isAutoRestart)
 {
 	gPhase = P_IDLE;
 	gPending.clear();
 	if (isAutoRestart) info("clean", "success", true);
+	if (gConnected) send("callToSendBattery", "");
 }
 void clearBTcommands() { gPhase = P_IDLE; gPending.clear(); }
 void setTimeAction()

@@ -30,7 +30,7 @@ public class HelpTests
 			Assert.Equal(2, Regex.Matches(app.Log, "OpenURL http").Count);
 			shown = app.Run("send HelpManagerObject_Android OnBackClick", "wait 2", "send MainRootManagerScript OnClickToBTSetting", "wait 1",
 				"send MainRootManagerScript OnHelpClick", "wait 3.5", "show");
-			Assert.Contains("Battery: 20%\nUser: anna.berg\nClub Set: N/A\nFirmware: 1.0.0\n", shown);
+			Assert.Contains("Battery: 84%\nUser: anna.berg\nClub Set: N/A\nFirmware: 1.0.0\n", shown);
 			Assert.Contains("== Main", app.Run("send HelpManagerObject_Android OnBackClick", "wait 2", "show"));
 			Assert.DoesNotContain("Exception: System.", app.Log);
 		}

@@ -33,6 +33,7 @@ public class StartTests
 			string shown = app.Run("wait 2", "show");
 			Assert.Contains("== Main", shown);
 			Assert.Contains("LabelUserName: anna.be...", shown);
+			Assert.Contains("MainRootManagerScript/BatteryObject [battery_2]", shown); // the sensor's 3.92 V, connected at login
 		}
 	}
 }
