@@ -441,12 +441,16 @@ void deleteUser(int key)
 	if (gState["user"] == k) gState["user"] = gUsers.empty() ? "" : gUsers[0]["key"];
 	save();
 }
+// userImg: the user's portrait that the activity keeps in the data folder (portrait_<key>.img), else "(null)".
 char* getAllLocUsers()
 {
 	std::string x;
-	for (auto& u : gUsers)
+	std::error_code ec;
+	for (auto& u : gUsers) {
+		std::string img = "portrait_" + u["key"] + ".img";
 		x += "<user>" + el("key", u["key"]) + el("email", u["email"]) + el("userName", u["userName"]) + el("age", u["age"]) +
-			el("height", u["height"]) + el("userImg", "(null)") + "</user>";
+			el("height", u["height"]) + el("userImg", fs::exists(fs::path(gFolder) / img, ec) ? img : "(null)") + "</user>";
+	}
 	return ret("<iTrainer>" + x + "</iTrainer>");
 }
 int checkUserWithEmail(const char* email) { return userByEmail(trim(S(email))) == nullptr; }

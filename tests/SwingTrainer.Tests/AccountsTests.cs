@@ -131,6 +131,9 @@ public class AccountsTests
 				Assert.Contains("Input_Weight/Label: 134", shown);
 				Assert.Contains("WeightUnitGameobject: lbs", shown);
 				Assert.Contains("Found portrait , after convert!!", app.Log);
+				// The user selection shows the portrait too.
+				app.Run("send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "send UserManagementScript OnChangeUser", "wait 2");
+				Assert.Contains("Found portrait , after convert!!", app.Log.Substring(app.Log.LastIndexOf("Load scene:UserSelection")));
 				Clean(app);
 			}
 		}
