@@ -441,12 +441,16 @@ void deleteUser(int key)
 	if (gState["user"] == k) gState["user"] = gUsers.empty() ? "" : gUsers[0]["key"];
 	save();
 }
+// userImg: the user's portrait that the activity keeps in the data folder (portrait_<key>.img), else "(null)".
 char* getAllLocUsers()
 {
 	std::string x;
-	for (auto& u : gUsers)
+	std::error_code ec;
+	for (auto& u : gUsers) {
+		std::string img = "portrait_" + u["key"] + ".img";
 		x += "<user>" + el("key", u["key"]) + el("email", u["email"]) + el("userName", u["userName"]) + el("age", u["age"]) +
-			el("height", u["height"]) + el("userImg", "(null)") + "</user>";
+			el("height", u["height"]) + el("userImg", fs::exists(fs::path(gFolder) / img, ec) ? img : "(null)") + "</user>";
+	}
 	return ret("<iTrainer>" + x + "</iTrainer>");
 }
 int checkUserWithEmail(const char* email) { return userByEmail(trim(S(email))) == nullptr; }
@@ -596,21 +600,39 @@ static std::vector<Rec>& proMasters()
 }
 static const int kBestBase = 100000; // master key of a user's best swing = kBestBase + swing key
 
-// The master of the current user: the one chosen, else the first pro. Fills name.
-static bool chosenMaster(Rec& m)
+// The master of the key, else the first pro. Fills name and key.
+static bool masterOf(int key, Rec& m)
 {
 	Rec* u = curUser();
-	int key = u ? toi((*u)["master"]) : 0;
 	Rec* best = key > kBestBase ? find(gSwings, key - kBestBase) : nullptr;
 	if (best && (*best)["user"] == gState["user"]) {
 		m = *best;
 		m["name"] = (*u)["userName"] + " " + (*best)["clubName"];
+		m["key"] = itos(key);
 		return true;
 	}
 	std::vector<Rec>& pros = proMasters();
 	if (pros.empty()) return false;
 	m = key >= 1 && key <= (int)pros.size() ? pros[key - 1] : pros[0];
 	return true;
+}
+// The master of the current user: the one chosen, else the first pro.
+static bool chosenMaster(Rec& m)
+{
+	Rec* u = curUser();
+	return masterOf(u ? toi((*u)["master"]) : 0, m);
+}
+static void send(const char* method, const std::string& msg); // the sensor's, below
+// A swing's ball points and, for a challenge swing, the master it was swung against, as MemoryScript takes them.
+static void sendFlightAndMaster(Rec& sw)
+{
+	send("setUserBallPointData", ballsXml(sw));
+	Rec m;
+	if (sw["mode"] == "1" && masterOf(toi(sw["masterKey"]), m)) {
+		send("setMasterInfoData", "<iTrainer>" + swingDataXml(m) + "</iTrainer>");
+		send("setMasterVectorsData", m["vec"]);
+		send("setMasterBallPointData", ballsXml(m));
+	}
 }
 // The challenge score of a swing against its master, as SwingDataTool computes it.
 static int score(Rec& sw, Rec& m)
@@ -644,13 +666,20 @@ static std::string dateOf(Rec& sw, bool withTime)
 	return b;
 }
 static bool mine(Rec& sw) { return sw["user"] == gState["user"]; }
-// The current user's latest swings (newest first) with the current club.
+static Rec* curSwing()
+{
+	Rec* sw = find(gSwings, toi(gCurSwing));
+	return sw && mine(*sw) ? sw : nullptr;
+}
+// The current user's latest swings (newest first) with the club of the current swing, else the current club.
 static std::vector<Rec*> recent()
 {
 	std::vector<Rec*> out;
+	Rec* cur = curSwing();
 	Rec* c = curClub();
-	for (auto it = gSwings.rbegin(); c && it != gSwings.rend() && out.size() < 10; ++it)
-		if (mine(*it) && (*it)["club"] == (*c)["key"]) out.push_back(&*it);
+	std::string club = cur ? (*cur)["club"] : c ? (*c)["key"] : "";
+	for (auto it = gSwings.rbegin(); !club.empty() && it != gSwings.rend() && out.size() < 10; ++it)
+		if (mine(*it) && (*it)["club"] == club) out.push_back(&*it);
 	return out;
 }
 // Consistency in whole percent: 100 less 500 x the coefficient of variation, or for angles
@@ -708,10 +737,12 @@ char* getSwingRecordWithKey(int key)
 	return ret("<iTrainer>" + swingDataXml(*sw) + "</iTrainer>");
 }
 // vectors XML & club XML & master name; '&' would break the callers' split, so none is sent.
+// The ball points and the master follow as messages, as after a live swing.
 char* getAllSwingLinesWithKey(int key)
 {
 	Rec* sw = find(gSwings, key);
 	if (!sw || !mine(*sw)) return ret("");
+	sendFlightAndMaster(*sw);
 	std::string name = (*sw)["clubName"], master = (*sw)["master"];
 	std::replace(name.begin(), name.end(), '&', '+');
 	std::replace(master.begin(), master.end(), '&', '+');
@@ -807,11 +838,6 @@ char* getRecentCarryDistanceData()
 }
 
 // ---------------------------------------------------------------- best swings and masters
-static Rec* curSwing()
-{
-	Rec* sw = find(gSwings, toi(gCurSwing));
-	return sw && mine(*sw) ? sw : nullptr;
-}
 int checkTargetClubAlreadyInMasters()
 {
 	Rec* cur = curSwing();
@@ -882,7 +908,7 @@ void LOCATEVideo(float fraction) { gVideoPos = std::max(0.0f, std::min(1.0f, fra
 // ---------------------------------------------------------------- the sensor
 static SendFn gSend;
 static bool gConnected;
-enum Phase { P_IDLE, P_WAIT, P_GOT, P_STATS, P_FILE };
+enum Phase { P_IDLE, P_WAIT, P_GOT, P_STATS, P_FILE, P_AGAIN };
 static Phase gPhase = P_IDLE;
 static Rec gPending; // the swing being reported
 static std::set<std::string> gConsumed;
@@ -906,8 +932,8 @@ static bool linked()
 	if (!gConnected) send("ShowBTStatus", "<iTrainer><key>0</key></iTrainer>"); // connection failed
 	return gConnected;
 }
-// The next swing file (name order) in ITRAINER_SWING_DIR; it is consumed (renamed to *.done).
-static bool nextSwingFile(std::string& path)
+// The next swing file (name order) in ITRAINER_SWING_DIR; it is consumed (renamed to *.done) when taken.
+static bool nextSwingFile(std::string& path, bool take = true)
 {
 	const char* dir = getenv("ITRAINER_SWING_DIR");
 	std::error_code ec;
@@ -920,6 +946,7 @@ static bool nextSwingFile(std::string& path)
 	}
 	if (names.empty()) return false;
 	path = *std::min_element(names.begin(), names.end());
+	if (!take) return true;
 	fs::rename(path, path + ".done", ec);
 	if (ec) gConsumed.insert(path);
 	else path += ".done";
@@ -944,6 +971,7 @@ void getConn()
 	send("stateReported", "<iTrainer><State>true</State></iTrainer>");
 	send("firmwareReport", kFirmware);
 	send("ShowBTStatus", "<iTrainer><key>4</key></iTrainer>");
+	send("callToSendBattery", ""); // MemoryScript's battery poll runs while the sensor is connected
 }
 void getDisConn()
 {
@@ -968,13 +996,14 @@ char* GetCurAppFirmware() { return ret(kFirmware); }
 // the last two of this one, which are lower case, so no input can match.
 char* getAuthCode(const char* serialNum) { return ret("unlicensed-zz"); }
 
-// Only a restart is answered (clean with special 1 makes MemoryScript choose the club again);
-// a plain cancel is silent, as the app has set its own state already.
+// Only a restart is answered (clean with special 1 makes MemoryScript choose the club again), and a
+// connected sensor restarts the battery poll that clearState cancelled.
 void cancelBTAction(int isAutoRestart)
 {
 	gPhase = P_IDLE;
 	gPending.clear();
 	if (isAutoRestart) info("clean", "success", true);
+	if (gConnected) send("callToSendBattery", "");
 }
 void clearBTcommands() { gPhase = P_IDLE; gPending.clear(); }
 void setTimeAction()
@@ -1005,11 +1034,17 @@ void swingAction()
 	gPhase = P_WAIT;
 	notify(6, false);
 }
-// Polled while MemoryScript waits for a swing: a waiting file is the swing, else none yet.
+// Polled while MemoryScript waits for a swing: a waiting file is the swing, else none yet. After a swing
+// with auto swing-again (the result screen open by then), a waiting file makes the sensor address again.
 void getAnaState(int lastState)
 {
-	if (gPhase != P_WAIT) return;
 	std::string path;
+	if (gPhase == P_AGAIN) {
+		if (nextSwingFile(path, false)) { gPhase = P_WAIT; info("address", "success"); }
+		notify(6, false);
+		return;
+	}
+	if (gPhase != P_WAIT) return;
 	if (!nextSwingFile(path)) { notify(6, false); return; }
 	std::vector<SwingFile> s = parseSwings(path, false);
 	if (s.empty() || !complete(s[0])) { // an unreadable swing: the sensor reports a failed swing
@@ -1033,7 +1068,7 @@ void getSwingStats()
 	sw["best"] = "0";
 	if (isChallenge()) {
 		Rec m;
-		if (chosenMaster(m)) { sw["master"] = m["name"]; sw["score"] = itos(score(sw, m)); }
+		if (chosenMaster(m)) { sw["master"] = m["name"]; sw["masterKey"] = m["key"]; sw["score"] = itos(score(sw, m)); }
 	}
 	if (u) {
 		sw["key"] = itos(nextKey("swing", 1));
@@ -1058,7 +1093,7 @@ void getSwingFile()
 	notify(12, false);
 }
 // The swing file's upload, its vectors and ball points (and the master's in challenge mode), then
-// the result screen. With auto swing-again the sensor addresses again and waits for the next swing.
+// the result screen. With auto swing-again the sensor is polled on, to address again for the next swing.
 void startGetFile()
 {
 	if (gPhase != P_FILE) return;
@@ -1067,19 +1102,12 @@ void startGetFile()
 		send("setInfoData", "<iTrainer><action>swing</action><state>committedswing</state><uploadProgress>" +
 			el("current", itos(i)) + el("total", itos(chunks)) + "</uploadProgress></iTrainer>");
 	send("setVectorsData", gPending["vec"]);
-	send("setUserBallPointData", ballsXml(gPending));
-	Rec m;
-	if (isChallenge() && chosenMaster(m)) {
-		send("setMasterInfoData", "<iTrainer>" + swingDataXml(m) + "</iTrainer>");
-		send("setMasterVectorsData", m["vec"]);
-		send("setMasterBallPointData", ballsXml(m));
-	}
+	sendFlightAndMaster(gPending);
 	info("swing", "success");
 	gPending.clear();
 	gPhase = P_IDLE;
 	if (userSetting("autoSwingAgain", "0") == "1") {
-		gPhase = P_WAIT;
-		info("address", "readdresssuccess");
+		gPhase = P_AGAIN;
 		notify(6, false);
 	}
 }

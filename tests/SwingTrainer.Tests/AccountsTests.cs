@@ -139,6 +139,9 @@ public class AccountsTests
 				shown = app.Run("tap SettingUIScript/RadioPanelObject/Unit_Button", "send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "send UserManagementScript OnEditClik", "wait 2", "show");
 				Assert.Contains("HeightUnitGameobject: cm", shown);
 				Assert.Contains("Found portrait , after convert!!", app.Log);
+				// The user selection shows the portrait too.
+				app.Run("send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "send UserManagementScript OnChangeUser", "wait 2");
+				Assert.Contains("Found portrait , after convert!!", app.Log.Substring(app.Log.LastIndexOf("Load scene:UserSelection")));
 				Clean(app);
 			}
 		}
