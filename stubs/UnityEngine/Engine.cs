@@ -32,6 +32,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 		static string pendingLevel;
 		static AsyncOperation pendingOp;
+		static int pendingFrames;
 		static List<Component> loadingScripts;
 		static int fillDepth;
 		static readonly List<Component> filling = new List<Component>();
@@ -61,10 +62,12 @@ namespace UnityEngine
 
 		// ---- the start's controls ----
 
-		/// <summary>Asks for a scene; it is loaded at the start of the next frame, as Unity does.</summary>
-		public static AsyncOperation LoadLevel(string name)
+		/// <summary>Asks for a scene; it is loaded at the start of the next frame, as Unity does, or of the
+		/// frame after for an async load, which takes a frame more: the messages queued before it reach the scene left.</summary>
+		public static AsyncOperation LoadLevel(string name, bool async = false)
 		{
 			pendingLevel = name;
+			pendingFrames = async ? 1 : 0;
 			pendingOp = new AsyncOperation();
 			return pendingOp;
 		}
@@ -95,7 +98,7 @@ namespace UnityEngine
 			time += FrameStep;
 			realTime += FrameStep;
 			// The scripts of a newly loaded scene start before the queued native messages reach them.
-			if (pendingLevel != null) { DoLoad(); StartPending(); }
+			if (pendingLevel != null && pendingFrames-- == 0) { DoLoad(); StartPending(); }
 			// Only the messages queued before this frame: those sent while they are handled wait a frame.
 			for (int n = messages.Count; n > 0 && messages.TryDequeue(out string[] m); n--)
 			{

@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevel(name); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevel(name, true); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); }
 		public static bool HasUserAuthorization(UserAuthorization mode) { return true; }
