@@ -80,9 +80,7 @@ public static partial class Player
 		main.DisableObjectEM.AddComponent<UISprite>().spriteName = "mode_disabled";
 		// The first-time guide: a picture whose button message hands it to GuideManager.OnClick: a tap closes it.
 		main.guideObject.AddComponent<UISprite>().spriteName = "guide_main";
-		UIButtonMessage close = main.guideObject.AddComponent<UIButtonMessage>();
-		close.target = main.gameObject.AddComponent<GuideManager>().gameObject;
-		close.functionName = "OnClick";
+		Sends(main.guideObject, main.gameObject.AddComponent<GuideManager>().gameObject, "OnClick");
 	}
 
 	static GameObject Switch(Transform parent, string name, string pressed, string normal)

@@ -219,9 +219,7 @@ public static partial class Player
 		{
 			GameObject option = group.Find(options[i]).gameObject;
 			option.AddComponent<UICheckbox>();
-			UIButtonMessage message = option.AddComponent<UIButtonMessage>();
-			message.target = handlers;
-			message.functionName = options[i + 1];
+			Sends(option, handlers, options[i + 1]);
 		}
 	}
 
