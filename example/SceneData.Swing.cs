@@ -55,7 +55,8 @@ public static partial class Player
 		foreach (string n in new[] { "Plane", "Lines" }) new GameObject(n).transform.parent = d.planeLines.transform;
 		foreach (string n in new[] { "Plane", "Left", "Front", "Right" }) new GameObject(n).transform.parent = d.linePositions.transform;
 		d.directionButtons.name = "DirectionButtons";
-		SwingRadio(d.directionButtons.transform, "", null, "Front", "Left", "Plane", "Right");
+		SwingRadio(d.directionButtons.transform, "", d.gameObject, "Front", "OnSwingPlaneClick", "Left", "OnSwingPlaneClick",
+			"Plane", "OnSwingPlaneClick", "Right", "OnSwingPlaneClick");
 		d.statisticsButton.SetActive(false); // shown with an enlarged page
 		// The menu's switches: voice, swing-again and the default result view.
 		SwingRadio(d.menuObject.transform, "On_Mute", d.gameObject, "Mute", "OnMuteClick", "On", "OnOpenVoiceClick");

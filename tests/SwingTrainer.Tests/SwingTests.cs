@@ -207,9 +207,10 @@ public class SwingTests : IDisposable
 			Assert.Contains(page + "8_ShaftDeg/shaftLieObjects/ShaftLieAddrValue: 45deg", shown);
 			Assert.Contains(page + "8_ShaftDeg/shaftLieObjects/ShaftLieImpValue: 50deg", shown);
 
-			// The swing plane's views.
-			app.Run("tap " + page + "4_Swing Plane/DirectionButtons/Left", "send DashboardManageScript OnSwingPlaneClick");
-			Assert.Contains("Left Go!", app.Log);
+			// The swing plane's views: a tap on a direction turns the plane to it.
+			app.Run("tap " + page + "4_Swing Plane/DirectionButtons/Right", "tap " + page + "4_Swing Plane/DirectionButtons/Front");
+			Assert.Contains("Right Go!", app.Log);
+			Assert.Contains("Front GO!", app.Log.Substring(app.Log.IndexOf("Right Go!")));
 			// Page 1 enlarges alone, with its Statistics button; back makes it small again.
 			GameObject stats = Engine.FindObject("DashboardManageScript/statisticsButton");
 			shown = app.Run("send DashboardManageScript OnClickSubDashboard @" + page + "1_Club Head Speed", "show");
@@ -265,7 +266,7 @@ public class SwingTests : IDisposable
 			Assert.Contains("TextSpeed: 95 mph", shown);
 			Assert.Contains("setAsBestBtn [botton_saveasbest_normal]", shown);
 			shown = app.Run("send DashboardManageScript onClickSetToBest @DashboardManageScript/setAsBestBtn", "show");
-			Assert.Contains("DeleteDialogObject/DeleteObject/label_content: ", shown);
+			Assert.Contains("DeleteDialogObject/DeleteObject/label_content: Replace the best swing of this club?", shown);
 			Assert.Contains("setAsBestBtn [botton_saveasbest_normal]", shown);
 			shown = app.Run("tap DashboardManageScript/DeleteDialogObject/DeleteObject/YesButton", "show");
 			Assert.Contains("setAsBestBtn [bestswing]", shown);
