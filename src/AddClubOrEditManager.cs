@@ -208,7 +208,10 @@ using UnityEngine;
     	  	type = int.Parse(strClubType[0].ToString());
     	  	
     	 if(nstrClubFlex == null || nstrClubFlex.Equals(String.Empty))
-    	  	flex = OldDataClubID(strclubID[0].ToString());
+    	 {
+    	 	initClubFlexSelectionOption();
+    	  	flex = -1;
+    	 }
     	 else
     	  	flex = int.Parse(strFlex[0].ToString());
     	 }
@@ -596,7 +599,8 @@ using UnityEngine;
 
 	    if(IsForwardPart == true && IsBehindPart == true)
 	    {     
-	    	nSaveDataFlage ++;
+	    	if(nSaveDataFlage != -1 || !HasOtherWrongInput(vObject))
+	    		nSaveDataFlage ++;
 	    	vLabel.color = Color.black;	   
 	    	float vnTempdata = float.Parse(strTempdata); 
 	 
@@ -707,6 +711,22 @@ using UnityEngine;
 	    	return true;
 	    else
 	    	return false;  
+	}
+	
+	private bool HasOtherWrongInput(GameObject vCurrent)
+	{
+		foreach(Transform child in InputObject.transform)
+		{
+			if(child.gameObject == vCurrent || child.name == "Input_name")
+				continue;
+			Transform vChildLabel = child.FindChild("Label");
+			if(vChildLabel == null)
+				continue;
+			UILabel vUILabel = vChildLabel.GetComponent<UILabel>();
+			if(vUILabel != null && vUILabel.color == Color.red)
+				return true;
+		}
+		return false;
 	}
 	
 	void OnWrongDataClick(GameObject vobject)

@@ -113,6 +113,10 @@ public class ClubsTests
 			app.Run("tap AddClubOrEditManager/" + Ok);
 			Assert.Contains(Tip + "Head weight: enter a number up to 999.", app.Run(Field("Input_Head", "1200").Append("show").ToArray()));
 			app.Run("tap AddClubOrEditManager/" + Ok);
+			// A right value in another field leaves the head weight wrong: no save.
+			Assert.Contains(Tip + "Please fill in all fields.", app.Run(new[] { Field("Input_name", "4 Hybrid", "OnSubmitCheckName"), Field("Input_Loft", "22.5"),
+				Field("Input_Lie", "60"), Field("Input_Length", "100.3"), Field("Input_Torque", "3.5"), Save(), new[] { "show" } }.SelectMany(x => x).ToArray()));
+			app.Run("tap AddClubOrEditManager/" + Ok);
 			app.Run(new[] { Field("Input_name", "4 Hybrid", "OnSubmitCheckName"), Field("Input_Loft", "22.5"), Field("Input_Lie", "60"),
 				Field("Input_Length", "100.3"), Field("Input_Torque", "3.5"), Field("Input_Head", "235") }.SelectMany(x => x).ToArray());
 			Assert.Contains(Tip + "Saved successfully.", app.Run(Save().Append("show").ToArray()));
