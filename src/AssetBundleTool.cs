@@ -35,7 +35,12 @@ public class AssetBundleTool : MonoBehaviour
 		_nVersion = nVer;
 		
 		// call start looding it and
-		StartCoroutine("StartToDownLoad");
+		GameObject runner = new GameObject("AssetBundleTool_" + _AssetBundleName);
+		runner.AddComponent<AssetBundleTool>().StartCoroutine(StartToDownLoad());
+	}
+	
+	private AssetBundleTool()
+	{
 	}
 	
 	IEnumerator StartToDownLoad()
