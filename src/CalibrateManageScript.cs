@@ -38,6 +38,7 @@ public class CalibrateManageScript : MonoBehaviour
 	// sprite
 	UITexture vpicSprite;
 	UITexture vIntSprite;
+	float introduceBaseX;
 	UISprite vtitleSprite;
 	
    // choose master label
@@ -75,6 +76,7 @@ public class CalibrateManageScript : MonoBehaviour
 	{
 	   vpicSprite = picObject.GetComponent<UITexture>();
 		vIntSprite = IntroduceObject.GetComponent<UITexture>();
+		introduceBaseX = IntroduceObject.transform.localPosition.x;
 	   vtitleSprite = titleObject.GetComponent<UISprite>();
 
 		iTool = new InternationalTool();
@@ -193,7 +195,7 @@ public class CalibrateManageScript : MonoBehaviour
 				{
 					IntroduceObject.transform.localScale = new Vector3(439f,248f,1.0f);
 					Vector3 v3 = IntroduceObject.transform.localPosition;
-					v3.x = v3.x - 5.4f;
+					v3.x = introduceBaseX - 5.4f;
 					IntroduceObject.transform.localPosition = v3;
 				}
 			}
