@@ -15,9 +15,13 @@ public class CameraManageScript : MonoBehaviour {
 			//If you want to use front camera please change "isFrontFacing == false"
 			//in mac webcam it will return name FaceTime HD Camera (built-in) as front.
 			if(WebCamTexture.devices[i].isFrontFacing == false){
-				webCameraTexture = new WebCamTexture(i, Screen.width, Screen.height);
+				webCameraTexture = new WebCamTexture(WebCamTexture.devices[i].name, Screen.width, Screen.height);
 				myCameraTexture.transform.localScale = new Vector3 (1f, 1f, 1f);
 			}
+		}
+		//if no camera that is not front facing was found, use the default camera
+		if(webCameraTexture == null){
+			webCameraTexture = new WebCamTexture(Screen.width, Screen.height);
 		}
 		//this will put the webcam on the texture
 		myCameraTexture.texture = webCameraTexture;

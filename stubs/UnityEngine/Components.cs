@@ -74,6 +74,7 @@ namespace UnityEngine
 		public WebCamTexture() { }
 		public WebCamTexture(int w, int h) { width = w; height = h; }
 		public WebCamTexture(int w, int h, int fps) : this(w, h) { }
+		public WebCamTexture(string device, int w, int h) : this(w, h) { }
 		public WebCamTexture(string device, int w, int h, int fps) : this(w, h) { }
 		/// <summary>The phone's cameras: there are none here.</summary>
 		public static WebCamDevice[] devices { get { return new WebCamDevice[0]; } }
