@@ -206,7 +206,9 @@ public class CarryDataAnalyser {
 		// the point lies on.
 		_carryOffsetList = new List<CarryPoint> ();
 		CarryPoint avgPoint = getAverage ();
-		Debug.Log ("Avg:" + avgPoint.pointX + "," + avgPoint.pointY);
+		if (avgPoint != null) {
+			Debug.Log ("Avg:" + avgPoint.pointX + "," + avgPoint.pointY);
+		}
 		foreach (CarryPoint item in carryDataList) {
 			_carryOffsetList.Add (new CarryPoint (Math.Abs (item.pointX - avgPoint.pointX), Math.Abs (item.pointY - avgPoint.pointY)));
 		}
