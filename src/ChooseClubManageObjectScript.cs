@@ -41,7 +41,7 @@ public class ChooseClubManageObjectScript : MonoBehaviour
 
     private int mSetCount;
 
-    private Color mForceColor = new Color(0, 204, 204);
+    private Color mForceColor = new Color(0, 204 / 255f, 204 / 255f);
 
     private Color mLostForceColor = Color.white;
 
@@ -280,6 +280,7 @@ public class ChooseClubManageObjectScript : MonoBehaviour
         NGUIDebug.Log(xmldata, Color.white);
         if (xmldata == string.Empty)
         {
+            mTextMeshCur = TextCurClub.GetComponent<UILabel>();
             return;
         }
 
@@ -518,6 +519,8 @@ public class ChooseClubManageObjectScript : MonoBehaviour
 
         // save cur lacation set key.
         MemoryScript.GetInstance().M_SaveUserCurSetKey(szClubName);
+        strCurSetKey = szClubName;
+        strCurSetName = tmpitemdata.m_strClubSetName;
         {
             for (int i = 0 ; i < HangClubObject.transform.FindChild("UIGrid").gameObject.transform.GetChildCount() ; ++i)
             {
@@ -586,7 +589,7 @@ public class ChooseClubManageObjectScript : MonoBehaviour
     public void AccurateSetPos()
     {
         Vector3 tmpPos = HangClubObject.transform.localPosition;
-        tmpPos.x = ((RTCurItemNum() - 1) * 600 * 1f) ;
+        tmpPos.x = -((RTCurItemNum() - 1) * cellWeight * 1f) ;
         HangClubObject.transform.localPosition = tmpPos;
     }
 
