@@ -302,7 +302,7 @@ public class ClubHeadSpeedStatisticsManageScript : MonoBehaviour {
 		overallConsistencyValLabel.text = overallConsistencyValInt + "%" ;
 		if(overallConsistencyValInt < 50)
 			overallConsistencyValLabel.color  = Color.red;
-		averageEfficiencyValLabel.text = (averageEfficiencyStr + "%");
+		averageEfficiencyValLabel.text = averageEfficiencyValInt + "%" ;
 		
 		dynamicGauge(averageEfficiencyValInt);
 		
@@ -449,6 +449,7 @@ public class ClubHeadSpeedStatisticsManageScript : MonoBehaviour {
 				if(xmlStrs.Length < 3 )
 				{
 					MonoBehaviour.print("Unity:Error,Don't get enough XML String");
+					MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 					return;
 				}
 				
@@ -493,10 +494,12 @@ public class ClubHeadSpeedStatisticsManageScript : MonoBehaviour {
 			}else
 			{
 				MonoBehaviour.print("Unity:Can't get speed item in Click sensor");
+				MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 			}
 		}else
 		{
 			MonoBehaviour.print("Unity:Can't get click sensor!");	
+			MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 		}
 	}
 }
