@@ -93,7 +93,7 @@ public class ClubManageEditor : MonoBehaviour
         {
             cDel.curState = DeleteDialogManagement.CurDialogState.MODEL_3;
             cDel.OP_TipsParObject = vobject;
-            cDel.OP_TipsEvenReceiveFuncName = NotDelReceiveFunction;
+            cDel.OP_TipsEvenReceiveFuncName = NotAddReceiveFunction;
             cDel.OP_TipsEvenReceiveObject = this.gameObject;
 
             LabelTitle.text = "Add Set";
@@ -465,7 +465,7 @@ public class ClubManageEditor : MonoBehaviour
             }
         }
 
-        string strChangeNameXML = string.Format("<iTrainer><clubset><key>{0}</key><name>{1}</name></clubset></iTrainer>", strClubKey, ObjectName);
+        string strChangeNameXML = string.Format("<iTrainer><clubset><key>{0}</key><name>{1}</name></clubset></iTrainer>", strClubKey, System.Security.SecurityElement.Escape(ObjectName));
 
         //Call For Plugins interface
 
