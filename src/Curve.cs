@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class Curve : MonoBehaviour {
 	
@@ -111,7 +112,7 @@ public class Curve : MonoBehaviour {
 			//Line down init
 			renderer = downLine.GetComponent<LineRenderer>();
 			renderer.SetVertexCount(1);
-			renderer.SetPosition(0, vertexs[backCount]);
+			renderer.SetPosition(0, vertexs[Mathf.Min(backCount, vertexs.Count - 1)]);
 			renderer.SetWidth (width, width);
 		}
 	}
@@ -130,7 +131,7 @@ public class Curve : MonoBehaviour {
 				continue;
 			}
 
-			Vector3 tmpValue = new Vector3(float.Parse(pointsVal[0]), float.Parse(pointsVal[1]), float.Parse(pointsVal[2]));
+			Vector3 tmpValue = new Vector3(float.Parse(pointsVal[0], CultureInfo.InvariantCulture), float.Parse(pointsVal[1], CultureInfo.InvariantCulture), float.Parse(pointsVal[2], CultureInfo.InvariantCulture));
 			if(isMaster || isInMasterEndClub){
 				if(MemoryScript.masterSwingRecord.bLeftHand){
 					tmpValue.x = -tmpValue.x;
