@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Linq;
+using System.Globalization;
 
 using System.Xml.Serialization;
 //
@@ -776,9 +777,9 @@ public class DashboardManageScript : MonoBehaviour {
         {
             MemoryScript.locSwingRecord.lieAddr = 0.0;
         }
-        if (MemoryScript.locSwingRecord.impLieAngle > Mathf.PI || MemoryScript.locSwingRecord.impLieAngle < -Mathf.PI)
+        if (MemoryScript.locSwingRecord.lieImpact > Mathf.PI || MemoryScript.locSwingRecord.lieImpact < -Mathf.PI)
         {
-            MemoryScript.locSwingRecord.impLieAngle = 0.0;
+            MemoryScript.locSwingRecord.lieImpact = 0.0;
         }
         modifyLeanAddressAngle = (float)MemoryScript.locSwingRecord.leanAddr * 180f / Mathf.PI;
         modifyLeanImpactAngle = (float)MemoryScript.locSwingRecord.leanImp * 180f / Mathf.PI;
@@ -1026,7 +1027,7 @@ public class DashboardManageScript : MonoBehaviour {
                 continue;
             }
 
-            Vector3 vertex = new Vector3(float.Parse(vertexArray[0]), float.Parse(vertexArray[1]), float.Parse(vertexArray[2]));
+            Vector3 vertex = new Vector3(float.Parse(vertexArray[0], CultureInfo.InvariantCulture), float.Parse(vertexArray[1], CultureInfo.InvariantCulture), float.Parse(vertexArray[2], CultureInfo.InvariantCulture));
             if (MemoryScript.locSwingRecord.fileType == 7)
             {
                 vertex.x = -vertex.x;
