@@ -265,7 +265,7 @@ public class DeleteDialogManagement : MonoBehaviour
 
     public void InitUIlabel()
     {
-        XMLTool.ReadXMLData(ref label_content, "DeleteDialog", "TipContext", "label_TipContext", true);
+        XMLTool.ReadXMLData(ref label_TipContext, "DeleteDialog", "TipContext", "label_TipContext", true);
     }
 
     #endregion
