@@ -57,6 +57,9 @@ public class DragSliderHelper : MonoBehaviour {
 		if(slider < 0){
 			slider = 0;
 		}
+		if(slider > 1){
+			slider = 1;
+		}
 		return slider;
 	}
 }
