@@ -68,7 +68,7 @@ public class EffectScript : MonoBehaviour
 
     void RandomScale()
     {
-        int luckyNum = Random.Range(0, 1);
+        int luckyNum = Random.Range(0, 2);
         int max = Random.Range(1, 2);
 
 
@@ -81,7 +81,10 @@ public class EffectScript : MonoBehaviour
         NGUIDebug.Log("this gameobject name:" + gameObject.name, Color.white);
 
         if (vTween == null)
+        {
             NGUIDebug.Log("vtweenscale is null");
+            return;
+        }
 
         vTween.to = newScale;
 
