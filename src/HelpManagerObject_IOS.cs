@@ -179,6 +179,9 @@ public class HelpManagerObject_IOS : MonoBehaviour {
 		if (curLocalPos.x < -2250 && curLocalPos.x >  -2800) {
 			SetBrightDot("dot-3");
 		}
+		if (curLocalPos.x < -3200 && curLocalPos.x >  -3700) {
+			SetBrightDot("dot-4");
+		}
 	}
 	//点击购买按钮
 	public void OnBuyClick(GameObject vobject)
