@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class ImpactZoneStatisticsManageScript : MonoBehaviour
 {
@@ -240,7 +241,7 @@ public class ImpactZoneStatisticsManageScript : MonoBehaviour
 				
 				
 				string purSpeedVal = speedList[stepIndex];
-				float purSpeedValFloat = float.Parse(purSpeedVal);
+				float purSpeedValFloat = float.Parse(purSpeedVal, CultureInfo.InvariantCulture);
 				float speedVal = 0f; 
 				string speedUnitValString = " mph";
 				
@@ -377,6 +378,7 @@ public class ImpactZoneStatisticsManageScript : MonoBehaviour
 				
 				if (allXMLString.Length < 3) {
 					print ("Unity:Error,Don't get enough XML String");
+					MemoryScript.GetInstance().SetCurSceenState( MemoryScript.CurSceenState.UNLOCK );
 					return;
 				}
 				
@@ -422,9 +424,11 @@ public class ImpactZoneStatisticsManageScript : MonoBehaviour
 				
 			} else {
 				print ("Unity:Can't get impact zone item in Click sensor");
+				MemoryScript.GetInstance().SetCurSceenState( MemoryScript.CurSceenState.UNLOCK );
 			}
 		} else {
 			print ("Unity:Can't get click sensor!");
+			MemoryScript.GetInstance().SetCurSceenState( MemoryScript.CurSceenState.UNLOCK );
 		}
 		
 	}
