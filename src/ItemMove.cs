@@ -41,7 +41,7 @@ public class ItemMove : MonoBehaviour
 			startPos = Input.mousePosition;
 		}
 
-		if(GlobeDataScript.nListCurIndex < GlobeDataScript.nListCount)
+		if(GlobeDataScript.nListCurIndex < GlobeDataScript.nListCount - 1)
 		{
 			if(isLeft == true)
 			{
