@@ -103,7 +103,7 @@ public class KenLabelScript : MonoBehaviour {
 
                 NGUIDebug.Log("func[OnSelect] iPhone is Open", Color.white);
 
-                iPhoneKeyboard.Open(this.m_Text, iPhoneKeyboardType.Default);
+                this.keyboard = iPhoneKeyboard.Open(this.m_Text, iPhoneKeyboardType.Default);
             }
         }
 
