@@ -24,7 +24,7 @@ public class KenListViewAddItem : MonoBehaviour {
         newObj.transform.parent = GameObject.Find("Panel").transform;
         newObj.tag = "Player";
 
-        GameObject tmpItem = GameObject.Find(newObj.name);
+        GameObject tmpItem = newObj;
         tmpItem.transform.localPosition = new Vector3(0, 0, 0);
         tmpItem.transform.localScale = new Vector3(174, 52, 0);
 
