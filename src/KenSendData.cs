@@ -46,7 +46,7 @@ public class KenSendData : MonoBehaviour {
 		
 		if(download.error != null)
 		{
-			print( "Error!" );
+			Debug.LogError( "Error! " + download.error );
 		}
 		else
 		{
