@@ -35,6 +35,9 @@ public class LineMaker : MonoBehaviour {
 		if(Time.frameCount%10!=0){
 			return;
 		}
+		if(count >= lineBackVectors.Count){
+			return;
+		}
 		count += 1;
 		renderer.SetVertexCount(count);
 		renderer.SetPosition (count-1, lineBackVectors[count-1]*Scale);
