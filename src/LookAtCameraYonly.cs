@@ -7,7 +7,7 @@ public class LookAtCameraYonly : MonoBehaviour
 	void Update()
 	{
 		Vector3 v = transform.position - cameraToLookAt.transform.position;
-		transform.LookAt(v);
+		transform.LookAt(transform.position + v);
 		transform.Rotate(Vector3.left, -10f);
 	}
 }
