@@ -698,6 +698,8 @@ public class MainRootManagerScript : MonoBehaviour
         AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject curActivityObject = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
         String imageBase64Str = curActivityObject.Call<String>("getCurUserPortrait");
+        curActivityObject.Dispose();
+        unityPlayerClass.Dispose();
 
         if ((imageBase64Str == null) || imageBase64Str.Equals(String.Empty))
         {
@@ -794,7 +796,7 @@ public class MainRootManagerScript : MonoBehaviour
 	private void showIndicatorAndOpenBluetooth(){
 		StopCoroutine("LateCoutine");
 		Bt_LoadPanel.SetActiveRecursively (true);
-		StartCoroutine (LateCoutine());
+		StartCoroutine ("LateCoutine");
 	}
 
 	IEnumerator LateCoutine(){
