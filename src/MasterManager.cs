@@ -124,6 +124,10 @@ public class MasterManager : MonoBehaviour
             AryMasterName = XMLTool.ReadXmlNode(strxmlContnet, strNodePath + "/master/masterName");
             AryMasterDesc = XMLTool.ReadXmlNode(strxmlContnet, strNodePath + "/master/masterDesc");
             NGUIDebug.Log("class[MasterManager] func[ReadMasterDataFromXML] mMasterCount:" + mMasterCount.ToString());
+            if (AryMasterKey.Count == 0 || AryMasterName.Count == 0 || AryMasterDesc.Count == 0)
+            {
+                return;
+            }
             NGUIDebug.Log("class[MasterManager] func[ReadMasterDataFromXML] AryMasterKey[0]:" + AryMasterKey[0].ToString());
             NGUIDebug.Log("class[MasterManager] func[ReadMasterDataFromXML] AryMasterName[0]:" + AryMasterName[0].ToString());
             NGUIDebug.Log("class[MasterManager] func[ReadMasterDataFromXML] AryMasterDesc[0]:" + AryMasterDesc[0].ToString());
