@@ -35,14 +35,14 @@ public class MenuManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// grindChildCount is local and starts at 0 on each call, so every item is named "0_Line" and
-    /// its separator "1_Line".
+    /// grindChildCount starts at the grid's current child count, so each item and its separator
+    /// get their own numbered names.
     /// </summary>
     public void AddItem2Menu(GameObject vObject, bool bNeedLine = false)
     {
         GameObject lineObject = null;
         Vector3 tempLineScale = Vector3.zero;
-        int grindChildCount = 0;
+        int grindChildCount = GridObejct.transform.childCount;
 
         vObject.transform.parent = GridObejct.transform;
         vObject.transform.localPosition = Vector3.zero;
