@@ -59,7 +59,7 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
 	public UILabel label_changeClub;
 	public UILabel hintLabel;
 
-	Color mForceColor = new Color(0f, 204f, 204f);
+	Color mForceColor = new Color(0f, 204f / 255f, 204f / 255f);
 	Color mLostForceColor = Color.white;
 	Vector3 ObjectPosition = Vector3.zero;
  
@@ -748,7 +748,7 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
         CChooseClubSets mClickOne = vClickObject.GetComponent<CChooseClubSets>();
         string strtag = mClickOne.m_nClubSetsKey.ToString();
         NGUIDebug.Log(strtag, Color.white);
-        CChooseClubSets mPreLabelOne = mPreObject.GetComponent<CChooseClubSets>();
+        CChooseClubSets mPreLabelOne = (mPreObject != null) ? mPreObject.GetComponent<CChooseClubSets>() : null;
         if (mClickOne.m_bIsFouce)
         {
             NGUIDebug.Log("click self ,so is equal");
@@ -757,7 +757,10 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
         else
         {
             NGUIDebug.Log("NOT Equal!");
-            mPreObject.GetComponent<CChooseClubSets>().m_bIsFouce = false;
+            if (mPreObject != null)
+            {
+                mPreObject.GetComponent<CChooseClubSets>().m_bIsFouce = false;
+            }
         
             mPreObject = vClickObject;
             mClickOne.m_bIsFouce = true;
@@ -841,7 +844,7 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
 
         Vector3 mPos = ATargetObject.transform.position;
         RaycastHit hit;
-        if (Physics.Raycast(UICamera.mainCamera.transform.position, mPos, out hit))
+        if (Physics.Raycast(UICamera.mainCamera.transform.position, mPos - UICamera.mainCamera.transform.position, out hit))
         {
             string[] strArry = hit.transform.parent.name.Split('_');
             if (strArry.Length > 1)
@@ -1082,7 +1085,7 @@ public class NewChooseClubManageObjectScript : MonoBehaviour
 
         this.mBlackBackGround.transform.localPosition = vBlack;
         this.mCycleBackGround.transform.localPosition = vCycle;
-        mAngle = 360 / _ChildCount;
+        mAngle = (_ChildCount > 0) ? 360f / _ChildCount : 0f;
     }
 
  
