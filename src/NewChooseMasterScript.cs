@@ -31,7 +31,7 @@ public class NewChooseMasterScript : MonoBehaviour
 
         public UITexture userDefaultUITexture;
 
-        private Color mForceColor = new Color(0f,204f,204f);
+        private Color mForceColor = new Color(0f,204f / 255f,204f / 255f);
         private Color mLostForceColor = Color.white;
 
         public int THValue = 5;                                  // Min value to count as high;    
@@ -61,6 +61,7 @@ public class NewChooseMasterScript : MonoBehaviour
         
         private Texture userPortraitTexture = null;
         private Texture masterPortraitTexture = null;
+        private List<Texture2D> createdPortraitTextures = new List<Texture2D>();
         
         /*for rotate*/
         private float radiusPerUnity = 400.0f;
@@ -202,6 +203,20 @@ public class NewChooseMasterScript : MonoBehaviour
         {
             UpdateByRotateParent();
         }
+
+        void OnDestroy()
+        {
+            ReleasePortraitTextures();
+        }
+
+        private void ReleasePortraitTextures()
+        {
+            foreach (Texture2D tex in createdPortraitTextures)
+            {
+                Destroy(tex);
+            }
+            createdPortraitTextures.Clear();
+        }
         
         /// <summary>
         /// i18n position change dynmaic....
@@ -296,6 +311,7 @@ public class NewChooseMasterScript : MonoBehaviour
             {
                 Destroy(child.gameObject);
             }
+            ReleasePortraitTextures();
 
             angleTarget = 0;
             mAngle = 0;
@@ -463,7 +479,7 @@ public class NewChooseMasterScript : MonoBehaviour
             Vector3 dirRayCast = ATargetObject.transform.position;
             
             RaycastHit hit;
-            if (Physics.Raycast(UICamera.mainCamera.transform.position, dirRayCast, out hit))        
+            if (Physics.Raycast(UICamera.mainCamera.transform.position, dirRayCast - UICamera.mainCamera.transform.position, out hit))        
             {
                 string mString = hit.transform.parent.name;
                 string[] split = mString.Split('_');
@@ -500,6 +516,9 @@ public class NewChooseMasterScript : MonoBehaviour
                 TweenPosition.Begin(tweenerTargectObject, 0.2f, new Vector3(0f, 0f, 0f));
                 Invoke("DelayActive", 0.3f);
                 ATargetObject.SetActive(true);
+
+                Vector3 tempPos = leftBlackBoard.transform.localPosition;
+                leftBlackBoard.transform.localPosition = new Vector3(tempPos.x, tempPos.y, -115f);
             }
         }
 
@@ -929,6 +948,7 @@ public class NewChooseMasterScript : MonoBehaviour
             {
                 print("None master portrait found!! ");
                 targetTexture.mainTexture = userPortraitTexture;
+                Destroy(pTexture);
                 return;
             }
             pngbyte = Convert.FromBase64String(curPortraitPath);  
@@ -936,6 +956,7 @@ public class NewChooseMasterScript : MonoBehaviour
             pTexture.LoadImage(pngbyte);
 
             targetTexture.mainTexture = pTexture;
+            createdPortraitTextures.Add(pTexture);
         }
 
         /// <summary>
