@@ -42,6 +42,7 @@ public class PathHandler : MonoBehaviour {
 		}
 	}
 	void OnDrawGizmos(){
+		if (path == null) return;
 		iTween.DrawPath(path.ToArray());
 	}
 	
