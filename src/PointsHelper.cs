@@ -286,7 +286,7 @@ public class PointsHelper  {
 	}
 
 	public static Vector3 getHighXValueVector (List<Vector3> pointsList) {
-		float absX = 0.0f;
+		float absX = float.NegativeInfinity;
 		Vector3 returnVector = new Vector3 ();
 		foreach (Vector3 p in pointsList) {
 			if (p.x > absX) {
@@ -298,7 +298,7 @@ public class PointsHelper  {
 	}
 
 	public static Vector3 getHighYValueVector (List<Vector3> pointsList) {
-		float absY = 0.0f;
+		float absY = float.NegativeInfinity;
 		Vector3 returnVector = new Vector3 ();
 		foreach (Vector3 p in pointsList) {
 			if (p.y > absY) {
