@@ -233,13 +233,13 @@ public class SimpleReplayControl : MonoBehaviour {
 		if (userDown90Point)
 		{
             userDown90Point.localPosition = new Vector3((float)MemoryScript.locSwingRecord.down90AnchorIndex / locTotalSpan * 645,
-                                            userBack90Point.localPosition.y, userBack90Point.localPosition.z);
+                                            userDown90Point.localPosition.y, userDown90Point.localPosition.z);
 		}
 			
 		if (userTop90Point)
 		{
             userTop90Point.localPosition = new Vector3((float)MemoryScript.locSwingRecord.topBackAnchorIndex / locTotalSpan * 645,
-                                            userBack90Point.localPosition.y, userBack90Point.localPosition.z);
+                                            userTop90Point.localPosition.y, userTop90Point.localPosition.z);
 		}
 
 			
