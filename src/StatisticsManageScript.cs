@@ -354,15 +354,15 @@ public class StatisticsManageScript : MonoBehaviour {
 		
 		GameObject launchCurve = ((Transform)launchPage.transform.FindChild("Curve")).gameObject;
 		
-		if (launchHDeg > 20f) launchHDeg = 20f;
-		
 		float x_rotation = 0f;
 		
 		launchHDegMesh.text = string.Format("{0:N2}deg", launchHDeg);
 		launchHDegMeshShadow.text = launchHDegMesh.text;
 		
-		x_rotation = launchCurve.transform.localRotation.x;
-		float y_rotation = launchCurve.transform.localRotation.y;
+		if (launchHDeg > 20f) launchHDeg = 20f;
+		
+		x_rotation = launchCurve.transform.localEulerAngles.x;
+		float y_rotation = launchCurve.transform.localEulerAngles.y;
 		launchCurve.transform.localRotation = Quaternion.Euler(x_rotation, y_rotation, launchHDeg + 17f);
 		
 		launchVDegMesh.text = string.Format("{0:N2}deg", launchVDeg);
