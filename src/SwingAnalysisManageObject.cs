@@ -222,7 +222,7 @@ public class SwingAnalysisManageObject : MonoBehaviour
             radioButton2.SelectIndex = (int)soundMode.MUTE;
         }
 
-        if (!MemoryScript.GetInstance().isChallenge)
+        if (!this.bChallenge)
         {
             this.InitDashBoardMode();
         }
@@ -334,13 +334,13 @@ public class SwingAnalysisManageObject : MonoBehaviour
 
             Component[] component = obj.GetComponentsInChildren(typeof(UISprite), true);
             Vector3 vec = new Vector3(0, 8, 1);
-            vec.x = (dataList[i] > objectList[i]) ? (500) : (float)(500 * dataList[i] / objectList[i]);
+            vec.x = (dataList[i] >= objectList[i]) ? (500) : (float)(500 * dataList[i] / objectList[i]);
             component[1].transform.localScale = vec;
 
             vec.x = (dataList[i] > objectList[i]) ? (float)(500 * objectList[i] / dataList[i]) : (500);
             component[0].transform.localScale = vec;
 
-            GameObject objGrid = (GameObject)GameObject.Instantiate(TableGridObject);
+            objGrid = (GameObject)GameObject.Instantiate(TableGridObject);
             objGrid.transform.parent = this.HangAnalysisObject.transform;
             objGrid.transform.localPosition = Vector3.zero;
             objGrid.transform.localScale = new Vector3(1, 2, 1);
