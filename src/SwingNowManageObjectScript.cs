@@ -584,11 +584,12 @@ public class SwingNowManageObjectScript : MonoBehaviour {
 //--------2014年4月16日 语言显示 Stop --------
 	//--------2014年4月16日 videoCapture  Start--------
 	public void hideVideoPreview(bool bFinishRecord){
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")) {
 		
 		//当bFinishRecord=true时，关闭视频的预览；当bFinishRecord＝false时，证明是弹出菜单栏，仅隐藏视频的做成预览。
 		jo.Call("hideVideoConfirmWindowForUnity",bFinishRecord);
+		}
 		
 		print("After HIDE VIDEO PREVIEW IN ANDROID!");
 	}
