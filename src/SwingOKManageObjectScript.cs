@@ -1397,6 +1397,7 @@ public class SwingOKManageObjectScript : MonoBehaviour {
 			if(bChallenge)
 			{
 				lScale.y = 77.52f;
+				hideButtonObject.transform.localPosition = lScale;
 			}
 			else
 			{
