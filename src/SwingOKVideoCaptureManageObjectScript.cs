@@ -948,6 +948,7 @@ public class SwingOKVideoCaptureManageObjectScript : MonoBehaviour
         uvec.x = (float)userAngle;
         uvec.y = 0;
         uvec.z = 0;
+        this.userSwingLine.transform.localEulerAngles = uvec;
     }
 
     //Init the label widgets
