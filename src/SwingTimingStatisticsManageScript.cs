@@ -186,7 +186,7 @@ public class SwingTimingStatisticsManageScript : MonoBehaviour
 					"statistics-bar-putter";
             }
 			try {
-				sliderValue = double.Parse(ratioList[i]);
+				sliderValue = double.Parse(ratioList[i], System.Globalization.CultureInfo.InvariantCulture);
 				double tmpRealLen = sliderValue - sliderLaunchPoint;
 				if (tmpRealLen<0) {
 					tmpRealLen = 0;
@@ -370,6 +370,7 @@ public class SwingTimingStatisticsManageScript : MonoBehaviour
 				
 				if(splitPointsXmlString.Length<3){
 					UnityEngine.MonoBehaviour.print("Unity:Error,Don't get enough XML String");
+					MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 					return;
 				}
 				
@@ -409,9 +410,11 @@ public class SwingTimingStatisticsManageScript : MonoBehaviour
 				}
 			} else {
 				UnityEngine.MonoBehaviour.print("Unity:Can't get impact zone item in Click sensor");
+				MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 			}
 		} else {
 			UnityEngine.MonoBehaviour.print("Unity:Can't get click sensor!");
+			MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
 		}
 	}
 }
