@@ -61,9 +61,9 @@ public class TempChangeTextScript : MonoBehaviour
 	void OnSelect(bool isSelected)
 	{
 		NGUIDebug.Log("func[OnSelect] isSelected:"+isSelected.ToString(), Color.white);
+		this.m_isSelect = isSelected;
 		if (isSelected)
 		{
-			this.m_isSelect = isSelected;
 			gameObject.GetComponent<TextMesh>().text = OnSelectString;
 		}
 		 
@@ -105,15 +105,15 @@ public class TempChangeTextScript : MonoBehaviour
 			}
 			else if (strLength > 0)
 			{
-				// For example, with strLength 3 and "ab" shown, 3 >= 2 so the whole input is
+				// For example, with strLength 3 and "ab" shown, only one more typed character is
 				// appended; a negative strLength appends nothing.
-				if (strLength >= gameObject.GetComponent<TextMesh>().text.Length)
+				if (strLength >= gameObject.GetComponent<TextMesh>().text.Length + Input.inputString.Length)
 				{
 					gameObject.GetComponent<TextMesh>().text += Input.inputString;
 				}
-				else
+				else if (strLength > gameObject.GetComponent<TextMesh>().text.Length)
 				{
-					gameObject.GetComponent<TextMesh>().text += Input.inputString.Substring(0,strLength);
+					gameObject.GetComponent<TextMesh>().text += Input.inputString.Substring(0,strLength - gameObject.GetComponent<TextMesh>().text.Length);
 				}
 			}
 			 
