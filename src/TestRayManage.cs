@@ -1,6 +1,6 @@
 /*
  * Each frame takes targetP's world position and casts a physics ray from the UI camera's position,
- * passing that position in as the ray direction.
+ * toward that position.
  */
 using UnityEngine;
 
@@ -25,7 +25,7 @@ public class TestRayManage : MonoBehaviour {
 	 
 	    RaycastHit hit1;
 	 
-	    if (Physics.Raycast(UICamera.mainCamera.transform.position, v3, out hit1))
+	    if (Physics.Raycast(UICamera.mainCamera.transform.position, v3 - UICamera.mainCamera.transform.position, out hit1))
 	    {
 	    }
 	    // RTCurItemNum returns 0 in every case, whether or not the cast hits.
