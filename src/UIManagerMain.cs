@@ -161,10 +161,10 @@ public class UIManagerMain : MonoBehaviour {
 	 	string returnStr = 
 	 	"<iTrainer>" +
 			"<email>" +
-				   emailStr +
+				   System.Security.SecurityElement.Escape(emailStr) +
 			"</email>" +
 			"<password>" +
-				   psdStr +
+				   System.Security.SecurityElement.Escape(psdStr) +
 			"</password>" +
 		"</iTrainer>";
 	 	return returnStr;
