@@ -181,10 +181,12 @@ public class UserManagementScript : MonoBehaviour {
             Texture2D tmpCameraPhoto = new Texture2D(306, 306, TextureFormat.RGB24, false, false);
             byte[] getByte = null;
 
-            AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity");
-
-            string data = jo.Call<string>("getCurUserPortrait");
+            string data;
+            using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                data = jo.Call<string>("getCurUserPortrait");
+            }
 
             if (data == null || data.Equals(string.Empty))
             {
