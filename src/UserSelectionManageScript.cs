@@ -30,6 +30,7 @@ public class UserSelectionManageScript : MonoBehaviour
     public UIRoot cameraRoot;
 
     private Texture userDefaultImageTexture;
+    private Texture2D userPortraitTexture;
     //change two buttons
     private bool bButtonShow = true;
 
@@ -70,6 +71,15 @@ public class UserSelectionManageScript : MonoBehaviour
     void Update()
     {
 
+    }
+
+    void OnDestroy()
+    {
+        if (null != userPortraitTexture)
+        {
+            Destroy(userPortraitTexture);
+            userPortraitTexture = null;
+        }
     }
 
     public void OnNextUser()
@@ -128,6 +138,10 @@ public class UserSelectionManageScript : MonoBehaviour
     public void OnSelectUser()
     {
         if (MemoryScript.GetInstance().GetCurSceenState() == MemoryScript.CurSceenState.LOCK)
+        {
+            return;
+        }
+        if (CurrentUserIndex < 0 || CurrentUserIndex >= UserNumber)
         {
             return;
         }
@@ -205,10 +219,12 @@ public class UserSelectionManageScript : MonoBehaviour
         catch (XmlException xmlException)
         {
             NGUIDebug.Log(xmlException.Message);
+            MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
         }
         catch (System.Exception exception)
         {
             NGUIDebug.Log(exception.Message);
+            MemoryScript.GetInstance().SetCurSceenState(MemoryScript.CurSceenState.UNLOCK);
         }
     }
 
@@ -307,7 +323,12 @@ public class UserSelectionManageScript : MonoBehaviour
         {
             //TextureFromNative
             curImageObject.SetActiveRecursively(true);
+            if (null != userPortraitTexture)
+            {
+                Destroy(userPortraitTexture);
+            }
             Texture2D tmpCameraPhoto = new Texture2D(306, 306, TextureFormat.RGB24, false, false);
+            userPortraitTexture = tmpCameraPhoto;
             byte[] getByte = null;
 
             AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -319,6 +340,8 @@ public class UserSelectionManageScript : MonoBehaviour
             {
                 ((UITexture)(curImageObject.transform.GetComponent<UITexture>())).mainTexture = userDefaultImageTexture;
                 print("None portrait found!!");
+                Destroy(tmpCameraPhoto);
+                userPortraitTexture = null;
                 return;
             }
 
