@@ -45,7 +45,7 @@ public class VirtualClubController : MonoBehaviour {
 		// Update is called once per frame
 		void Update ()
 		{		
-				if (currentHandVectorIndex != userHandCurve.targetStartCount && currentClubFaceVectorIndex != userClubFaceCurve.targetStartCount) {
+				if (currentHandVectorIndex != userHandCurve.targetStartCount || currentClubFaceVectorIndex != userClubFaceCurve.targetStartCount) {
 						currentHandVectorIndex = userHandCurve.targetStartCount;
 						currentClubFaceVectorIndex = userClubFaceCurve.targetStartCount;
 					 
