@@ -24,4 +24,9 @@ public class WebCamScript : MonoBehaviour {
             tex.Play();
         }
     }
+
+    void OnDestroy() {
+        if (tex != null)
+            tex.Stop();
+    }
 }
