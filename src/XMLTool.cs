@@ -128,7 +128,7 @@ public class XMLTool : MonoBehaviour {
 		{
 			return null;
 		}
-		return resultAtt.InnerText;
+		return resultAtt == null ? null : resultAtt.InnerText;
 	}
 
 	public static string CreateXmlNodeByXPath(string xmlStr, string xpath, string xmlNodeName, string innerText, string xmlAttributeName, string value)
@@ -474,7 +474,7 @@ public class XMLTool : MonoBehaviour {
 		string str = string.Format("/language/Scene[@Name='{0}']/Object[@Name='{1}']/Text[@Name='{2}']/Data", vscene, vobject,vtextname);     
 		XmlNodeList nodeList = null;     
 		ReadSceneObject(str, ref nodeList);     
-		vlabel.text = nodeList[0].InnerText; 
+		if(nodeList != null && nodeList.Count > 0) vlabel.text = nodeList[0].InnerText; 
 	} 
 
 	/// <summary>  
@@ -514,9 +514,10 @@ public class XMLTool : MonoBehaviour {
 		string[] strings = recordString.Split(new char[]{'|'});   
 		if(strings != null && strings.Length > 0)
 		{
+			popList.items.Clear();
 			for(int i = 0; i < strings.Length; i++)
 			{
-				popList.items[i] = strings[i];
+				popList.items.Add(strings[i]);
 			}
 		}else
 		{
