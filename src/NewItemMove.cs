@@ -43,7 +43,7 @@ public class NewItemMove : MonoBehaviour {
             startPos = Input.mousePosition;
         }
 		
-		if( GlobeDataScript.nListCurIndex < GlobeDataScript.nListCount && isLeft == true ){
+		if( GlobeDataScript.nListCurIndex < GlobeDataScript.nListCount - 1 && isLeft == true ){
 			GlobeDataScript.nListCurIndex ++ ;
 		}
 		if( GlobeDataScript.nListCurIndex > 0 && isRight == true ){
