@@ -406,6 +406,8 @@ public class ItemHistoryScript : MonoBehaviour {
 		
 		if(segaments.Length < 3) {
 			print("Unity:Error,Don't get enough XML String");
+			loadPanel.SetActiveRecursively(false);
+			IsItemClick = false;
 			return;
 		}
 
