@@ -654,8 +654,8 @@ public class LoginManagerScript : MonoBehaviour {
 			string strTemplate = string.Empty;
 			
 			strTemplate += "<iTrainer><key>" + vfalge + "</key><email>";
-			strTemplate += m_strEmail + "</email><password>";
-			strTemplate += m_strPassword + "</password></iTrainer>";
+			strTemplate += System.Security.SecurityElement.Escape(m_strEmail) + "</email><password>";
+			strTemplate += System.Security.SecurityElement.Escape(m_strPassword) + "</password></iTrainer>";
 			
 			SaveAutoData(m_strEmail, m_strPassword);
 			
@@ -686,8 +686,8 @@ public class LoginManagerScript : MonoBehaviour {
 		string strTemplate = string.Empty;
 		
 		strTemplate += "<iTrainer><key>4</key><email>";
-		strTemplate += m_strEmail + "</email><password>";
-		strTemplate += m_strPassword + "</password></iTrainer>";
+		strTemplate += System.Security.SecurityElement.Escape(m_strEmail) + "</email><password>";
+		strTemplate += System.Security.SecurityElement.Escape(m_strPassword) + "</password></iTrainer>";
 		int vfalge = 0;
 		vfalge = Plugins.registerUser(strTemplate);
 		if (vfalge.ToString() == "2")
@@ -1253,7 +1253,7 @@ public class LoginManagerScript : MonoBehaviour {
 	
 	public string GetLoginXml(string vemail, string vpassword)
 	{
-		string vstrTemplate = "<iTrainer><email>" + vemail + "</email><password>" + vpassword + "</password></iTrainer>";
+		string vstrTemplate = "<iTrainer><email>" + System.Security.SecurityElement.Escape(vemail) + "</email><password>" + System.Security.SecurityElement.Escape(vpassword) + "</password></iTrainer>";
 		return vstrTemplate;
 	}
 }
