@@ -320,6 +320,8 @@ public class MemoryScript : MonoBehaviour {
 	/// </summary>
 	private void Awake()
 	{
+		// The plugin's numbers use a dot, whatever the phone's language.
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");   
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("setGlobalDatabase");

@@ -229,7 +229,8 @@ public class SwingTests : IDisposable
 			Assert.Contains("== SwingTimingStatistics", app.Run("send DashboardManageScript ClickToStatisticsScreen", "wait 1", "show"));
 			NoException(app);
 		}
-		// The putter's dashboard.
+		// The putter's dashboard, on a phone set to German: the plugin's decimal points stay points.
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
 		using (AppDriver app = Start())
 		{
 			Club(app, 12);
