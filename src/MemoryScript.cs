@@ -2484,14 +2484,14 @@ public class MemoryScript : MonoBehaviour {
 
 		if(labelType == 0) //ngui unit label
 		{
-			UILabel label = (UILabel)targetUnitObject.GetComponent<UILabel>();
+			UILabel label = targetUnitObject.GetComponent<UILabel>();
 			if(label != null)
 			{	
 				label.text = unit;
 			}
 		}else if(labelType == 1)
 		{
-			TextMesh textLabel = (TextMesh)targetUnitObject.GetComponent<TextMesh>();
+			TextMesh textLabel = targetUnitObject.GetComponent<TextMesh>();
 			if(textLabel != null)
 			{	
 				textLabel.text = unit;

@@ -171,22 +171,22 @@ public class StatisticsManageScript : MonoBehaviour {
 		sp =(float)Math.Round(MemoryScript.locSwingRecord.maxMph,1);
 		
 		TextMesh t0, t1, t2, t3, t4, t5, t6, t7, tx, txs;
-		t0 = ((TextMesh)speedPage.transform.FindChild("Degree0").GetComponent<TextMesh>());
-		t1 = ((TextMesh)speedPage.transform.FindChild("Degree1").GetComponent<TextMesh>());
-		t2 = ((TextMesh)speedPage.transform.FindChild("Degree2").GetComponent<TextMesh>());
-		t3 = ((TextMesh)speedPage.transform.FindChild("Degree3").GetComponent<TextMesh>());
-		t4 = ((TextMesh)speedPage.transform.FindChild("Degree4").GetComponent<TextMesh>());
-		t5 = ((TextMesh)speedPage.transform.FindChild("Degree5").GetComponent<TextMesh>());
-		t6 = ((TextMesh)speedPage.transform.FindChild("Degree6").GetComponent<TextMesh>());
-		t7 = ((TextMesh)speedPage.transform.FindChild("Degree7").GetComponent<TextMesh>());
-		tx = ((TextMesh)speedPage.transform.FindChild("SpeedBoard").FindChild("TextSpeed").GetComponent<TextMesh>());
+		t0 = speedPage.transform.FindChild("Degree0").GetComponent<TextMesh>();
+		t1 = speedPage.transform.FindChild("Degree1").GetComponent<TextMesh>();
+		t2 = speedPage.transform.FindChild("Degree2").GetComponent<TextMesh>();
+		t3 = speedPage.transform.FindChild("Degree3").GetComponent<TextMesh>();
+		t4 = speedPage.transform.FindChild("Degree4").GetComponent<TextMesh>();
+		t5 = speedPage.transform.FindChild("Degree5").GetComponent<TextMesh>();
+		t6 = speedPage.transform.FindChild("Degree6").GetComponent<TextMesh>();
+		t7 = speedPage.transform.FindChild("Degree7").GetComponent<TextMesh>();
+		tx = speedPage.transform.FindChild("SpeedBoard").FindChild("TextSpeed").GetComponent<TextMesh>();
 		
-		txs = ((TextMesh)speedPage.transform.FindChild("SpeedBoard").FindChild("TextSpeedShadow").GetComponent<TextMesh>());
+		txs = speedPage.transform.FindChild("SpeedBoard").FindChild("TextSpeedShadow").GetComponent<TextMesh>();
 		
-		GameObject ptTop = ((Transform)speedPage.transform.FindChild("PointTop")).gameObject;
-		GameObject ptBottom = ((Transform)speedPage.transform.FindChild("PointBottom")).gameObject;
+		GameObject ptTop = speedPage.transform.FindChild("PointTop").gameObject;
+		GameObject ptBottom = speedPage.transform.FindChild("PointBottom").gameObject;
 		
-		GameObject line = ((Transform)speedPage.transform.FindChild("SpeedBoard").FindChild("IndicationLine")).gameObject;
+		GameObject line = speedPage.transform.FindChild("SpeedBoard").FindChild("IndicationLine").gameObject;
 		
 		List<TextMesh> upperTMs, lowerTMs;
 		
@@ -250,13 +250,13 @@ public class StatisticsManageScript : MonoBehaviour {
 		backTimer = MemoryScript.locSwingRecord.backMs / 1000f;
 		downTimer = MemoryScript.locSwingRecord.downMs / 1000f;
 		
-		TextMesh tback = ((TextMesh)tempoPage.transform.FindChild("TextBack").gameObject.GetComponent<TextMesh>());
+		TextMesh tback = tempoPage.transform.FindChild("TextBack").gameObject.GetComponent<TextMesh>();
 		
-		TextMesh tdown = ((TextMesh)tempoPage.transform.FindChild("TextDown").gameObject.GetComponent<TextMesh>());
+		TextMesh tdown = tempoPage.transform.FindChild("TextDown").gameObject.GetComponent<TextMesh>();
 		
-		TextMesh ttempo = ((TextMesh)tempoPage.transform.FindChild("TextTempo").gameObject.GetComponent<TextMesh>());
+		TextMesh ttempo = tempoPage.transform.FindChild("TextTempo").gameObject.GetComponent<TextMesh>();
 		
-		TextMesh ttempoShadow = ((TextMesh)tempoPage.transform.FindChild("TextTempoShadow").gameObject.GetComponent<TextMesh>());
+		TextMesh ttempoShadow = tempoPage.transform.FindChild("TextTempoShadow").gameObject.GetComponent<TextMesh>();
 		
 		tback.text = string.Format("Back: {0:N2}s", backTimer);
 		tdown.text = string.Format("Down: {0:N2}s", downTimer);
@@ -273,8 +273,8 @@ public class StatisticsManageScript : MonoBehaviour {
 		backSpin = (float)MemoryScript.locSwingRecord.spinH;
 		sideSpin = (float)MemoryScript.locSwingRecord.spinV;
 		
-		TextMesh backSpinMesh = ((TextMesh)spinPage.transform.FindChild("TextBackSpin").GetComponent<TextMesh>());
-		TextMesh sideSpinMesh = ((TextMesh)spinPage.transform.FindChild("TextSideSpin").GetComponent<TextMesh>());
+		TextMesh backSpinMesh = spinPage.transform.FindChild("TextBackSpin").GetComponent<TextMesh>();
+		TextMesh sideSpinMesh = spinPage.transform.FindChild("TextSideSpin").GetComponent<TextMesh>();
 		
 		backSpinMesh.text = string.Format("BackSpin: {0:N1}rpm", backSpin);
 		sideSpinMesh.text = string.Format("SideSpin: {0:N1}rpm", sideSpin);
@@ -288,14 +288,14 @@ public class StatisticsManageScript : MonoBehaviour {
 		faceDeg = (float)MemoryScript.locSwingRecord.impFaceAngle * 180 / (float)Math.PI; 
 		pathDeg = (float)MemoryScript.locSwingRecord.impPathAngle * 180 / (float)Math.PI;
 		
-		TextMesh faceDegMesh = ((TextMesh)pathPage.transform.FindChild("FaceDeg").GetComponent<TextMesh>());
-		TextMesh faceDegMeshShadow = ((TextMesh)pathPage.transform.FindChild("FaceDegShadow").GetComponent<TextMesh>());
+		TextMesh faceDegMesh = pathPage.transform.FindChild("FaceDeg").GetComponent<TextMesh>();
+		TextMesh faceDegMeshShadow = pathPage.transform.FindChild("FaceDegShadow").GetComponent<TextMesh>();
 		
-		TextMesh pathDegMesh = ((TextMesh)pathPage.transform.FindChild("PathDeg").GetComponent<TextMesh>());
-		TextMesh pathDegMeshShadow = ((TextMesh)pathPage.transform.FindChild("PathDegShadow").GetComponent<TextMesh>());
+		TextMesh pathDegMesh = pathPage.transform.FindChild("PathDeg").GetComponent<TextMesh>();
+		TextMesh pathDegMeshShadow = pathPage.transform.FindChild("PathDegShadow").GetComponent<TextMesh>();
 		
-		GameObject faceDegArrow = ((Transform)pathPage.transform.FindChild("FaceDegArrow")).gameObject;
-		GameObject pathDegArrow = ((Transform)pathPage.transform.FindChild("PathDegArrow")).gameObject;
+		GameObject faceDegArrow = pathPage.transform.FindChild("FaceDegArrow").gameObject;
+		GameObject pathDegArrow = pathPage.transform.FindChild("PathDegArrow").gameObject;
 		
 		faceDegArrow.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -(faceDeg / 90 * 73)));
 		pathDegArrow.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -(pathDeg / 90 * 17 + 73)));
@@ -315,13 +315,13 @@ public class StatisticsManageScript : MonoBehaviour {
 		carryDist = (float)MemoryScript.locSwingRecord.distance;
 		deviation = (float)MemoryScript.locSwingRecord.deviation;
 		
-		TextMesh carryDistanceMesh = ((TextMesh)carryDistancePage.transform.FindChild("CarryMarker/TextCarryDistance").GetComponent<TextMesh>());
+		TextMesh carryDistanceMesh = carryDistancePage.transform.FindChild("CarryMarker/TextCarryDistance").GetComponent<TextMesh>();
 		
-		TextMesh carryDistanceMeshShadow = ((TextMesh)carryDistancePage.transform.FindChild("CarryMarker/TextCarryDistanceShadow").GetComponent<TextMesh>());
+		TextMesh carryDistanceMeshShadow = carryDistancePage.transform.FindChild("CarryMarker/TextCarryDistanceShadow").GetComponent<TextMesh>();
 		
-		TextMesh deviationMesh = ((TextMesh)carryDistancePage.transform.FindChild("DeviationMarker/TextDeviation").GetComponent<TextMesh>());
+		TextMesh deviationMesh = carryDistancePage.transform.FindChild("DeviationMarker/TextDeviation").GetComponent<TextMesh>();
 		
-		TextMesh deviationMeshShadow = ((TextMesh)carryDistancePage.transform.FindChild("DeviationMarker/TextDeviationShadow").GetComponent<TextMesh>());
+		TextMesh deviationMeshShadow = carryDistancePage.transform.FindChild("DeviationMarker/TextDeviationShadow").GetComponent<TextMesh>();
 		
 		carryDistanceMesh.text = string.Format("{0:N2}yards", carryDist);
 		carryDistanceMeshShadow.text = carryDistanceMesh.text;
@@ -338,21 +338,21 @@ public class StatisticsManageScript : MonoBehaviour {
 		launchHDeg = (float)MemoryScript.locSwingRecord.launchH * 180 / (float)Math.PI;
 		launchVDeg = (float)MemoryScript.locSwingRecord.launchV * 180 / (float)Math.PI;
 		
-		TextMesh launchHDegMesh = ((TextMesh)launchPage.transform.FindChild("Horizontal Marker/Horizontal Deg").gameObject.GetComponent<TextMesh>());
+		TextMesh launchHDegMesh = launchPage.transform.FindChild("Horizontal Marker/Horizontal Deg").gameObject.GetComponent<TextMesh>();
 		
-		TextMesh launchHDegMeshShadow = ((TextMesh)launchPage.transform.FindChild("Horizontal Marker/Horizontal Deg Shadow").gameObject.GetComponent<TextMesh>());
+		TextMesh launchHDegMeshShadow = launchPage.transform.FindChild("Horizontal Marker/Horizontal Deg Shadow").gameObject.GetComponent<TextMesh>();
 		
-		TextMesh launchVDegMesh = ((TextMesh)launchPage.transform.FindChild("Vertical Marker/Vertical Deg").GetComponent<TextMesh>());
+		TextMesh launchVDegMesh = launchPage.transform.FindChild("Vertical Marker/Vertical Deg").GetComponent<TextMesh>();
 		
-		TextMesh launchVDegMeshShadow = ((TextMesh)launchPage.transform.FindChild("Vertical Marker/Vertical Deg Shadow").gameObject.GetComponent<TextMesh>());
+		TextMesh launchVDegMeshShadow = launchPage.transform.FindChild("Vertical Marker/Vertical Deg Shadow").gameObject.GetComponent<TextMesh>();
 		
-		GameObject launchHAnchor = ((Transform)launchPage.transform.FindChild("Curve/Horizontal Anchor")).gameObject;
-		GameObject launchVAnchor = ((Transform)launchPage.transform.FindChild("Curve/Vertical Anchor")).gameObject;
+		GameObject launchHAnchor = launchPage.transform.FindChild("Curve/Horizontal Anchor").gameObject;
+		GameObject launchVAnchor = launchPage.transform.FindChild("Curve/Vertical Anchor").gameObject;
 		
-		GameObject launchHMarker = ((Transform)launchPage.transform.FindChild("Horizontal Marker")).gameObject;
-		GameObject launchVMarker = ((Transform)launchPage.transform.FindChild("Vertical Marker")).gameObject;
+		GameObject launchHMarker = launchPage.transform.FindChild("Horizontal Marker").gameObject;
+		GameObject launchVMarker = launchPage.transform.FindChild("Vertical Marker").gameObject;
 		
-		GameObject launchCurve = ((Transform)launchPage.transform.FindChild("Curve")).gameObject;
+		GameObject launchCurve = launchPage.transform.FindChild("Curve").gameObject;
 		
 		float x_rotation = 0f;
 		
