@@ -1057,8 +1057,8 @@ public class ItemHistoryScript : MonoBehaviour {
 	
 	private void CloseAllItem()
 	{	
-		int xxx = HangDateObject.transform.GetChildCount();
-		for( int i = 0; i < xxx; i++)
+		int childCount = HangDateObject.transform.GetChildCount();
+		for( int i = 0; i < childCount; i++)
 		{
 			string[] Name;
 			GameObject Child = HangDateObject.transform.GetChild(i).gameObject;

@@ -384,16 +384,16 @@ public class SwingAnalysisManageObject : MonoBehaviour
 
     public void IconChuange(GameObject sendMsgButton, bool bfalge)
     {
-        GameObject asd = sendMsgButton.transform.FindChild("Icon").gameObject;
+        GameObject icon = sendMsgButton.transform.FindChild("Icon").gameObject;
         if (bfalge)
         {
             Quaternion chuanein = new Quaternion(180, 0, 0, 0);
-            asd.transform.localRotation = chuanein;
+            icon.transform.localRotation = chuanein;
         }
         else
         {
             Quaternion chuaneout = new Quaternion(0, 0, 0, 0);
-            asd.transform.localRotation = chuaneout;
+            icon.transform.localRotation = chuaneout;
         }
     }
     #endregion

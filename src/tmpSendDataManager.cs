@@ -18,7 +18,7 @@ public class tmpSendDataManager : MonoBehaviour
 	}
 	private void SendDataToS()
 	{
-		KenSendData xx=(KenSendData)SendDataButtonObject.GetComponent(typeof(KenSendData));
-		xx.ClickButtonToSendData();
+		KenSendData sendData=(KenSendData)SendDataButtonObject.GetComponent(typeof(KenSendData));
+		sendData.ClickButtonToSendData();
 	}
 }
