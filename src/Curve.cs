@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using System.Globalization;
 
 public class Curve : MonoBehaviour {
 	
@@ -131,7 +130,7 @@ public class Curve : MonoBehaviour {
 				continue;
 			}
 
-			Vector3 tmpValue = new Vector3(float.Parse(pointsVal[0], CultureInfo.InvariantCulture), float.Parse(pointsVal[1], CultureInfo.InvariantCulture), float.Parse(pointsVal[2], CultureInfo.InvariantCulture));
+			Vector3 tmpValue = new Vector3(float.Parse(pointsVal[0]), float.Parse(pointsVal[1]), float.Parse(pointsVal[2]));
 			if(isMaster || isInMasterEndClub){
 				if(MemoryScript.masterSwingRecord.bLeftHand){
 					tmpValue.x = -tmpValue.x;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using System.Globalization;
 
 using System.Xml.Serialization;
 //
@@ -1027,7 +1026,7 @@ public class DashboardManageScript : MonoBehaviour {
                 continue;
             }
 
-            Vector3 vertex = new Vector3(float.Parse(vertexArray[0], CultureInfo.InvariantCulture), float.Parse(vertexArray[1], CultureInfo.InvariantCulture), float.Parse(vertexArray[2], CultureInfo.InvariantCulture));
+            Vector3 vertex = new Vector3(float.Parse(vertexArray[0]), float.Parse(vertexArray[1]), float.Parse(vertexArray[2]));
             if (MemoryScript.locSwingRecord.fileType == 7)
             {
                 vertex.x = -vertex.x;

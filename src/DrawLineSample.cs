@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Globalization;
 
 public class DrawLineSample : MonoBehaviour {
 	public VectorLine orbitLine;
@@ -50,11 +49,11 @@ public class DrawLineSample : MonoBehaviour {
 			string[] info = data.Split (','); 
 			for (i=0; i<3; i++) {
 				if (i == 0) {
-					x = float.Parse (info [i], CultureInfo.InvariantCulture);  
+					x = float.Parse (info [i]);  
 				} else if (i == 1) {
-					y = float.Parse (info [i], CultureInfo.InvariantCulture) + 2;
+					y = float.Parse (info [i]) + 2;
 				} else {
-					z = float.Parse (info [i], CultureInfo.InvariantCulture);
+					z = float.Parse (info [i]);
 				}   
 			}
 			points.Add(new Vector3(-x, -y, z));

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Xml;
-using System.Globalization;
 
 public class ImpactZoneStatisticsManageScript : MonoBehaviour
 {
@@ -241,7 +240,7 @@ public class ImpactZoneStatisticsManageScript : MonoBehaviour
 				
 				
 				string purSpeedVal = speedList[stepIndex];
-				float purSpeedValFloat = float.Parse(purSpeedVal, CultureInfo.InvariantCulture);
+				float purSpeedValFloat = float.Parse(purSpeedVal);
 				float speedVal = 0f; 
 				string speedUnitValString = " mph";
 				

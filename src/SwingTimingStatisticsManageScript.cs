@@ -186,7 +186,7 @@ public class SwingTimingStatisticsManageScript : MonoBehaviour
 					"statistics-bar-putter";
             }
 			try {
-				sliderValue = double.Parse(ratioList[i], System.Globalization.CultureInfo.InvariantCulture);
+				sliderValue = double.Parse(ratioList[i]);
 				double tmpRealLen = sliderValue - sliderLaunchPoint;
 				if (tmpRealLen<0) {
 					tmpRealLen = 0;
