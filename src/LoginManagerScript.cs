@@ -465,6 +465,7 @@ public class LoginManagerScript : MonoBehaviour {
 			MemoryScript.GetInstance().SaveGlobalKey(vfalge);
 			MemoryScript.GetInstance().SaveGlobalEmail(userEmail);
 			MemoryScript.GetInstance().SaveGlobalUserPW(userPassword);
+			MemoryScript.GetInstance().M_SaveUserCurSetKey(string.Empty);
 			SaveAutoData(userEmail, userPassword);
 			string str = Plugins.getCurrUserInfo();
 			string vstrName = XMLTool.ReadXmlNode3(str, "/iTrainer/userName").InnerText;

@@ -92,6 +92,10 @@ public class AccountsTests
 			Assert.Contains("== UserLogin", app.Run("send FbAndTwManagerScript OnBackClick", "wait 1", "show"));
 
 			app.Run(NewUser("anna.berg@example.com", "golf2024").Concat(SaveNewProfile).ToArray());
+			// Bob, added next, chooses from his own club set before Anna logs in again.
+			string[] toClubs = { "send MainRootManagerScript OnClickToBTSetting", "wait 1", "send MainRootManagerScript OnExperClick", "wait 3" };
+			app.Run(new[] { "send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnAddClick", "wait 2" }.Concat(NewUser("bob.stone@example.com", "birdie99"))
+				.Concat(SaveNewProfile).Concat(toClubs).Concat(new[] { "send NewChooseClubManageObjectScript Scene_ChooseToMain", "wait 2" }).ToArray());
 			app.Run("send MainRootManagerScript OnClickUserName", "wait 2", "send UserManagementScript OnAddClick", "wait 2");
 			const string login = "send LoginManagerScript OnLoginUser @LoginManagerScript/vloginObject";
 			Assert.Contains("LoginErrorLabel: Please enter e-mail and password.", app.Run(login, "show"));
@@ -102,6 +106,8 @@ public class AccountsTests
 			shown = app.Run("type LoginManagerScript/vloginObject/Login_Input_PW golf2024", login, "wait 2", "show");
 			Assert.Contains("== Main", shown);
 			Assert.Contains("LabelUserName: anna.be...", shown);
+			app.Run(toClubs);
+			Assert.Contains("[LoadClubsData] current clubkey is: 1", app.Log.Substring(app.Log.LastIndexOf("Load scene:NewChooseClub")));
 			Clean(app);
 		}
 	}
