@@ -58,10 +58,10 @@ public static partial class Player
 		setting.InputHandicapObject = form.Find("Input_Handicap").gameObject;
 		foreach (string input in new[] { "Input_Name", "Input_Age", "Input_Height", "Input_Weight", "Input_Handicap" })
 			form.Find(input + "/Label").gameObject.AddComponent<UILabel>();
-		// A switch shows the choice it turns to: pressed (the first) is Male, Right, Metric and On.
-		setting.RBGenderObject = Switch(radios, "Gender_Button", "Setting_Gender_Female", "Setting_Gender_Male");
-		setting.RBHandObject = Switch(radios, "Hend_Button", "Setting_Hand_Left", "Setting_Hand_Right");
-		setting.RBUnitObject = Switch(radios, "Unit_Button", "Setting_Unit_US", "Setting_Unit_Metric");
+		// A switch shows the choice that is set: pressed (the first) is Male, Right, Metric and On.
+		setting.RBGenderObject = Switch(radios, "Gender_Button", "Setting_Gender_Male", "Setting_Gender_Female");
+		setting.RBHandObject = Switch(radios, "Hend_Button", "Setting_Hand_Right", "Setting_Hand_Left");
+		setting.RBUnitObject = Switch(radios, "Unit_Button", "Setting_Unit_Metric", "Setting_Unit_US");
 		setting.RBBPlayAudioObject = Switch(radios, "Audio_Button", "Setting_Audio_press", "Setting_Audio_normal");
 		// The delete dialog, hidden until shown: its Yes button deletes the user.
 		DeleteDialogManagement dialog = setting.DeleteDialogObject.AddComponent<DeleteDialogManagement>();

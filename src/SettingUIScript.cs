@@ -405,27 +405,27 @@ public class SettingUIScript : MonoBehaviour {
 		string[] nameTexts = spriteName.Split(new char[]{'_'});
 		if(nameTexts[2] == "Female")
 		{
-			return false;
+			return true;
 		}
 		if(nameTexts[2] == "Male")
 		{
-			return true;
+			return false;
 		}
 		if(nameTexts[2] == "Left")
 		{
-			return false;
+			return true;
 		}
 		if(nameTexts[2] == "Right")
 		{
-			return true;
+			return false;
 		}
 		if(nameTexts[2] == "Metric")
 		{
-			return true;
+			return false;
 		}
 		if(nameTexts[2] == "US")
 		{
-			return false;
+			return true;
 		}
 		if(nameTexts[2] == "press")
 		{

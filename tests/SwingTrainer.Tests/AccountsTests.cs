@@ -133,8 +133,8 @@ public class AccountsTests
 				Assert.Contains("Input_Height/Label: 168", shown);
 				Assert.Contains("Input_Weight/Label: 61", shown);
 				Assert.Contains("Input_Handicap/Label: 18", shown);
-				Assert.Contains("Hend_Button [Setting_Hand_Right]", shown); // shows the other hand: the left one is set
-				Assert.Contains("Gender_Button [Setting_Gender_Female]", shown);
+				Assert.Contains("Hend_Button [Setting_Hand_Left]", shown);
+				Assert.Contains("Gender_Button [Setting_Gender_Male]", shown);
 				Assert.Contains("HeightUnitGameobject: cm", shown);
 				shown = app.Run("tap SettingUIScript/RadioPanelObject/Unit_Button", "send SettingUIScript OnSaveClick @SettingUIScript/SaveButton", "wait 2", "send UserManagementScript OnEditClik", "wait 2", "show");
 				Assert.Contains("Input_Height/Label: 66", shown);
