@@ -41,7 +41,7 @@ public class ImageSwtich : MonoBehaviour {
 
         UISprite uiSprite = this.gameObject.GetComponent<UISprite>();
 
-        nValue = (uiSprite.spriteName == normalSprite) ? 0 : 1;
+        nValue = (uiSprite.spriteName == pressedSprite) ? 0 : 1;
 
         return nValue;
     }
