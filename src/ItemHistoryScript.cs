@@ -1009,6 +1009,8 @@ public class ItemHistoryScript : MonoBehaviour {
 		UITable vtable = HangDateObject.GetComponent<UITable>();
 		vtable.Reposition();
 		
+		strChallengeMode = Plugins.getAllDateContainSwingRecord(0);
+		strExpertMode = Plugins.getAllDateContainSwingRecord(1);
 		nChallengeCount = XMLTool.ReadXmlNode2(strChallengeMode,"/iTrainer/datetimes/datetime").Count;
 		nExperCount = XMLTool.ReadXmlNode2(strExpertMode,"/iTrainer/datetimes/datetime").Count;
 		

@@ -165,6 +165,11 @@ public class HistoryTests
 			Assert.Contains(EXPERT + "0001-0001_Item/lebel_Speed: 160.9", shown);
 			Assert.Contains(EXPERT + "0001-0002_Item/lebel_Speed: 128.7", shown);
 			Assert.DoesNotContain("0001-0003_Item", shown);
+			// With the mode's last swing deleted, its date goes too.
+			app.Run("send ItemHistoryScript OnEditorClick @ItemHistoryScript/EditorButton");
+			foreach (string item in new[] { "0001-0001_Item", "0001-0002_Item" })
+				app.Run("tap " + EXPERT + item + "/DeleteSprite", "wait 1", "tap ItemHistoryScript/DeleteDialogObject/YesButton", "wait 1");
+			Assert.DoesNotContain("0001_ButtonEM", app.Run("send ItemHistoryScript OnDoneClick @ItemHistoryScript/DoneButton", "wait 1", "show"));
 			Assert.DoesNotContain("Exception: System.", app.Log);
 		}
 	}
