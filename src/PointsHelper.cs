@@ -51,7 +51,7 @@ public class PointsHelper  {
 					listPoints.Add (v);
 					
 				}
-			} catch (FormatException e) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 				UnityEngine.Debug.Log ("Get format exception:" + e.Message);
 			}
 			return listPoints;
@@ -86,7 +86,7 @@ public class PointsHelper  {
 							Vector3 v = new Vector3 (x/z, y/z, z);
 							listPoints.Add (v);			
 					}
-			} catch (FormatException e) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 					UnityEngine.Debug.Log ("Get format exception:" + e.Message);
 			}
 			return listPoints;
@@ -122,7 +122,7 @@ public class PointsHelper  {
 							}
 							listPoints.Add (tmp_v);			
 					}
-			} catch (FormatException e) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 					UnityEngine.Debug.Log ("Get format exception:" + e.Message);
 			}
 			return listPoints;
@@ -158,7 +158,7 @@ public class PointsHelper  {
 					listPoints.Add (v);
 
 					}
-			} catch (FormatException e) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 					UnityEngine.Debug.Log ("Get format exception:" + e.Message);
 			}
 			return listPoints;
