@@ -24,9 +24,9 @@ public class ImportManager : MonoBehaviour {
 
 		string userdata = string.Empty;
 
-		userdata += key+",";
-		userdata += email+",";
-		userdata += password+",";
+		userdata += "<iTrainer><key>" + System.Security.SecurityElement.Escape(key) + "</key>";
+		userdata += "<email>" + System.Security.SecurityElement.Escape(email) + "</email>";
+		userdata += "<password>" + System.Security.SecurityElement.Escape(password) + "</password></iTrainer>";
 
 		Plugins.registerUser(userdata);
 

@@ -359,11 +359,6 @@ static Rec* userByEmail(const std::string& email)
 int registerUser(const char* info)
 {
 	std::string x = S(info), email = trim(tag(x, "email")), pw = tag(x, "password");
-	if (x.find('<') == std::string::npos) { // ImportManager sends "key,email,password,"
-		std::vector<std::string> f = split(x, ',');
-		email = f.size() > 1 ? trim(f[1]) : "";
-		pw = f.size() > 2 ? f[2] : "";
-	}
 	if (email.empty() || pw.empty()) return 2;
 	if (userByEmail(email)) return 3;
 	Rec u;
